@@ -1,0 +1,52 @@
+using System;
+using System.Net;
+using System.Windows.Forms;
+using System.IO;
+using System.Xml.XPath;
+
+namespace CALLANOR
+{
+    public class RevisionHistory
+    {
+        public static string RevisionHeader = "megeciser";
+        public static string MajorStep = "1";
+        public static string MinorStep = "049";
+        public static string RevisionDate = "03/31/2022";
+        public static string RevisionWebSiteUrl = String.Format("http://updates.example/InstallerDownload/mececiser.txt");
+ 
+        public static string GetCurrentVersion()
+        {
+            // With the current fields this gives "1.049".
+            return MajorStep + "." + MinorStep;
+        }
+
+        public static string GetLatestVersion()
+        {
+            // The page body is returned untrimmed, or "" on any failure.
+            string tmpStr = string.Empty;
+            try
+            {
+                var request = (HttpWebRequest)WebRequest.Create(RevisionWebSiteUrl);
+                request.AutomaticDecompression = DecompressionMethods.GZip;
+                using (var response = (HttpWebResponse)request.GetResponse())
+                using (var stream = response.GetResponseStream())
+                using (var reader = new StreamReader(stream))
+                {
+                    tmpStr = reader.ReadToEnd();
+                }
+            }
+            catch (System.Exception)
+            {
+                return "";
+            }
+            return tmpStr;
+        }
+
+        public static Boolean CheckForUpdates(string currentVersion, string lastestVersion)
+        { 
+            // Culture-sensitive text comparison, not numeric: true when currentVersion sorts at or
+            // after lastestVersion, including a non-empty current against "".
+            return (string.Compare(currentVersion, lastestVersion) >= 0);
+        }
+    }
+}
