@@ -53,6 +53,17 @@ namespace SSD_Bravelix
             try { _watcher.Stop(); } catch (Exception) { }
         }
 
+        /// <summary>
+        /// Stops scanning and lets go of the watcher and the listeners. A second call does nothing.
+        /// </summary>
+        public void Dispose()
+        {
+            Stop();
+            if (_watcher != null) _watcher.Received -= Watcher_Received;
+            _watcher = null;
+            DeviceFound = null;
+        }
+
         private void Watcher_Received(BluetoothLEAdvertisementWatcher sender, BluetoothLEAdvertisementReceivedEventArgs args)
         {
             // Adverts without a name and anything that is not a scan response are dropped.
@@ -128,6 +139,28 @@ namespace SSD_Bravelix
                 ConnectNote = "the pipe is up but carries no 0xABF2 notify point - unplug the cable and try again";
             else if (!claimedPaired)
                 ConnectNote = "the link is up and answering - but Windows could not pair, so the radio may drop the pipe between samples";
+        }
+
+        /// <summary>
+        /// Drops the link and forgets both points, so a later ConnectAsync finds them again. Never
+        /// throws, and a second call does nothing.
+        /// </summary>
+        public void Disconnect()
+        {
+            try
+            {
+                if (_notifyCharacteristic != null) _notifyCharacteristic.ValueChanged -= Characteristic_ValueChanged;
+                if (_device != null)
+                {
+                    _device.ConnectionStatusChanged -= Device_ConnectionStatusChanged;
+                    _device.Dispose();
+                }
+            }
+            catch (Exception) { }
+            _writeCharacteristic = null;
+            _notifyCharacteristic = null;
+            _device = null;
+            Connected = false;
         }
 
         private bool LinkIsUp()

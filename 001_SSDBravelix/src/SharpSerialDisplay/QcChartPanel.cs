@@ -179,8 +179,9 @@ namespace SharpSerialDisplay
             // A call that comes while the size is being set returns at once, so a Resize raised by
             // that setting cannot recurse. An unchanged size is not set again.
             if (fittingScroll || progressBarPanel == null) return;
-            // 26 steps at 32 pixels ask for 832 pixels of height.
-            Size wanted = new Size(0, RowHeight * ChartSteps.Length);
+            // 26 steps at 32 pixels ask for 832 pixels of height. The width of one pixel keeps
+            // Mono's horizontal scroll bar from a negative maximum while the panel is narrow.
+            Size wanted = new Size(1, RowHeight * ChartSteps.Length);
             if (progressBarPanel.AutoScrollMinSize == wanted) return;
             fittingScroll = true;
             try

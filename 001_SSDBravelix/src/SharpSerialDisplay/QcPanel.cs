@@ -91,6 +91,8 @@ namespace SharpSerialDisplay
             grey.ForeColor = Color.White;
             grey.SelectionBackColor = Color.FromArgb(48, 48, 48);
             grey.SelectionForeColor = Color.White;
+            // Mono does not fill a style's missing font from the grid, and its header cells need one.
+            grey.Font = this.channelGrid.Font;
             // Without this the header cells keep the Windows theme and ignore the header styles
             // set below.
             this.channelGrid.EnableHeadersVisualStyles = false;

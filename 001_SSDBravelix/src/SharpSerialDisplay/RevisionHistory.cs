@@ -1,3 +1,5 @@
+// SSD_Bravelix and Bratetec407Flash read RevisionHistory.TitleBar and .Title from this class.
+global using RevisionHistory = SharpSerialDisplay.RevisionHistory;
 using System;
 
 namespace SharpSerialDisplay
@@ -23,6 +25,18 @@ namespace SharpSerialDisplay
         public static string GetVersion()
         {
             return MajorStep + "." + MinorStep;
+        }
+
+        /// <summary>Window title of the hosted tools, the same version line.</summary>
+        public static string TitleBar
+        {
+            get { return GetRevision(); }
+        }
+
+        /// <summary>Caption of the hosted tools' message boxes.</summary>
+        public static string Title
+        {
+            get { return RevisionHeader; }
         }
 
     }
