@@ -7,7 +7,7 @@ namespace SharpSerialDisplay
     /// The main window: a tab page each for the QC bench, the SC01 viewers (serial and BLE), the
     /// Bravelix board screens and the 407 flash tool. The two tool forms are hosted as child forms.
     /// </summary>
-    public class Mainform : Form
+    public partial class Mainform : Form
     {
         private readonly CustomTools.GETabcontrol tabs = new CustomTools.GETabcontrol();
         public readonly QcPanel qcPanel;
