@@ -31,6 +31,7 @@ namespace SharpSerialDisplay
             AddPage("Bravelix", bravelix = new SSD_Bravelix.MainForm());
             AddPage("407 flash", flashTool = new Bratetec407Flash.MainForm());
             Controls.Add(tabs);
+            JoinQcPanel();
         }
 
         private void AddPage(string title, Control view)

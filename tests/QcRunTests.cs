@@ -1,0 +1,107 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using SharpSerialDisplay;
+using Xunit;
+
+namespace SharpSerialDisplay.Tests
+{
+    /// <summary>The QC bench as Mainform drives it, through QcPanel's own buttons and list.</summary>
+    public class QcRunTests
+    {
+        internal static IEnumerable<Control> All(Control root)
+        {
+            foreach (Control child in root.Controls)
+            {
+                yield return child;
+                foreach (Control inner in All(child)) yield return inner;
+            }
+        }
+
+        internal static Button ButtonOf(Control root, string text)
+        {
+            return All(root).OfType<Button>().First(b => b.Text == text);
+        }
+
+        internal static QcChartMark MarkOf(QcChartPanel chart, int stepId)
+        {
+            var marks = (QcChartMark[])typeof(QcChartPanel).GetField("marks", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(chart);
+            return marks[stepId < 19 ? stepId : stepId - 2];
+        }
+
+        internal static void PumpUntil(Func<bool> done, int milliseconds)
+        {
+            DateTime end = DateTime.UtcNow.AddMilliseconds(milliseconds);
+            while (!done() && DateTime.UtcNow < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        internal static Mainform StartIn(string parentFolder)
+        {
+            Properties.Settings.Default.AmpInfoParent = parentFolder;
+            var form = new Mainform();
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        [Fact]
+        public void AQcFilePickedInTheListLoadsIntoThePanel()
+        {
+            string parent = Path.Combine(Path.GetTempPath(), "qcpick" + Guid.NewGuid().ToString("N"));
+            string path = Path.Combine(parent, "amp7", "QcRun001", "QC_7_001.csv");
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            new QcReport { Recorded = DateTime.Now, AmpSerialNumber = "AMP-7", InstalledChannels = 4 }.SaveTo(path);
+            using (Mainform form = StartIn(parent))
+            {
+                ListBox list = All(form.qcPanel).OfType<ListBox>().Single(l => l.Items.Count == 1);
+                list.SelectedIndex = 0;
+                Assert.Equal("AMP-7", form.qcPanel.AmpSerial);
+                Assert.Equal(4, form.qcPanel.InstalledChannels);
+            }
+            Directory.Delete(parent, true);
+        }
+
+        [Fact]
+        public void CancelEndsTheRunWithTheCurrentStepFailed()
+        {
+            using (Mainform form = StartIn(""))
+            {
+                QcChartPanel chart = form.qcPanel.Chart;
+                ButtonOf(form.qcPanel, "Run QC").PerformClick();
+                Assert.Equal(QcChartMark.Running, MarkOf(chart, 3));
+                Assert.Equal(QcChartMark.Skip, MarkOf(chart, 1));
+                ButtonOf(form.qcPanel, "CANCEL").PerformClick();
+                PumpUntil(() => MarkOf(chart, 3) != QcChartMark.Running, 3000);
+                Assert.Equal(QcChartMark.Fail, MarkOf(chart, 3));
+                Assert.Equal(QcChartMark.Waiting, MarkOf(chart, 4));
+                Assert.True(ButtonOf(form.qcPanel, "Run QC").Enabled);
+            }
+        }
+
+        [Fact]
+        public void ANotedFrequencyLightsAChannelAndTenTicksDimIt()
+        {
+            using (var panel = new QcPanel())
+            {
+                Button lamp = ButtonOf(panel, "2");
+                panel.NoteLiveFrequency(2, 9400);
+                Assert.Equal(System.Drawing.Color.Lime, lamp.BackColor);
+                for (int tick = 0; tick < 9; tick++) panel.TickLiveChannels();
+                Assert.Equal(System.Drawing.Color.Lime, lamp.BackColor);
+                panel.TickLiveChannels();
+                Assert.Equal(System.Drawing.Color.Gray, lamp.BackColor);
+                // The same frequency again does not light it anew.
+                panel.NoteLiveFrequency(2, 9400);
+                Assert.Equal(System.Drawing.Color.Gray, lamp.BackColor);
+            }
+        }
+    }
+}
