@@ -11,6 +11,7 @@ using Xunit;
 namespace SharpSerialDisplay.Tests
 {
     /// <summary>The QC bench as Mainform drives it, through QcPanel's own buttons and list.</summary>
+    [Collection("CALLANOR.MainForm")]
     public class QcRunTests
     {
         internal static IEnumerable<Control> All(Control root)

@@ -578,6 +578,7 @@ namespace CALLANOR
             HomeView.Dispose();
             QAView.Dispose();
             SettingsView.Dispose();
+            OPCView.Dispose();
             if (HostedInParent) return;
             Application.Exit();
         }

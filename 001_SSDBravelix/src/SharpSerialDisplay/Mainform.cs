@@ -5,7 +5,8 @@ namespace SharpSerialDisplay
 {
     /// <summary>
     /// The main window: a tab page each for the QC bench, the SC01 viewers (serial and BLE), the
-    /// Bravelix board screens and the 407 flash tool. The two tool forms are hosted as child forms.
+    /// Bravelix board screens, the 407 flash tool and CALLANOR. The three forms are hosted as child
+    /// forms.
     /// </summary>
     public partial class Mainform : Form
     {
@@ -15,6 +16,7 @@ namespace SharpSerialDisplay
         public readonly BLEView bleView;
         public readonly SSD_Bravelix.MainForm bravelix;
         public readonly Bratetec407Flash.MainForm flashTool;
+        public readonly CALLANOR.MainForm callanor;
 
         public Mainform()
         {
@@ -30,8 +32,13 @@ namespace SharpSerialDisplay
             AddPage("SC01 BLE", bleView = new BLEView());
             AddPage("Bravelix", bravelix = new SSD_Bravelix.MainForm());
             AddPage("407 flash", flashTool = new Bratetec407Flash.MainForm());
+            // The serial display holds the amplifier's ports, so CALLANOR leaves them closed.
+            CALLANOR.MainForm.LeaveSerialPortsClosed = true;
+            AddPage("CALLANOR", callanor = new CALLANOR.MainForm { HostedInParent = true });
+            FormClosed += (sender, e) => callanor.Exit();
             Controls.Add(tabs);
             JoinQcPanel();
+            JoinSerialDisplay();
         }
 
         private void AddPage(string title, Control view)

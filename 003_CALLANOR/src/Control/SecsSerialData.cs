@@ -60,7 +60,7 @@ namespace CALLANOR.Control
         {
             int length = Convert.ToInt32(RawData[0]);
 
-            Array.Copy(RawData, resultData.Data, length);
+            Array.Copy(RawData, resultData.Data, length + 3);
             DataLength = length;
 
             Id = RawData[2];

@@ -515,6 +515,25 @@ namespace CALLANOR.View
 
         private delegate void WrittenCallbackDelegate(int nodeId, string nodeValue);
 
+        /// <summary>
+        /// OPCObject calls this (on its own thread) when a client writes a variable: the value goes
+        /// into the editor named "et" + name, marked as coming from OPC, and is logged.
+        /// </summary>
+        public void ChangedValueCallback(string name, string value)
+        {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new MethodInvoker(() => ChangedValueCallback(name, value)));
+                return;
+            }
+            System.Windows.Forms.Control[] editors = Controls.Find("et" + name, true);
+            if (editors.Length == 0) return;
+            isChangedFromOPC = true;
+            editors[0].Text = value;
+            isChangedFromOPC = false;
+            AddLog(LOGTYPE.INFO, DIRECTION.COMEIN, "OPC changed " + name + " to " + value);
+        }
+
         private void btnGobackVariable_Click(object sender, EventArgs e)
         {
             // The index cycles through 0, 1 and 2: going back from 0 gives 2, and going forward

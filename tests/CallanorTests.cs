@@ -1,0 +1,110 @@
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using CALLANOR;
+using CALLANOR.Control;
+using CALLANOR.Model;
+using CALLANOR.View;
+using Xunit;
+
+namespace SharpSerialDisplay.Tests
+{
+    /// <summary>
+    /// CALLANOR.MainForm keeps itself in the static MainForm.main, so tests that build one must not
+    /// run at the same time: they share this collection.
+    /// </summary>
+    [Collection("CALLANOR.MainForm")]
+    public class CallanorTests
+    {
+        /// <summary>CALLANOR's main window as the serial display hosts it: ports left closed, shown.</summary>
+        static MainForm Open()
+        {
+            MainForm.LeaveSerialPortsClosed = true;
+            MainForm form = new MainForm { HostedInParent = true };
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        static void Close(MainForm form)
+        {
+            form.Exit();
+            form.Dispose();
+        }
+
+        [Fact]
+        public void TransformPageMovesBetweenTheFourViews()
+        {
+            MainForm form = Open();
+            VIEW start = form.settings.ScreenIndex;
+            UserControl[] views = { form.HomeView, form.QAView, form.SettingsView, form.OPCView };
+            UserControl shown = views[(int)start];
+            foreach (VIEW page in new[] { VIEW.QA, VIEW.SETTINGS, VIEW.OPC, VIEW.HOME, VIEW.OPC })
+            {
+                form.TransformPage(page);
+                Assert.True(views[(int)page].Visible);
+                Assert.True(shown == views[(int)page] || !shown.Visible);
+                Assert.Equal(page, form.settings.ScreenIndex);
+                shown = views[(int)page];
+            }
+            form.TransformPage(start);
+            Close(form);
+        }
+
+        [Fact]
+        public void SettingsSavedBySaveConfigLoadBack()
+        {
+            MainForm form = Open();
+            string file = Path.GetTempFileName();
+            form.settings.ScreenIndex = VIEW.OPC;
+            form.settings.OpcPort = "4843";
+            form.settings.DeviceID = 7;
+            form.settings.SimpleSerialPortName = "COM5";
+            form.settings.FilterS7F3 = false;
+            form.SaveConfig(file);
+            form.settings = new Settings();
+            form.LoadConfig(file);
+            File.Delete(file);
+            Assert.Equal(VIEW.OPC, form.settings.ScreenIndex);
+            Assert.Equal("4843", form.settings.OpcPort);
+            Assert.Equal(7, form.settings.DeviceID);
+            Assert.Equal("COM5", form.settings.SimpleSerialPortName);
+            Assert.False(form.settings.FilterS7F3);
+            Assert.True(form.settings.FilterS7F1);
+            Close(form);
+        }
+
+        [Fact]
+        public void AddLogShowsTheLineAndTheFiltersDecideWhatIsLogged()
+        {
+            MainForm form = Open();
+            RichTextBox box = (RichTextBox)form.SettingsView.Controls.Find("logPanel", true)[0].Controls[0];
+            form.SettingsView.AddLog(LOGTYPE.INFO, DIRECTION.NONE, "hello from the test");
+            Assert.Contains("hello from the test", box.Text);
+            form.settings.SecsSerialOutLog = true;
+            form.settings.FilterS1F1 = true;
+            form.settings.FilterS1F5 = false;
+            form.SettingsView.SendSecsMessage("S1F1");
+            form.SettingsView.SendSecsMessage("S1F5");
+            Assert.Contains("'S1F1'", box.Text);
+            Assert.DoesNotContain("'S1F5'", box.Text);
+            Close(form);
+        }
+
+        [Fact]
+        public void HEditorTakesEntryThroughHKeyboard()
+        {
+            MainForm form = Open();
+            HEditor editor = (HEditor)form.OPCView.Controls.Find("etVarAmpUnit", true)[0];
+            typeof(HEditor).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(editor, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
+            Assert.True(form.panelKeyboard.Visible);
+            foreach (string key in new[] { "1", "2", "a", "3" })
+                ((Button)form.panelKeyboard.Controls["key" + key]).PerformClick();
+            Assert.Equal("123", editor.Text);
+            ((Button)form.panelKeyboard.Controls["keyOK"]).PerformClick();
+            Assert.False(form.panelKeyboard.Visible);
+            Close(form);
+        }
+    }
+}
