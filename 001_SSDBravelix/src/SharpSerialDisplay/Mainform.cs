@@ -38,7 +38,6 @@ namespace SharpSerialDisplay
             FormClosed += (sender, e) => callanor.Exit();
             Controls.Add(tabs);
             JoinQcPanel();
-            JoinSerialDisplay();
         }
 
         private void AddPage(string title, Control view)

@@ -137,11 +137,7 @@ namespace CustomTools
         public static Brush SelectedBorderBrush = new SolidBrush(Color.Cyan);
         public static Brush UnSelectedBorderBrush = new SolidBrush(Color.DimGray);
         public static Brush SelectedTextBrush = new SolidBrush(Color.Cyan);
-        /// <summary>
-        /// Starts as LightGray although UnSelectedTextColor starts as Black; the colour field does
-        /// not drive drawing until its property is set.
-        /// </summary>
-        public static Brush UnSelectedTextBrush = new SolidBrush(Color.LightGray);
+        public static Brush UnSelectedTextBrush = new SolidBrush(Color.Black);
         public static Brush SelectedTabBrush = new SolidBrush(Color.Black);
         public static Brush UnSelectedTabBrush = new SolidBrush(Color.LightGray);
         public static Brush EnabledBrush = new SolidBrush(Color.Lime);

@@ -123,10 +123,10 @@ namespace CustomTools
                 paintOnRect = new Rectangle(-viewRect.Width / 2, -viewRect.Height / 2, viewRect.Width, viewRect.Height);
                 Matrix transform = new Matrix();
                 transform.Scale(zoom, zoom);
-                // Scale first, then shift to the view centre, then rotate, all in that order;
-                // changing the order moves the pivot of the rotation.
-                transform.Translate(viewRectWidth / 2f, viewRectHeight / 2f, MatrixOrder.Append);
+                // Scale first, then rotate about the origin, then shift to the view centre, all in
+                // that order; changing the order moves the pivot of the rotation.
                 transform.Rotate(Rotation, MatrixOrder.Append);
+                transform.Translate(viewRectWidth / 2f, viewRectHeight / 2f, MatrixOrder.Append);
 
                 Graphics g = e.Graphics;
                 g.InterpolationMode = interMode;
@@ -210,12 +210,8 @@ namespace CustomTools
             vScrollBar1.Minimum = 0;
             hScrollBar1.Minimum = 0;
 
-            // Maximum is only lowered or raised when the zoomed image overflows; when it fits, the
-            // previous maximum stays and then grows again below.
-            if (canvasSize.Width*zoom - viewRectWidth > 0)
-            {
-                hScrollBar1.Maximum = (int)(canvasSize.Width * zoom) - viewRectWidth;
-            }
+            // Maximum is the overflow of the zoomed image, 0 when it fits.
+            hScrollBar1.Maximum = Math.Max(0, (int)(canvasSize.Width * zoom) - viewRectWidth);
             if (this.vScrollBar1.Visible)
             {
                 hScrollBar1.Maximum += vScrollBar1.Width;
@@ -227,10 +223,7 @@ namespace CustomTools
             // A scroll bar only reaches Maximum minus LargeChange + 1 by user input, so
             // LargeChange is added to make the full range reachable.
             hScrollBar1.Maximum += hScrollBar1.LargeChange;
-            if (canvasSize.Height * zoom - viewRectHeight > 0)
-            {
-                vScrollBar1.Maximum = (int)(canvasSize.Height * zoom) - viewRectHeight;
-            }
+            vScrollBar1.Maximum = Math.Max(0, (int)(canvasSize.Height * zoom) - viewRectHeight);
             if (this.hScrollBar1.Visible)
             {
                 vScrollBar1.Maximum += hScrollBar1.Height;

@@ -9,6 +9,7 @@ using Alteridem.WinTouch;
 using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
+using System.Globalization;
 
 namespace ObraLio
 {
@@ -931,6 +932,26 @@ namespace ObraLio
             if (dr != System.Windows.Forms.DialogResult.OK) return;
             string fileName = openFileDialog.FileName;
             if (!File.Exists(fileName)) return;
+            LoadFromFile(fileName);
+        }
+
+        /// <summary>
+        /// Reads a file written by SaveToFile (header, then channel,freq,power,deltaTime per line)
+        /// into the channels in place of their samples.
+        /// </summary>
+        public void LoadFromFile(string fileName)
+        {
+            ClearSampleData();
+            foreach (string line in File.ReadAllLines(fileName).Skip(1))
+            {
+                string[] v = line.Split(',');
+                AddSampleData(int.Parse(v[0]), new GraphSampleData
+                {
+                    freq = float.Parse(v[1], CultureInfo.InvariantCulture),
+                    power = float.Parse(v[2], CultureInfo.InvariantCulture),
+                    deltaTime = double.Parse(v[3], CultureInfo.InvariantCulture)
+                });
+            }
         }
        
          
@@ -963,27 +984,20 @@ namespace ObraLio
 
             long lastvalue = (int)RealDataMaxX;
             LeftXValue = lastvalue - XRange;
+            if (LeftXValue < 0) LeftXValue = 0;
             RequestRefresh();
         }
 
         private void toolStripButtonMoveDown_Click(object sender, EventArgs e)
         {
             if(ValidateRange(MaxValue + YAxisStep, MinValue + YAxisStep))
-            {
-                MaxValue += YAxisStep;
-                MinValue += YAxisStep;
                 RequestRefresh();
-            }
         }
 
         private void toolStripButtonMoveUp_Click(object sender, EventArgs e)
         {
             if (ValidateRange(MaxValue - YAxisStep, MinValue - YAxisStep))
-            {
-                MaxValue -= YAxisStep;
-                MinValue -= YAxisStep;
                 RequestRefresh();
-            }
         }
 
         private void toolStripButtonZoominH_Click(object sender, EventArgs e)
@@ -1001,13 +1015,13 @@ namespace ObraLio
         {
             // Anchors the Y zoom at the zero line so it stays at the same pixel.
             float pos = value2pos(0);
-            ZoomYAxis(false, pos);
+            ZoomYAxis(true, pos);
         }
 
         private void toolStripButtonZoomoutV_Click(object sender, EventArgs e)
         {
             float pos = value2pos(0);
-            ZoomYAxis(true, pos);
+            ZoomYAxis(false, pos);
         }
 
 
@@ -1067,6 +1081,13 @@ namespace ObraLio
 
             // One past the highest number, padded to four digits: after run0007 comes run0008.
             FullfileName = path + "\\" + AutoSaveFilePrefix + maxfile.ToString().PadLeft(4, '0') + ".csv";
+
+            // One line per sample: channel,freq,power,deltaTime, after a header line.
+            List<string> lines = new List<string> { "channel,freq,power,deltaTime" };
+            for (int ch = 0; ch < channelData.Count; ch++)
+                foreach (GraphSampleData data in channelData[ch].sampleData)
+                    lines.Add(string.Format(CultureInfo.InvariantCulture, "{0},{1:R},{2:R},{3:R}", ch, data.freq, data.power, data.deltaTime));
+            File.WriteAllLines(FullfileName, lines);
         }
         private void toolStripButtonSave_Click(object sender, EventArgs e)
         {

@@ -12,7 +12,7 @@ namespace ObraLio {
       public int MaxLinesToDisplay { get; set; } = 200;
 
       public void AddColorText(String textToAdd, Color TextColor) {
-         var start = Rtb.SelectionStart;
+         var start = Rtb.TextLength;
          var len = textToAdd.Length;
 
          Rtb.AppendText(textToAdd);
@@ -20,15 +20,15 @@ namespace ObraLio {
          Rtb.SelectionStart = start;
          Rtb.SelectionLength = len;
          Rtb.SelectionColor = TextColor;
-         Rtb.SelectionStart = start + len;
+         Rtb.Select(start + len, 0);
 
          // trim lines from the start to display no more than MaxLinesToDisplay lines
-         if (Rtb.GetLineFromCharIndex(Rtb.Text.Length - 1) > MaxLinesToDisplay) {
+         if (Rtb.GetLineFromCharIndex(Rtb.Text.Length - 1) >= MaxLinesToDisplay) {
             // Removes only the first line, so one call trims at most one line.
             Rtb.Select(0, Rtb.GetFirstCharIndexFromLine(1));
             Rtb.SelectedText = "";
          }
-         // Leaves the caret at the end, so the next call's start points past all existing text.
+         // Leaves the caret at the end.
          Rtb.SelectionStart = Rtb.Text.Length;
       }
 
@@ -54,7 +54,7 @@ namespace ObraLio {
       }
 
       public void AddWarning(string log) {
-         var t = DateTime.Now.ToString("hh:mm:ss") + " WARING: " + log + "\n";
+         var t = DateTime.Now.ToString("hh:mm:ss") + " WARNING: " + log + "\n";
          AddColorText(t, Color.Yellow);
       }
 
@@ -104,7 +104,8 @@ namespace ObraLio {
             }
          }
 
-         // pad the last line with dashes
+         // pad a last partial line with dashes
+         if ((i & 0x07) == 0) return;
          var padd = (8 - (i & 0x07)) * 3;
          for (i = 0; i < padd - 1; i++) {
             hexAscii += "-";
