@@ -17,8 +17,10 @@ namespace SharpSerialDisplay.Tests
     public class CallanorTests
     {
         /// <summary>CALLANOR's main window as the serial display hosts it: ports left closed, shown.</summary>
-        static MainForm Open()
+        internal static MainForm Open()
         {
+            // the update check at start asks this machine (nothing listens there), not the code's site
+            CALLANOR.RevisionHistory.RevisionWebSiteUrl = "http://127.0.0.1:9/mececiser.txt";
             MainForm.LeaveSerialPortsClosed = true;
             MainForm form = new MainForm { HostedInParent = true };
             form.Show();
@@ -26,7 +28,7 @@ namespace SharpSerialDisplay.Tests
             return form;
         }
 
-        static void Close(MainForm form)
+        internal static void Close(MainForm form)
         {
             form.Exit();
             form.Dispose();

@@ -87,6 +87,54 @@ namespace SharpSerialDisplay.Tests
             }
         }
 
+        private static string Log(QcPanel panel)
+        {
+            return string.Join("\n", All(panel).OfType<RichTextBox>().Select(box => box.Text));
+        }
+
+        [Fact]
+        public void ARunAgainstTheSc01MarksItsStepsSavesTheReportAndStoresItOnTheCard()
+        {
+            string parent = Path.Combine(Path.GetTempPath(), "qcrun" + Guid.NewGuid().ToString("N"));
+            using (var sc01 = new Sc01Tests.Sc01())
+            using (Mainform form = StartIn(parent))
+            {
+                QcChartPanel chart = form.qcPanel.Chart;
+                form.qcPanel.LoadAmpSerial("AMP-001325");
+                ButtonOf(form.qcPanel, "Run QC").PerformClick();
+                PumpUntil(() => ButtonOf(form.qcPanel, "Run QC").Enabled, 120000);
+                foreach (int id in new[] { 0, 3, 4, 5, 6, 24, 25, 26 }) Assert.Equal(QcChartMark.Pass, MarkOf(chart, id));
+                foreach (int id in new[] { 1, 2, 7, 18, 21, 23 }) Assert.Equal(QcChartMark.Skip, MarkOf(chart, id));
+                // Nothing was measured, so the verdict fails on the channel limits.
+                Assert.Equal(QcChartMark.Fail, MarkOf(chart, 27));
+                string saved = Path.Combine(parent, "amp001325", "QcRun001", "QC_001325_001.csv");
+                Assert.StartsWith("FAIL all-on I1", QcReport.LoadFrom(saved, out string error).QcResult);
+                PumpUntil(() => false, 300);
+                Assert.Contains("CARD STATUS QC_001325_001.csv OK", Log(form.qcPanel));
+            }
+            Directory.Delete(parent, true);
+        }
+
+        [Fact]
+        public void PauseHoldsTheRunAtItsNextStepAndResumeContinuesIt()
+        {
+            using (var sc01 = new Sc01Tests.Sc01())
+            using (Mainform form = StartIn(""))
+            {
+                QcChartPanel chart = form.qcPanel.Chart;
+                ButtonOf(form.qcPanel, "Run QC").PerformClick();
+                ButtonOf(form.qcPanel, "Pause").PerformClick();
+                PumpUntil(() => MarkOf(chart, 3) == QcChartMark.Pass, 20000);
+                PumpUntil(() => false, 1500);
+                Assert.Equal(QcChartMark.Waiting, MarkOf(chart, 4));
+                ButtonOf(form.qcPanel, "Resume").PerformClick();
+                PumpUntil(() => MarkOf(chart, 4) == QcChartMark.Pass, 3000);
+                Assert.Equal(QcChartMark.Pass, MarkOf(chart, 4));
+                ButtonOf(form.qcPanel, "CANCEL").PerformClick();
+                PumpUntil(() => ButtonOf(form.qcPanel, "Run QC").Enabled, 20000);
+            }
+        }
+
         [Fact]
         public void ANotedFrequencyLightsAChannelAndTenTicksDimIt()
         {

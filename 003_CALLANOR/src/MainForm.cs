@@ -350,7 +350,7 @@ namespace CALLANOR
                     RecipeVariableStructures re = new RecipeVariableStructures();
                     re.RecipeIndex = Secs1Sever.ReceiveRawData[15];
                     re.DesiredPower = Secs1Sever.ReceiveRawData[20]*256+Secs1Sever.ReceiveRawData[21];
-                    re.ProcessTime = Secs1Sever.ReceiveRawData[22]*256 + Secs1Sever.ReceiveRawData[23];
+                    re.ProcessTime = Secs1Sever.ReceiveRawData[18]*256 + Secs1Sever.ReceiveRawData[19];
                     DownloadRecipe(re);           
                     SendS7F4();
                     break;
@@ -364,8 +364,8 @@ namespace CALLANOR
         }
         public void turnOnOffMegasonic()
         {
-            if(Secs1Sever.ReceiveRawData.Length < 13 ) return;
-            int onoff = Secs1Sever.ReceiveRawData[12];
+            if(Secs1Sever.ReceiveRawData.Length < 14 ) return;
+            int onoff = Secs1Sever.ReceiveRawData[13];
             switch (onoff)
             { 
                 case 0: StopMegasonic();
@@ -569,6 +569,7 @@ namespace CALLANOR
         public void UpdateView()
         {
             SettingsView.UpdateControl();
+            OPCView.UpdateControl();
         }
         public void Exit()
         {
@@ -750,7 +751,7 @@ namespace CALLANOR
             //TC1 variable
             tmp[22] = Convert.ToByte((liveVariables.TC1 & 0xff00)/256);
             tmp[23] = Convert.ToByte(liveVariables.TC1 & 0xff);
-            systemidme(tmp);
+            systemidyou(tmp);
             checksummer(tmp);
             Secs1Sever.SendSecsMessage(tmp);
         }
@@ -759,7 +760,7 @@ namespace CALLANOR
         {
             byte[] tmp = new byte[SecsSerialModel.s2f20message.Length];
             System.Array.Copy(SecsSerialModel.s2f20message, tmp, SecsSerialModel.s2f20message.Length);
-            systemidme(tmp);
+            systemidyou(tmp);
             checksummer(tmp);
             Secs1Sever.SendSecsMessage(tmp);
         }
@@ -769,7 +770,7 @@ namespace CALLANOR
         {
             byte[] tmp = new byte[SecsSerialModel.s2f22message.Length];
             System.Array.Copy(SecsSerialModel.s2f22message, tmp, SecsSerialModel.s2f22message.Length);
-            systemidme(tmp);
+            systemidyou(tmp);
             checksummer(tmp);
             Secs1Sever.SendSecsMessage(tmp);
         }
@@ -778,7 +779,7 @@ namespace CALLANOR
         {
             byte[] tmp = new byte[SecsSerialModel.s7f2message.Length];
             System.Array.Copy(SecsSerialModel.s7f2message, tmp, SecsSerialModel.s7f2message.Length);
-            systemidme(tmp);
+            systemidyou(tmp);
             checksummer(tmp);
             Secs1Sever.SendSecsMessage(tmp);
         }
@@ -787,7 +788,7 @@ namespace CALLANOR
         {
             byte[] tmp = new byte[SecsSerialModel.s7f4message.Length];
             System.Array.Copy(SecsSerialModel.s7f4message, tmp, SecsSerialModel.s7f4message.Length);
-            systemidme(tmp);
+            systemidyou(tmp);
             checksummer(tmp);
             Secs1Sever.SendSecsMessage(tmp);
         }
@@ -796,7 +797,7 @@ namespace CALLANOR
         {
             byte[] tmp = new byte[SecsSerialModel.s7f6message.Length];
             System.Array.Copy(SecsSerialModel.s7f6message, tmp, SecsSerialModel.s7f6message.Length);
-            systemidme(tmp);
+            systemidyou(tmp);
             checksummer(tmp);
             Secs1Sever.SendSecsMessage(tmp);
         }

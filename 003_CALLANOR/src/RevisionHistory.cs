@@ -12,7 +12,8 @@ namespace CALLANOR
         public static string MajorStep = "1";
         public static string MinorStep = "049";
         public static string RevisionDate = "03/31/2022";
-        public static string RevisionWebSiteUrl = String.Format("http://updates.example/InstallerDownload/mececiser.txt");
+        // The environment variable CALLANOR_UPDATE_URL, when set, points the check at another page.
+        public static string RevisionWebSiteUrl = Environment.GetEnvironmentVariable("CALLANOR_UPDATE_URL") ?? String.Format("http://updates.example/InstallerDownload/mececiser.txt");
  
         public static string GetCurrentVersion()
         {
@@ -22,7 +23,7 @@ namespace CALLANOR
 
         public static string GetLatestVersion()
         {
-            // The page body is returned untrimmed, or "" on any failure.
+            // The page body is returned without surrounding white space, or "" on any failure.
             string tmpStr = string.Empty;
             try
             {
@@ -39,7 +40,7 @@ namespace CALLANOR
             {
                 return "";
             }
-            return tmpStr;
+            return tmpStr.Trim();
         }
 
         public static Boolean CheckForUpdates(string currentVersion, string lastestVersion)

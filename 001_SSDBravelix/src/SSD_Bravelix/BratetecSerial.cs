@@ -1,6 +1,7 @@
 using System;
 using System.IO.Ports;
 using System.Text;
+using System.Threading;
 
 namespace SSD_Bravelix
 {
@@ -22,6 +23,8 @@ namespace SSD_Bravelix
         private readonly SerialPort _port = new SerialPort();
         private readonly StringBuilder _lineBuffer = new StringBuilder();
         private readonly object _lock = new object();
+        private Thread _poller;
+        private volatile bool _disposed;
 
         public bool IsOpen
         {
@@ -69,6 +72,15 @@ namespace SSD_Bravelix
             _port.DataReceived += Port_DataReceived;
         }
 
+        private void PollPort()
+        {
+            while (!_disposed)
+            {
+                Port_DataReceived(_port, null);
+                Thread.Sleep(10);
+            }
+        }
+
         public static string[] ListPorts()
         {
             return SerialPort.GetPortNames();
@@ -87,6 +99,13 @@ namespace SSD_Bravelix
                 _port.PortName = portName;
                 _port.BaudRate = baudRate;
                 _port.Open();
+                // Mono never raises DataReceived, so on Mono one background thread polls the port
+                // from the first open until Dispose.
+                if (_poller == null && Type.GetType("Mono.Runtime") != null)
+                {
+                    _poller = new Thread(PollPort) { IsBackground = true };
+                    _poller.Start();
+                }
             }
             // Events are raised outside the lock so handlers can call back into this class.
             StatusChanged?.Invoke("Connected " + portName + " @ " + baudRate);
@@ -225,6 +244,7 @@ namespace SSD_Bravelix
         public void Dispose()
         {
             Close();
+            _disposed = true;
             _port.Dispose();
         }
     }

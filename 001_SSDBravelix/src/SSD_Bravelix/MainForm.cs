@@ -125,7 +125,7 @@ namespace SSD_Bravelix
             _comm.HomeClicked += () => ShowScreen(_home);
             _comm.SwapClicked += () => ShowScreen(_bratetec);
             _settings.HomeClicked += () => ShowScreen(_home);
-            _settings.ConnectRequested += (port, baud) => OpenPort(port, baud);
+            _settings.ConnectRequested += (port, baud) => { if (!UseExternalSerial) OpenPort(port, baud); };
             _ble.HomeClicked += () => ShowScreen(_home);
             _bleSetup.HomeClicked += () => ShowScreen(_home);
             _bleSetup.CaptureReady += frame => ShowCapturedFrame(frame);
@@ -444,17 +444,17 @@ namespace SSD_Bravelix
         }
 
         /// <summary>
-        /// After this, outgoing text goes to OutgoingLine instead of the port, and the toolbar is
-        /// hidden.
+        /// After this, outgoing text goes to OutgoingLine instead of the port, and the toolbar keeps
+        /// only its status line.
         /// </summary>
-        public void EnableExternalSerial() { UseExternalSerial = true; _toolbar.Visible = false; }
+        public void EnableExternalSerial() { UseExternalSerial = true; foreach (Control c in _toolbar.Controls) c.Visible = c == _statusLabel; }
 
         public void FeedIncomingLine(string line)
         {
             if (IsDisposed) return;
             // Calls from other threads re-post this same method onto the UI thread.
             if (InvokeRequired) BeginInvoke(new Action<string>(FeedIncomingLine), line);
-            else _processor.HandleLine(line);
+            else { _comm.AppendLog("RX " + line); _processor.HandleLine(line); }
         }
 
         private void SendToBratetec(string text)
@@ -463,7 +463,7 @@ namespace SSD_Bravelix
             if (text == null || text.Length == 0) return;
             if (!text.EndsWith("\n")) text += "\n";
             // In external mode with no subscriber, the text is dropped.
-            if (UseExternalSerial) { if (OutgoingLine != null) OutgoingLine(text); }
+            if (UseExternalSerial) { _comm.AppendLog("TX " + text.TrimEnd('\n')); if (OutgoingLine != null) OutgoingLine(text); }
             else _serial.SendLine(text);
         }
         public bool UseExternalSerial;

@@ -124,13 +124,16 @@ namespace SSD_Bravelix
 
             // Pairing sometimes resets the pipe.  Open again; usually nothing to do.
             if (!LinkIsUp()) await OpenGattAsync();
+            Paired = WindowsSaysPaired(_device);
+            Connected = _device.ConnectionStatus == BluetoothConnectionStatus.Connected;
+            if (ConnectedChanged != null) ConnectedChanged(this);
 
             AppLog.Write("ble-connect address=" + Address + " paired=" + claimedPaired
                 + " pair=" + pairResult + " link=" + LinkIsUp());
 
-            // Null means every check passed. Otherwise only the first failing check is reported,
+            // Empty means every check passed. Otherwise only the first failing check is reported,
             // in the order below.
-            ConnectNote = null;
+            ConnectNote = "";
             if (_device.ConnectionStatus != BluetoothConnectionStatus.Connected)
                 ConnectNote = "the pipe is not up - unplug the camera cable, plug it back in, then press Connect again";
             else if (_writeCharacteristic == null)

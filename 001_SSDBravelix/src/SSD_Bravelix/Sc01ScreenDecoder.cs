@@ -17,9 +17,9 @@ namespace SSD_Bravelix
         public const int ScreenWidth = 480;
         public const int ScreenHeight = 320;
         /// <summary>
-        /// 480 × 320 pixels × 2 bytes = 307200 bytes per RGB565 frame.
+        /// 480 × 320 pixels × 4 bytes (blue, green, red, unused) = 614400 bytes per frame.
         /// </summary>
-        public const int ScreenBytes = ScreenWidth * ScreenHeight * 2;
+        public const int ScreenBytes = ScreenWidth * ScreenHeight * 4;
 
         public event Action<string> Log;
         public event Action<int, int> Progress;
@@ -127,8 +127,9 @@ namespace SSD_Bravelix
             if (line.StartsWith("DC", StringComparison.Ordinal))
             {
                 Log?.Invoke("Capture complete");
-                // DC decodes whatever has arrived, even if short of the DN count.
-                if (_captureBuffer != null && _captureAddress > 0)
+                // DC decodes whatever has arrived, even if short of the DN count; a capture that
+                // reached its count was decoded then.
+                if (_capturing && _captureBuffer != null && _captureAddress > 0)
                 {
                     DecodeAndPublish();
                 }
@@ -164,30 +165,33 @@ namespace SSD_Bravelix
 
             // Each run takes 4 bytes, and a trailing fragment under 4 bytes is ignored. For
             // example, bytes 1F 00 10 00 give color word 0x001F repeated over 16 pixels, which is
-            // 32 bytes.
+            // 64 bytes.
             while (address + 4 <= _captureTotal && fb < ScreenBytes)
             {
                 ushort fill = (ushort)(_captureBuffer[address] + (_captureBuffer[address + 1] << 8));
                 address += 2;
                 int count = _captureBuffer[address] + (_captureBuffer[address + 1] << 8);
                 address += 2;
+                // The pixel is the color word high byte first, so the run above is RGB565 0x1F00.
+                int pixel = (fill << 8 | fill >> 8) & 0xFFFF;
                 // A count that would run past the frame is cut off at the last pixel.
                 for (int i = 0; i < count && fb + 1 < ScreenBytes; i++)
                 {
-                    _rgb565[fb] = (byte)((fill >> 8) & 0xFF);
-                    _rgb565[fb + 1] = (byte)(fill & 0xFF);
-                    fb += 2;
+                    _rgb565[fb] = (byte)((pixel & 0x1F) * 255 / 31);
+                    _rgb565[fb + 1] = (byte)((pixel >> 5 & 0x3F) * 255 / 63);
+                    _rgb565[fb + 2] = (byte)((pixel >> 11) * 255 / 31);
+                    fb += 4;
                 }
             }
 
             // A new Bitmap is made for every frame, and ownership passes to the FrameReady
             // handler. This class keeps no reference to it.
-            var bmp = new Bitmap(ScreenWidth, ScreenHeight, PixelFormat.Format16bppRgb565);
+            var bmp = new Bitmap(ScreenWidth, ScreenHeight, PixelFormat.Format32bppRgb);
             BitmapData data = bmp.LockBits(
                 new Rectangle(0, 0, ScreenWidth, ScreenHeight),
                 ImageLockMode.WriteOnly,
                 bmp.PixelFormat);
-            // A single copy is enough because each row is 480 × 2 = 960 bytes, a multiple of 4, so
+            // A single copy is enough because each row is 480 × 4 = 1920 bytes, a multiple of 4, so
             // GDI+ adds no row padding.
             Marshal.Copy(_rgb565, 0, data.Scan0, ScreenBytes);
             bmp.UnlockBits(data);

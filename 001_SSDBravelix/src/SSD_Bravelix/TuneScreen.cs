@@ -223,7 +223,7 @@ namespace SSD_Bravelix
         {
             bool visible = !_channelVisible[rfChannel];
             for (int c = 0; c < 4; c++) {
-                int rf = rfChannel + c * 4;
+                int rf = rfChannel + c * RfChannelCount;
                 if (rf < StorageChannels) _channelVisible[rf] = visible;
             }
             _channelButtons[rfChannel].BackColor = visible

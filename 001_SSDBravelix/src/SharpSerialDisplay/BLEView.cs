@@ -62,9 +62,9 @@ namespace SharpSerialDisplay
         {
             InitializeComponent();
 
-            // Two bytes per pixel to match Format16bppRgb565: 480 * 320 * 2 = 307200 bytes.
-            screenBuffer  = new byte[SCREEN_WIDTH * SCREEN_HEIGHT * 2];
-            screenBitmap  = new Bitmap(SCREEN_WIDTH, SCREEN_HEIGHT, PixelFormat.Format16bppRgb565);
+            // Four bytes per pixel to match Format32bppRgb: 480 * 320 * 4 = 614400 bytes.
+            screenBuffer  = new byte[SCREEN_WIDTH * SCREEN_HEIGHT * 4];
+            screenBitmap  = new Bitmap(SCREEN_WIDTH, SCREEN_HEIGHT, PixelFormat.Format32bppRgb);
             imagePaneScreen.Image = screenBitmap;
 
             // Scanning starts here so the BLE drop-down has devices to list when first opened.
@@ -290,8 +290,8 @@ namespace SharpSerialDisplay
         /// <summary>
         /// Decodes captureBuffer as 4-byte records: a colour, then a repeat count, both 16-bit
         /// little-endian. Each record fills that many pixels in scan order. Example: bytes 00 F8 10
-        /// 00 write colour 0xF800 into 16 pixels, which is 32 bytes. Each pixel is stored high byte
-        /// first.
+        /// 00 write colour 0xF800 into 16 pixels, which is 64 bytes. Each pixel is the colour word
+        /// high byte first (RGB565 0x00F8 here), stored as blue, green, red, unused.
         /// </summary>
         private void DecodeCompressedScreen()
         {
@@ -303,7 +303,7 @@ namespace SharpSerialDisplay
 
             int srcOffset = 0;
             int dstOffset = 0;
-            int dstLimit  = SCREEN_WIDTH * SCREEN_HEIGHT * 2;
+            int dstLimit  = SCREEN_WIDTH * SCREEN_HEIGHT * 4;
 
             // Cleared so a short stream leaves the rest of the screen black instead of showing the
             // previous capture.
@@ -321,6 +321,7 @@ namespace SharpSerialDisplay
                             (captureBuffer[srcOffset + 1] << 8);
                 srcOffset += 2;
 
+                (byte red, byte green, byte blue) = SC01ScreenCtrl.RGB565ToRGB888((ushort)((colour << 8) | (colour >> 8)));
                 for (int i = 0; i < repeat; i++)
                 {
                     // Runs that pass the last pixel are cut off. A repeat of 0 writes nothing.
@@ -329,13 +330,14 @@ namespace SharpSerialDisplay
                         break;
                     }
 
-                    screenBuffer[dstOffset + 0] = (byte)((colour >> 8) & 0xFF);
-                    screenBuffer[dstOffset + 1] = (byte)(colour & 0xFF);
-                    dstOffset += 2;
+                    screenBuffer[dstOffset + 0] = blue;
+                    screenBuffer[dstOffset + 1] = green;
+                    screenBuffer[dstOffset + 2] = red;
+                    dstOffset += 4;
                 }
             }
 
-            // One block copy works because a row is 480 * 2 = 960 bytes, already a multiple of 4,
+            // One block copy works because a row is 480 * 4 = 1920 bytes, already a multiple of 4,
             // so the rows carry no padding.
             BitmapData data = screenBitmap.LockBits(new Rectangle(0, 0, SCREEN_WIDTH, SCREEN_HEIGHT), ImageLockMode.WriteOnly, screenBitmap.PixelFormat);
             Marshal.Copy(screenBuffer, 0, data.Scan0, dstLimit);

@@ -408,7 +408,8 @@ namespace SharpSerialDisplay
             var destRect = new Rectangle(0, 0, width, height);
             var destImage = new Bitmap(width, height);
 
-            destImage.SetResolution(image.HorizontalResolution, image.VerticalResolution);
+            // libgdiplus gives a bitmap made in memory no resolution (0), which SetResolution refuses.
+            if (image.HorizontalResolution > 0) destImage.SetResolution(image.HorizontalResolution, image.VerticalResolution);
 
             using (var graphics = Graphics.FromImage(destImage))
             {

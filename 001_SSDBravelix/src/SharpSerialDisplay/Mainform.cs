@@ -38,6 +38,7 @@ namespace SharpSerialDisplay
             FormClosed += (sender, e) => callanor.Exit();
             Controls.Add(tabs);
             JoinQcPanel();
+            JoinSerialDisplay();
         }
 
         private void AddPage(string title, Control view)

@@ -30,6 +30,7 @@ namespace SharpSerialDisplay
             qcPanel.RunClicked += RunQc;
             qcPanel.PauseClicked += PauseQc;
             qcPanel.CancelClicked += () => qcCancel?.Cancel();
+            boardSerial.LineReceived += liveChannelLines.HandleLine;
             liveChannelLines.TunePointReceived += (tone, frequency, power) => BeginInvoke(new Action(() => qcPanel.NoteLiveFrequency(tone % 6, frequency)));
             liveChannelTimer.Tick += (sender, e) => qcPanel.TickLiveChannels();
             liveChannelTimer.Start();

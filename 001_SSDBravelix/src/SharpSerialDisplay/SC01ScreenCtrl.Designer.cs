@@ -198,7 +198,6 @@ namespace SharpSerialDisplay
             // 
             this.serialPort.BaudRate = 115200;
             this.serialPort.ReadBufferSize = 256000;
-            this.serialPort.DataReceived += new System.IO.Ports.SerialDataReceivedEventHandler(this.SerialPort_DataReceived);
             // 
             // toolStripMenuItemCopyImage
             // 

@@ -37,9 +37,9 @@ namespace SharpSerialDisplay
         public int recevied_pos = 0;
         public int selectedBaudRate { get; set; } = 1000000;
         /// <summary>
-        /// Holds one decoded frame, 480 x 320 pixels at 2 bytes each, high byte first per pixel.
+        /// Holds one decoded frame, 480 x 320 pixels at 4 bytes each: blue, green, red, unused.
         /// </summary>
-        public byte[] screenBuffer = new byte[320 * SCREEN_WIDTH * 2];
+        public byte[] screenBuffer = new byte[320 * SCREEN_WIDTH * 4];
 
         public byte[] tempBuffer = new byte[8192];
         public byte[] cmdBuffer = new byte[256];
@@ -68,7 +68,7 @@ namespace SharpSerialDisplay
             toolStripDropDownButtonCom.Text = selectedCOMPort;
             // This is the same bitmap the pane shows, so writing its bits and invalidating the
             // pane updates the view.
-            screenBitmap = new Bitmap(480, 320, PixelFormat.Format16bppRgb565);
+            screenBitmap = new Bitmap(480, 320, PixelFormat.Format32bppRgb);
             imagePane.Image = screenBitmap;
             this.KeyDown += SC01ScreenCtrl_KeyDown;
             // This overrides the 256000 set in the designer. It must be set while the port is
@@ -80,25 +80,16 @@ namespace SharpSerialDisplay
         {
         }
 
-        private void SerialPort_DataReceived(object sender, SerialDataReceivedEventArgs e)
-        {
-            // SerialPort raises DataReceived on a worker thread, not the UI thread.
-            readSerialBuffer();
-        }
-
         public void generatePngImage()
         {
             // Nothing to decode until a DN line has set the size.
             if(CaptureTotoalSize==0) return;
-            System.IO.File.WriteAllBytes("D:\\compress.data", captureBuffer);
-
-            captureBuffer = System.IO.File.ReadAllBytes("D:\\compress.data");
             int stream_pos = 0;
             int screen_pos = 0;
             int count = 0;
             UInt16 color = 0;
-            int max_screen_size = 320 * 480 * 2;
-            while (stream_pos + 4 < CaptureTotoalSize)
+            int max_screen_size = 320 * 480 * 4;
+            while (stream_pos + 4 <= CaptureTotoalSize)
             {
                 // Each run is 4 little-endian bytes: color, then pixel count. For example 1F 00 03
                 // 00 gives color 0x001F repeated for 3 pixels.
@@ -106,25 +97,26 @@ namespace SharpSerialDisplay
                 stream_pos += 2;
                 count = captureBuffer[stream_pos] + (captureBuffer[stream_pos + 1] << 8);
                 stream_pos += 2;
+                // The pixel is the colour word high byte first, so the run above is RGB565 0x1F00.
+                (byte red, byte green, byte blue) = RGB565ToRGB888((ushort)((color << 8) | (color >> 8)));
                 for (int i = 0; i < count; i++)
                 {
-                    // Stops at 307200 bytes (480 x 320 x 2), so a run that overshoots the frame is
+                    // Stops at 614400 bytes (480 x 320 x 4), so a run that overshoots the frame is
                     // cut off instead of overrunning screenBuffer.
                     if (screen_pos >= max_screen_size) break;
-                    // Pixels are stored high byte first, so the run above fills screenBuffer with
-                    // 00 1F 00 1F 00 1F.
-                    screenBuffer[screen_pos + 1] = (byte)(color & 0xff);
-                    screenBuffer[screen_pos] = (byte)((color >> 8) & 0xff);
-                    screen_pos += 2;
+                    screenBuffer[screen_pos] = blue;
+                    screenBuffer[screen_pos + 1] = green;
+                    screenBuffer[screen_pos + 2] = red;
+                    screen_pos += 4;
                 }
                 if (stream_pos >= captureBuffer.Length) break;
             }
             // Get the address of the first line.
             BitmapData bmpData = screenBitmap.LockBits(new Rectangle(0, 0, 480, 320), ImageLockMode.ReadWrite, screenBitmap.PixelFormat);
             IntPtr ptr = bmpData.Scan0;
-            // Copies the whole frame in one call. This works because a 480-pixel RGB565 row is 960
-            // bytes, already a multiple of 4, so the bitmap stride has no padding and rows sit
-            // back to back.
+            // Copies the whole frame in one call. This works because a 480-pixel row is 1920 bytes,
+            // already a multiple of 4, so the bitmap stride has no padding and rows sit back to
+            // back.
             Marshal.Copy(screenBuffer, 0, ptr, max_screen_size);
             screenBitmap.UnlockBits(bmpData);
             imagePane.Invalidate();
@@ -167,11 +159,15 @@ namespace SharpSerialDisplay
                     // Each capture gets a new buffer sized exactly to the announced stream, and
                     // earlier data is discarded.
                     captureBuffer = new byte[CaptureTotoalSize];
-                    logBox.addEventDataTD("Capturing screen buffer size: " + cnt + " bytes");
+                    logBox.addEventDataTD("Capturing screen buffer size: " + size + " bytes");
                     // The ratio is taken against the raw frame of about 307200 bytes, so 61440
                     // compressed bytes shows 20.00 %.
                     logBox.addEventDataTD("Compressing reate: " + ((double)CaptureTotoalSize / 307200.5 * 100.0).ToString("F2") + " %");
-                    return;
+                    // The bytes after the DN line are the first capture data.
+                    bytesRead -= r + 1;
+                    if (bytesRead == 0) return;
+                    Array.Copy(tempBuffer, r + 1, tempBuffer, 0, bytesRead);
+                    break;
                 case "DC":
                     setCaptureStatus(false);
                     generatePngImage();
@@ -321,6 +317,8 @@ namespace SharpSerialDisplay
 
         private void timer_Tick(object sender, EventArgs e)
         {
+            // The port is read here, on the UI thread: Mono never raises SerialPort.DataReceived.
+            if (serialPort.IsOpen && serialPort.BytesToRead > 0) readSerialBuffer();
         }
 
         /// <summary>
@@ -501,7 +499,7 @@ namespace SharpSerialDisplay
             // Runs every 10 ms but only redraws while a capture is in progress.
             if (Capturing)
             {
-                BitmapData bmpData = screenBitmap.LockBits(new Rectangle(0, 0, 480, 320), ImageLockMode.ReadWrite, PixelFormat.Format16bppRgb565);
+                BitmapData bmpData = screenBitmap.LockBits(new Rectangle(0, 0, 480, 320), ImageLockMode.ReadWrite, PixelFormat.Format32bppRgb);
                 IntPtr ptr = bmpData.Scan0;
                 Marshal.Copy(screenBuffer, 0, ptr, CaptureAddress);
                 screenBitmap.UnlockBits(bmpData);
@@ -511,9 +509,9 @@ namespace SharpSerialDisplay
 
         public void ClearImage()
         {
-            BitmapData bmpData = screenBitmap.LockBits(new Rectangle(0, 0, 480, 320), ImageLockMode.ReadWrite, PixelFormat.Format16bppRgb565);
+            BitmapData bmpData = screenBitmap.LockBits(new Rectangle(0, 0, 480, 320), ImageLockMode.ReadWrite, PixelFormat.Format32bppRgb);
             IntPtr ptr = bmpData.Scan0;
-            // All-zero RGB565 pixels are black.
+            // All-zero pixels are black.
             for (int i = 0; i < screenBuffer.Length; i++) screenBuffer[i] = 0;
             Marshal.Copy(screenBuffer, 0, ptr, screenBuffer.Length);
             screenBitmap.UnlockBits(bmpData);

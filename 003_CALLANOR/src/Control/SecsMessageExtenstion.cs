@@ -9,7 +9,7 @@ using System.Text.RegularExpressions;
 namespace Secs4Net
 {
     /// <summary>
-    /// SECS-I block and SML text to SecsMessage, and SecsMessage to SML:
+    /// SECS-I block and SML text to SecsMessage, and SecsMessage to SML or a SECS-I block:
     /// <code>
     /// 'S7F1' W
     /// &lt;L [2]
@@ -78,6 +78,43 @@ namespace Secs4Net
             Array values = Array.CreateInstance(type, length / size);
             Buffer.BlockCopy(raw, 0, values, 0, values.Length * size);
             return new Item(format, values);
+        }
+
+        /// <summary>
+        /// The message as one SECS-I block with device id, system bytes and checksum left 0, for
+        /// MainForm's systemidme and checksummer to fill in (a body of at most 244 bytes).
+        /// </summary>
+        public static byte[] ToSecs1Block(this SecsMessage message)
+        {
+            List<byte> body = new List<byte>();
+            if (message.SecsItem != null) Encode(message.SecsItem, body);
+            byte[] block = new byte[body.Count + 13];
+            block[0] = (byte)(body.Count + 10);
+            block[3] = (byte)(message.S | (message.ReplyExpected ? 0x80 : 0));
+            block[4] = message.F;
+            block[5] = 0x80; // E-bit, block 1
+            block[6] = 1;
+            body.CopyTo(block, 11);
+            return block;
+        }
+
+        static void Encode(Item item, List<byte> output)
+        {
+            byte[] raw = null;
+            int length = item.Format == SecsFormat.List ? item.Items.Count : Buffer.ByteLength(item.Values);
+            if (item.Format != SecsFormat.List)
+            {
+                raw = new byte[length];
+                Buffer.BlockCopy(item.Values, 0, raw, 0, length);
+                int size = Buffer.ByteLength(Array.CreateInstance(Types[item.Format], 1));
+                if (BitConverter.IsLittleEndian)
+                    for (int i = 0; i + size <= length; i += size) Array.Reverse(raw, i, size);
+            }
+            int lengthBytes = length > 0xFFFF ? 3 : length > 0xFF ? 2 : 1;
+            output.Add((byte)((int)item.Format << 2 | lengthBytes));
+            for (int i = lengthBytes - 1; i >= 0; i--) output.Add((byte)(length >> 8 * i));
+            if (raw != null) output.AddRange(raw);
+            else foreach (Item child in item.Items) Encode(child, output);
         }
 
         public static string ToSML(this SecsMessage message)

@@ -266,6 +266,7 @@ namespace CALLANOR.Control
             // Blocks shorter than the 10-byte header were already ACKed but are not parsed or
             // shown.
             if (secs1receivebuffer[0] < 10) return;
+            Array.Copy(secs1receivebuffer, ReceiveRawData, secs1receivebuffer[0] + 3);
 
             if (LastMessageReceived.Parse(secs1receivebuffer))
                 SecsMessageWaiting = true;
@@ -368,6 +369,7 @@ namespace CALLANOR.Control
             if(cc == ACK)
             {
                 secssendpass++;
+                SecsSendGuiDirty = true;
                 secs1_flag = (int)SecsProcessorStates.SECS_STATEIDLE;
             }
 

@@ -37,7 +37,7 @@ namespace CALLANOR.Control
 
         public string RawDataInHexToString()
         {
-            return Global.RawDataInHexToString(Data, DataLength);
+            return Global.RawDataInHexToString(Data, DataLength + 3);
         }
 
         public bool Parse(byte[] RawData)
@@ -87,7 +87,7 @@ namespace CALLANOR.Control
 
         public string ToStringForSystemByte()
         {
-            return string.Format("{0}", (SystemByte1 << 4) + (SystemByte2 << 3) + (SystemByte2 << 2) + SystemByte1);
+            return string.Format("{0}", (uint)SystemByte1 << 24 | (uint)SystemByte2 << 16 | (uint)SystemByte3 << 8 | SystemByte4);
         }
     }
 }

@@ -247,10 +247,8 @@ namespace CALLANOR.Control
             {
                 serialPort.Write(data);
 
-                // Pending input is dropped after every string write, along with any output not yet
-                // sent.
+                // Pending input is dropped after every string write.
                 serialPort.DiscardInBuffer();
-                serialPort.DiscardOutBuffer();
 
                 return true;
             }

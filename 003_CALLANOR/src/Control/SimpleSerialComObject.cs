@@ -4,10 +4,11 @@ using System;
 namespace CALLANOR.Control
 {
     /// <summary>
-    /// The ASCII command link to the device (RSS02). Each CR-ended line the device sends goes to
-    /// ProcessReceivedMessage without its CR (LFs and empty lines are dropped); the line's first
-    /// byte is the command letter. Lines are handed over on the thread that created the object
-    /// (a WinForms timer), so the handler may touch the UI.
+    /// The ASCII command link to the device (RSS02). Each line the device sends, ended by CR or LF
+    /// (the base class counts both as message ends), goes to ProcessReceivedMessage without its
+    /// end (empty lines are dropped); the line's first byte is the command letter. An ACK (0x06,
+    /// the device's answer to the 0x07 ping) is logged and kept out of the lines. Lines are handed
+    /// over on the thread that created the object (a WinForms timer), so the handler may touch the UI.
     /// </summary>
     public class SimpleSerialComObject : SerialComObject
     {
@@ -26,10 +27,14 @@ namespace CALLANOR.Control
             while (ReceivedCharactersWaiting())
             {
                 byte ch = GetLastChar();
-                if (ch == 0x0A) continue;
-                if (ch != EOL)
+                if (ch == ACK)
                 {
-                    // A line longer than the buffer is reported once and skipped up to its CR.
+                    AppendLog?.Invoke(LOGTYPE.INFO, DIRECTION.COMEIN, "Simple Serial ACK (0x06)");
+                    continue;
+                }
+                if (ch != EOL && ch != 0x0A)
+                {
+                    // A line longer than the buffer is reported once and skipped up to its end.
                     if (lineLength >= 0 && lineLength < ReceiveRawData.Length) ReceiveRawData[lineLength++] = ch;
                     else if (lineLength >= 0)
                     {

@@ -517,7 +517,9 @@ namespace CALLANOR.View
 
         /// <summary>
         /// OPCObject calls this (on its own thread) when a client writes a variable: the value goes
-        /// into the editor named "et" + name, marked as coming from OPC, and is logged.
+        /// into the editor named "et" + name, marked as coming from OPC, and is logged. A recipe
+        /// value also goes into the settings view's editor of that name, whose handler puts it into
+        /// MainForm's recipe.
         /// </summary>
         public void ChangedValueCallback(string name, string value)
         {
@@ -530,6 +532,8 @@ namespace CALLANOR.View
             if (editors.Length == 0) return;
             isChangedFromOPC = true;
             editors[0].Text = value;
+            foreach (System.Windows.Forms.Control editor in MainForm.main.SettingsView.Controls.Find("et" + name, true))
+                editor.Text = value;
             isChangedFromOPC = false;
             AddLog(LOGTYPE.INFO, DIRECTION.COMEIN, "OPC changed " + name + " to " + value);
         }

@@ -390,6 +390,12 @@ namespace CALLANOR.View
                 }
                 else
                 {
+                    /* Send to SECS-I serial */
+                    byte[] block = secsMsg.ToSecs1Block();
+                    main.systemidme(block);
+                    MainForm.checksummer(block);
+                    main.Secs1Sever.SendSecsMessage(block);
+
                     /* Logging */
                     if (main.settings.SecsSerialOutLog && main.IsPassedFilterSecsMessage(cmd))
                     {
@@ -548,7 +554,7 @@ namespace CALLANOR.View
                 etLastSentFunc.Text = serialPort.LastMessageSent.Function.ToString();
                 etXmtSystemBytes.Text = serialPort.LastMessageSent.ToStringForSystemByte();
                 etXmtPass.Text = serialPort.secssendpass.ToString();
-                etXmtFail.Text = serialPort.ToString();
+                etXmtFail.Text = serialPort.secssendfail.ToString();
                 // Cleared after copying, so later ticks skip this table until the next message.
                 serialPort.SecsSendGuiDirty = false;
             }
@@ -556,7 +562,7 @@ namespace CALLANOR.View
             /* Do update receive data Table */
             if (serialPort.SecsRcvGuiDirty)
             {
-                etRcvCalcuated.Text = serialPort.LastMessageReceived.CheckSum.ToString();
+                etRcvCalcuated.Text = serialPort.CHECKSUMCALCULATED.ToString();
                 etRcv.Text = serialPort.LastMessageReceived.CheckSum.ToString();
                 etRcvFail.Text = serialPort.checksumfailed.ToString();
                 etRcvPass.Text = serialPort.checksum_passed.ToString();
@@ -607,14 +613,13 @@ namespace CALLANOR.View
                     cmd = new byte[] { (byte)'Q', (byte)'1', 0x0d };
                     break;
                 case "UpdateRecipe":
-                    // Sends the same bytes as StartLogging.
-                    cmd = new byte[] { (byte)'L', (byte)'1', 0x0d };
+                    cmd = new byte[] { (byte)'U', (byte)'1', 0x0d };
                     break;
                 case "DownloadRecipe":
                     // The text fields go in as typed, in the order time, power, temperature, min,
-                    // max. With 10, 94, 128, 20 and 255 this gives "l1,10,94,128,20,255\r", which
+                    // max. With 10, 94, 128, 20 and 255 this gives "D1,10,94,128,20,255\r", which
                     // is 20 bytes.
-                    string sResult = $"l1,{this.etProcessTime.Text},{this.etDesiredPower.Text},{this.etDesiredTemp.Text},{this.etMinTemp.Text},{this.etMaxTemp.Text}\r";
+                    string sResult = $"D1,{this.etProcessTime.Text},{this.etDesiredPower.Text},{this.etDesiredTemp.Text},{this.etMinTemp.Text},{this.etMaxTemp.Text}\r";
                     // ASCII encoding turns any non-ASCII character typed in the fields into '?'.
                     cmd = Encoding.ASCII.GetBytes(sResult);
                     break;
