@@ -78,7 +78,14 @@ namespace SharpSerialDisplay
                     switch (id)
                     {
                         case 0:
-                            work = () => { qcPanel.CaptureInto(report); report.EnsureChannelCount(qcPanel.InstalledChannels); return Task.CompletedTask; };
+                            work = () =>
+                            {
+                                // CALLANOR lets go of the amplifier's serial ports for the run.
+                                progress("QC step 0 CALLANOR ports: " + callanor.SettingsView.DisconnectBothSerialPorts());
+                                qcPanel.CaptureInto(report);
+                                report.EnsureChannelCount(qcPanel.InstalledChannels);
+                                return Task.CompletedTask;
+                            };
                             break;
                         case 3:
                             work = async () =>
