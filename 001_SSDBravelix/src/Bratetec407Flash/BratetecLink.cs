@@ -464,8 +464,8 @@ namespace Bratetec407Flash
                     catch (Exception ex2) { v2 = "T2: " + ex2.Message; }
                     CanDevice = saved;
                     verify = v0 + "\n" + v2;
-                    bool ok0 = v0.IndexOf("VALID", StringComparison.OrdinalIgnoreCase) >= 0 && v0.IndexOf("INVALID", StringComparison.OrdinalIgnoreCase) < 0;
-                    bool ok2 = v2.IndexOf("VALID", StringComparison.OrdinalIgnoreCase) >= 0 && v2.IndexOf("INVALID", StringComparison.OrdinalIgnoreCase) < 0;
+                    bool ok0 = SaysValid(v0);
+                    bool ok2 = SaysValid(v2);
                     if (!ok0 || !ok2)
                     {
                         throw new InvalidOperationException(
@@ -476,7 +476,7 @@ namespace Bratetec407Flash
                 else
                 {
                     verify = Identify(15000);
-                    if (verify.IndexOf("VALID", StringComparison.OrdinalIgnoreCase) < 0 || verify.IndexOf("INVALID", StringComparison.OrdinalIgnoreCase) >= 0)
+                    if (!SaysValid(verify))
                     {
                         throw new InvalidOperationException(
                             "APP size/CRC stamp is not VALID after write.\nwrote size " + padded.Length + " (0x" + padded.Length.ToString("X") + ") CRC 0x" + crc.ToString("X8") +
@@ -586,6 +586,13 @@ namespace Bratetec407Flash
                 StopSerialDisplay();
             }
             return sb.ToString();
+        }
+
+        // An identify reply that stamps the APP VALID; INVALID holds the word too and is refused.
+        static bool SaysValid(string reply)
+        {
+            return reply.IndexOf("VALID", StringComparison.OrdinalIgnoreCase) >= 0
+                && reply.IndexOf("INVALID", StringComparison.OrdinalIgnoreCase) < 0;
         }
 
         /// <summary>

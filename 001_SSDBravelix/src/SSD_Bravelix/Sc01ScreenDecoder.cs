@@ -173,13 +173,13 @@ namespace SSD_Bravelix
                 int count = _captureBuffer[address] + (_captureBuffer[address + 1] << 8);
                 address += 2;
                 // The pixel is the color word high byte first, so the run above is RGB565 0x1F00.
-                int pixel = (fill << 8 | fill >> 8) & 0xFFFF;
+                (byte red, byte green, byte blue) = SharpSerialDisplay.SC01ScreenCtrl.RGB565ToRGB888((ushort)((fill << 8) | (fill >> 8)));
                 // A count that would run past the frame is cut off at the last pixel.
                 for (int i = 0; i < count && fb + 1 < ScreenBytes; i++)
                 {
-                    _rgb565[fb] = (byte)((pixel & 0x1F) * 255 / 31);
-                    _rgb565[fb + 1] = (byte)((pixel >> 5 & 0x3F) * 255 / 63);
-                    _rgb565[fb + 2] = (byte)((pixel >> 11) * 255 / 31);
+                    _rgb565[fb] = blue;
+                    _rgb565[fb + 1] = green;
+                    _rgb565[fb + 2] = red;
                     fb += 4;
                 }
             }
