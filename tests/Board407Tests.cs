@@ -33,7 +33,7 @@ namespace SharpSerialDisplay.Tests
         }
 
         /// <summary>The stand-in in a folder of its own; Port is the end the program opens.</summary>
-        sealed class Board : IDisposable
+        internal sealed class Board : IDisposable
         {
             public readonly string Folder = Path.Combine(Path.GetTempPath(), "board407-" + Guid.NewGuid().ToString("N"));
             readonly string[] links;
@@ -265,12 +265,14 @@ namespace SharpSerialDisplay.Tests
                     Assert.Contains("RX L4*5", comm);
 
                     form.SendFileToSc01Card(card);
-                    Assert.False(form.BoardPortOpen);
-                    Assert.True(PumpUntil(() => sdDone && form.BoardPortOpen, 10000));
+                    Assert.True(PumpUntil(() => sdDone, 10000));
                     Assert.Equal("SD DONE 1234/1234 lines 13", toolStatus);
+                    // The display stream the lend stopped runs again.
+                    rows[0].Text = "";
+                    Assert.True(PumpUntil(() => rows[0].Text.StartsWith("BRATETEC 407")));
                     Assert.Equal(File.ReadAllBytes(card), File.ReadAllBytes(Path.Combine(board.Folder, "sd", Path.GetFileName(card))));
                     form.EraseAmplifierApp();
-                    Assert.True(PumpUntil(() => eraseDone && form.BoardPortOpen, 20000));
+                    Assert.True(PumpUntil(() => eraseDone && Get<BratetecSerial>(form, "boardSerial").IsOpen, 20000));
                     Assert.Equal("Done", toolStatus);
                     form.Close();
                 }

@@ -12,8 +12,16 @@ namespace SharpSerialDisplay.Tests
 {
     /// <summary>The QC bench as Mainform drives it, through QcPanel's own buttons and list.</summary>
     [Collection("CALLANOR.MainForm")]
-    public class QcRunTests
+    public class QcRunTests : IDisposable
     {
+        readonly string savedParent = Properties.Settings.Default.AmpInfoParent;
+
+        public void Dispose()
+        {
+            Properties.Settings.Default.AmpInfoParent = savedParent;
+            Properties.Settings.Default.Save();
+        }
+
         internal static IEnumerable<Control> All(Control root)
         {
             foreach (Control child in root.Controls)
@@ -77,6 +85,7 @@ namespace SharpSerialDisplay.Tests
             {
                 QcChartPanel chart = form.qcPanel.Chart;
                 ButtonOf(form.qcPanel, "Run QC").PerformClick();
+                PumpUntil(() => MarkOf(chart, 3) == QcChartMark.Running, 5000);
                 Assert.Equal(QcChartMark.Running, MarkOf(chart, 3));
                 Assert.Equal(QcChartMark.Skip, MarkOf(chart, 1));
                 ButtonOf(form.qcPanel, "CANCEL").PerformClick();
@@ -87,36 +96,77 @@ namespace SharpSerialDisplay.Tests
             }
         }
 
+        [Fact]
+        public void SavingThe20MaWindowKeepsTheSettingsStillAtTheirDefault()
+        {
+            // Mono keeps user.config under LocalApplicationData/<company>/<program>_<evidence>/.
+            Properties.Settings.Default.Save();
+            string file = Directory.GetDirectories(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData))
+                .SelectMany(d => Directory.GetDirectories(d, "SharpSerialDisplay.Tests*")).Select(d => Path.Combine(d, "user.config")).First(File.Exists);
+            string kept = File.ReadAllText(file);
+            try
+            {
+                File.Delete(file);
+                Properties.Settings.Default.Reload();
+                using (Mainform form = StartIn(""))
+                {
+                    Control box = (Control)typeof(QcPanel).GetField("ma20MaxBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form.qcPanel);
+                    typeof(Control).GetMethod("OnLeave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { EventArgs.Empty });
+                }
+                Properties.Settings.Default.Reload();
+                Assert.Equal("COM1", Properties.Settings.Default.SC01COM);
+            }
+            finally
+            {
+                File.WriteAllText(file, kept);
+                Properties.Settings.Default.Reload();
+            }
+        }
+
         private static string Log(QcPanel panel)
         {
             return string.Join("\n", All(panel).OfType<RichTextBox>().Select(box => box.Text));
         }
 
         [Fact]
-        public void ARunAgainstTheSc01MarksItsStepsSavesTheReportAndStoresItOnTheCard()
+        public void ARunAgainstTheBoardAndTheSc01MarksItsStepsSavesTheReportAndStoresItOnTheCard()
         {
             string parent = Path.Combine(Path.GetTempPath(), "qcrun" + Guid.NewGuid().ToString("N"));
-            using (var sc01 = new Sc01Tests.Sc01())
-            using (Mainform form = StartIn(parent))
+            string com = "COM" + new Random().Next(100, 1000), remembered = CALLANOR.SsdSettings.SimpleSerialPort;
+            CALLANOR.SsdSettings.SimpleSerialPort = com;
+            try
             {
-                QcChartPanel chart = form.qcPanel.Chart;
-                form.qcPanel.LoadAmpSerial("AMP-001325");
-                ButtonOf(form.qcPanel, "Run QC").PerformClick();
-                PumpUntil(() => ButtonOf(form.qcPanel, "Run QC").Enabled, 120000);
-                foreach (int id in new[] { 0, 3, 4, 5, 6, 24, 25, 26 }) Assert.Equal(QcChartMark.Pass, MarkOf(chart, id));
-                foreach (int id in new[] { 1, 2, 7, 18, 21, 23 }) Assert.Equal(QcChartMark.Skip, MarkOf(chart, id));
-                // Nothing was measured, so the verdict fails on the channel limits.
-                Assert.Equal(QcChartMark.Fail, MarkOf(chart, 27));
-                string saved = Path.Combine(parent, "amp001325", "QcRun001", "QC_001325_001.csv");
-                Assert.StartsWith("FAIL all-on I1", QcReport.LoadFrom(saved, out string error).QcResult);
-                PumpUntil(() => false, 300);
-                Assert.Contains("CARD STATUS QC_001325_001.csv OK", Log(form.qcPanel));
+                using (var board = new Board407Tests.Board("", Path.Combine(Environment.CurrentDirectory, com)))
+                using (var sc01 = new Sc01Tests.Sc01())
+                using (Mainform form = StartIn(parent))
+                {
+                    QcChartPanel chart = form.qcPanel.Chart;
+                    form.qcPanel.LoadAmpSerial("AMP-001325");
+                    ButtonOf(form.qcPanel, "Run QC").PerformClick();
+                    // Paused, the run holds at its next step until Resume.
+                    ButtonOf(form.qcPanel, "Pause").PerformClick();
+                    PumpUntil(() => MarkOf(chart, 3) == QcChartMark.Pass, 20000);
+                    PumpUntil(() => false, 1000);
+                    Assert.Equal(QcChartMark.Waiting, MarkOf(chart, 4));
+                    ButtonOf(form.qcPanel, "Resume").PerformClick();
+                    PumpUntil(() => ButtonOf(form.qcPanel, "Run QC").Enabled, 120000);
+                    foreach (int id in new[] { 0, 2, 3, 4, 5, 6, 24, 26 }) Assert.Equal(QcChartMark.Pass, MarkOf(chart, id));
+                    foreach (int id in new[] { 1, 7, 18, 21, 23, 25 }) Assert.Equal(QcChartMark.Skip, MarkOf(chart, id));
+                    // Nothing was measured, so the verdict fails on the channel limits.
+                    Assert.Equal(QcChartMark.Fail, MarkOf(chart, 27));
+                    QcReport saved = QcReport.LoadFrom(Path.Combine(parent, "amp001325", "QcRun001", "QC_001325_001.csv"), out string error);
+                    Assert.StartsWith("FAIL all-on I1", saved.QcResult);
+                    Assert.Equal(new[] { "V2.064", "V2.064", "V2.064" }, new[] { saved.Module1Firmware, saved.Module2Firmware, saved.Module3Firmware });
+                    PumpUntil(() => false, 300);
+                    Assert.Contains("CARD STATUS QC_001325_001.csv OK", Log(form.qcPanel));
+                }
             }
+            finally { CALLANOR.SsdSettings.SimpleSerialPort = remembered; }
             Directory.Delete(parent, true);
         }
 
         [Fact]
-        public void PauseHoldsTheRunAtItsNextStepAndResumeContinuesIt()
+        public void CancelWhilePausedMarksTheStepTheRunHeldAt()
         {
             using (var sc01 = new Sc01Tests.Sc01())
             using (Mainform form = StartIn(""))
@@ -127,11 +177,10 @@ namespace SharpSerialDisplay.Tests
                 PumpUntil(() => MarkOf(chart, 3) == QcChartMark.Pass, 20000);
                 PumpUntil(() => false, 1500);
                 Assert.Equal(QcChartMark.Waiting, MarkOf(chart, 4));
-                ButtonOf(form.qcPanel, "Resume").PerformClick();
-                PumpUntil(() => MarkOf(chart, 4) == QcChartMark.Pass, 3000);
-                Assert.Equal(QcChartMark.Pass, MarkOf(chart, 4));
                 ButtonOf(form.qcPanel, "CANCEL").PerformClick();
                 PumpUntil(() => ButtonOf(form.qcPanel, "Run QC").Enabled, 20000);
+                Assert.Equal(QcChartMark.Pass, MarkOf(chart, 3));
+                Assert.Equal(QcChartMark.Fail, MarkOf(chart, 4));
             }
         }
 

@@ -500,7 +500,7 @@ namespace Bratetec407Flash
             cmbModule.SelectedIndex = 0;
             _link.SetCanDevice( 0 );
 
-            if( !_link.IsOpen )
+            if( !_link.IsOpen || _link.PortName != portName )
             {
                 _link.Open( portName, baudRate );
                 btnConnect.Text = "Disconnect";

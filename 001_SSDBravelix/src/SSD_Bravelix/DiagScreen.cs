@@ -271,6 +271,9 @@ namespace SSD_Bravelix
             _dumpPanel.Refresh();
         }
 
+        /// <summary>Sends the slider's line count as the slider itself does.</summary>
+        public void SendLineCount() { SendCommand?.Invoke("M623 I" + _slider.Value.ToString()); }
+
         /// <summary>Blanks every dump line.</summary>
         public void ClearLines()
         {

@@ -449,6 +449,9 @@ namespace SSD_Bravelix
         /// </summary>
         public void EnableExternalSerial() { UseExternalSerial = true; foreach (Control c in _toolbar.Controls) c.Visible = c == _statusLabel; }
 
+        /// <summary>Sends the DIAG screen's line count again, a display command that restarts the board's stream.</summary>
+        public void ResumeDisplay() { _diag.SendLineCount(); }
+
         public void FeedIncomingLine(string line)
         {
             if (IsDisposed) return;

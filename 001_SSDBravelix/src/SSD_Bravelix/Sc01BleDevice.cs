@@ -140,7 +140,7 @@ namespace SSD_Bravelix
                 ConnectNote = "the pipe is up but carries no 0xABF1 write point - unplug the cable and try again";
             else if (_notifyCharacteristic == null)
                 ConnectNote = "the pipe is up but carries no 0xABF2 notify point - unplug the cable and try again";
-            else if (!claimedPaired)
+            else if (!Paired)
                 ConnectNote = "the link is up and answering - but Windows could not pair, so the radio may drop the pipe between samples";
         }
 

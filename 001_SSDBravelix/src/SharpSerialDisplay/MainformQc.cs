@@ -71,9 +71,9 @@ namespace SharpSerialDisplay
             {
                 foreach (int id in QcStepIds)
                 {
+                    step = id;
                     while (qcPaused) await Task.Delay(100, cancel);
                     cancel.ThrowIfCancellationRequested();
-                    step = id;
                     Func<Task> work = null;
                     switch (id)
                     {
@@ -87,12 +87,16 @@ namespace SharpSerialDisplay
                                 return Task.CompletedTask;
                             };
                             break;
+                        case 2:
+                            work = () => ReadModuleFirmware(report, progress);
+                            break;
                         case 3:
                             work = async () =>
                             {
                                 qcPanel.BeginQcWait(20000);
-                                Sc01BleOta.Sc01ScanHit hit = await Sc01BleOta.ScanForSc01Async(cancel);
-                                qcPanel.EndQcWait();
+                                Sc01BleOta.Sc01ScanHit hit;
+                                try { hit = await Sc01BleOta.ScanForSc01Async(cancel); }
+                                finally { qcPanel.EndQcWait(); }
                                 address = hit.Address;
                                 progress("QC step 3 BLE scan saw " + hit.Seen);
                             };
@@ -118,10 +122,6 @@ namespace SharpSerialDisplay
                                 byte[] csv = Encoding.UTF8.GetBytes(report.ToCsv());
                                 return Sc01BleOta.StoreNamedFileAsync(address, System.IO.Path.GetFileName(reportPath), csv, progress, cancel);
                             };
-                            break;
-                        case 25:
-                            // Every Sc01BleOta call drops its link when it ends.
-                            work = () => { progress("QC step 25 BLE link dropped"); return Task.CompletedTask; };
                             break;
                         case 26:
                             work = () =>

@@ -13,6 +13,14 @@ namespace SharpSerialDisplay.Properties
             get { return defaultInstance; }
         }
 
+        // Mono writes a setting still at its default as empty, so each is given its value before
+        // the save.
+        public override void Save()
+        {
+            foreach (SettingsProperty property in Properties) { this[property.Name] = this[property.Name]; }
+            base.Save();
+        }
+
         [UserScopedSetting, DefaultSettingValue("1000000")]
         public int SC01BAUD
         {
