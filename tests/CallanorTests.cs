@@ -1,4 +1,6 @@
+using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using CALLANOR;
@@ -103,10 +105,58 @@ namespace SharpSerialDisplay.Tests
             Assert.True(form.panelKeyboard.Visible);
             foreach (string key in new[] { "1", "2", "a", "3" })
                 ((Button)form.panelKeyboard.Controls["key" + key]).PerformClick();
-            Assert.Equal("123", editor.Text);
             ((Button)form.panelKeyboard.Controls["keyOK"]).PerformClick();
+            Assert.Equal("123", editor.Text);
             Assert.False(form.panelKeyboard.Visible);
             Close(form);
+        }
+
+        /// <summary>Runs test on CALLANOR in Mainform's sixth tab and puts the settings file back.</summary>
+        static void InTheTab(Action<MainForm> test)
+        {
+            string file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "megpi settings", "mgasonic.xml");
+            byte[] kept = File.Exists(file) ? File.ReadAllBytes(file) : null;
+            try
+            {
+                using (var host = new Mainform())
+                {
+                    host.Show();
+                    TabControl tabs = host.Controls.OfType<TabControl>().Single();
+                    tabs.SelectedIndex = 5;
+                    Application.DoEvents();
+                    test((MainForm)tabs.TabPages[5].Controls[0]);
+                    host.Close();
+                }
+            }
+            finally { if (kept != null) File.WriteAllBytes(file, kept); else File.Delete(file); }
+        }
+
+        [Fact]
+        public void ADeviceIdTypedOnHKeyboardIsSaved()
+        {
+            InTheTab(form =>
+            {
+                form.TransformPage(VIEW.SETTINGS);
+                HEditor editor = (HEditor)form.SettingsView.Controls.Find("etDeviceID", true)[0];
+                typeof(HEditor).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(editor, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
+                foreach (string key in new[] { "<-", "4", "2", "OK" })
+                    ((Button)form.panelKeyboard.Controls["key" + key]).PerformClick();
+                Assert.Contains("<DeviceID>42</DeviceID>", File.ReadAllText(form.BratetecPiSettingsFilePath()));
+            });
+        }
+
+        [Fact]
+        public void AnRss01BaudPickedIsSaved()
+        {
+            InTheTab(form =>
+            {
+                HComboBox baud = (HComboBox)form.SettingsView.Controls.Find("cmbBaudSpeed01", true)[0];
+                baud.SelectedItem = "38400";
+                ((Delegate)typeof(HComboBox).GetField("OnChangeSelectedItem", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .GetValue(baud)).DynamicInvoke(baud, EventArgs.Empty);
+                Assert.Contains("<SecsSerialBaudSpeed>38400</SecsSerialBaudSpeed>", File.ReadAllText(form.BratetecPiSettingsFilePath()));
+            });
         }
     }
 }

@@ -6,10 +6,10 @@ using CALLANOR.Control;
 namespace CALLANOR.UiCtrl
 {
     /// <summary>
-    /// The on-screen keyboard an HEditor opens for touch entry. It types into that editor, with
-    /// the editor's text shown on its top line: the first key replaces the text (as if it were
-    /// selected), "<-" deletes the last character and "OK" closes the keyboard. OnShow and OnClose
-    /// tell MainForm to disable and enable the view behind it.
+    /// The on-screen keyboard an HEditor opens for touch entry. It types into its top line, which
+    /// starts with the editor's text: the first key replaces the text (as if it were selected),
+    /// "<-" deletes the last character and "OK" puts the line into the editor and closes the
+    /// keyboard. OnShow and OnClose tell MainForm to disable and enable the view behind it.
     /// </summary>
     public class HKeyboard : Panel
     {
@@ -69,7 +69,7 @@ namespace CALLANOR.UiCtrl
         void Press(string key)
         {
             if (target == null) return;
-            if (key == "OK") { Close(); return; }
+            if (key == "OK") { target.Text = preview.Text; Close(); return; }
             if (key == "SHIFT")
             {
                 shift = !shift;
@@ -77,7 +77,7 @@ namespace CALLANOR.UiCtrl
                     if (button is HButton && button.Text.Length == 1) button.Text = shift ? button.Text.ToUpper() : button.Text.ToLower();
                 return;
             }
-            string text = replace ? "" : target.Text;
+            string text = replace ? "" : preview.Text;
             if (key == "<-") text = text.Length > 0 ? text.Substring(0, text.Length - 1) : text;
             else
             {
@@ -86,7 +86,7 @@ namespace CALLANOR.UiCtrl
                 text += c;
             }
             replace = false;
-            target.Text = preview.Text = text;
+            preview.Text = text;
         }
     }
 }

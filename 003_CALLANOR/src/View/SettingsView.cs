@@ -737,6 +737,7 @@ namespace CALLANOR.View
             {
                 Int32.TryParse(cmbBaudSpeed01.SelectedItem.ToString(), out v);
                 MainForm.main.settings.SecsSerialBaudSpeed = v;
+                MainForm.main.SaveDefaultConfig();
                 // An open link is closed and reopened so the new rate takes effect. The rate is
                 // stored before the reopen.
                 if (MainForm.main.Secs1Sever.IsOpen)
