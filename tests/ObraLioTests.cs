@@ -5,6 +5,7 @@ using System.Data;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using CustomTools;
@@ -35,6 +36,20 @@ namespace SharpSerialDisplay.Tests
         {
             Message m = Message.Create(c.Handle, msg, (IntPtr)wParam, (IntPtr)((y << 16) | (x & 0xFFFF)));
             c.WindowTarget.OnMessage(ref m);
+        }
+
+        /// <summary>Holds Ctrl down or lets it go in Mono's keyboard state, which Control.ModifierKeys reads.</summary>
+        static void Ctrl(bool down)
+        {
+            object keyboard = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUIX11").GetField("Keyboard", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            byte[] state = (byte[])keyboard.GetType().GetField("key_state_table", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(keyboard);
+            state[(int)Keys.ControlKey] = (byte)(down ? 0x80 : 0);
+        }
+
+        /// <summary>Runs the message loop for a while, so the graph's refresh timer ticks.</summary>
+        static void Pump(int ms)
+        {
+            for (DateTime end = DateTime.Now.AddMilliseconds(ms); DateTime.Now < end; System.Threading.Thread.Sleep(10)) Application.DoEvents();
         }
 
         static Bitmap Draw(Control c)
@@ -85,6 +100,8 @@ namespace SharpSerialDisplay.Tests
                 graph.SaveToFile();
                 string file = Path.Combine(SaveDir, prefix + "0001.csv");
                 Assert.Equal("channel,freq,power,deltaTime", File.ReadLines(file).First());
+                string[] lines = File.ReadAllLines(file);   // bad lines among the good ones are skipped
+                File.WriteAllLines(file, lines.Take(2).Concat(new[] { "4,1510;-31;0", "", "1,2,3", "32,1,2,3" }).Concat(lines.Skip(2)));
                 back.LoadFromFile(file);
                 Assert.Equal(Samples(graph), Samples(back));
             }
@@ -140,6 +157,26 @@ namespace SharpSerialDisplay.Tests
         }
 
         [Fact]
+        public void GraphCtrlDragWithLimitLinesShiftsYByTheDraggedDistance()
+        {
+            GraphViewControl graph = Graph();
+            graph.MetricsLine = true;
+            using (Show(graph))
+            {
+                graph.MaxValue = 67;   // 0.2 units a pixel over 335 px
+                Mouse(graph, MouseMove, 0, 400, 100);
+                Ctrl(true);
+                try
+                {
+                    Mouse(graph, LeftDown, 1, 400, 100);
+                    for (int y = 120; y <= 160; y += 20) Mouse(graph, MouseMove, 1, 400, y);
+                }
+                finally { Ctrl(false); }
+                Assert.Equal(79f, graph.MaxValue, 3);   // 60 px dragged down: 12 units
+            }
+        }
+
+        [Fact]
         public void GraphZoomsEachAxisWithTheToolbarAndTheWheel()
         {
             GraphViewControl graph = Graph();
@@ -175,6 +212,10 @@ namespace SharpSerialDisplay.Tests
                 graph.MaxValue = 1;
                 Press(graph, "toolStripButtonFitXYAxis");
                 Assert.Equal((0L, 500L, 0f, 50f), (graph.LeftXValue, graph.XRange, graph.MinValue, graph.MaxValue));
+
+                graph.AddSampleData(1, new GraphSampleData { freq = 250, power = -40 });   // -40..40 adds to 0
+                Press(graph, "toolStripButtonFitXYAxis");
+                Assert.Equal((-40f, 40f), (graph.BottomLimitLine, graph.TopLimitLine));
             }
         }
 
@@ -184,8 +225,14 @@ namespace SharpSerialDisplay.Tests
             GraphViewControl graph = Graph();
             using (Show(graph))
             {
+                int painted = 0;
+                graph.Paint += (_, __) => painted++;
+                Pump(300);
+                painted = 0;
                 Press(graph, "toolStripButtonReset");
                 Assert.Empty(Samples(graph));
+                Pump(300);   // the old dots are painted over without the mouse
+                Assert.NotEqual(0, painted);
                 graph.AddSampleData(1, new GraphSampleData { freq = 1 });
                 graph.ContextMenuStrip.Items["newDataSetToolStripMenuItem"].PerformClick();
                 Assert.Empty(Samples(graph));
@@ -391,6 +438,7 @@ namespace SharpSerialDisplay.Tests
                 Assert.Equal((Color.Red.ToArgb(), Color.Blue.ToArgb()), (at(70, 100).ToArgb(), at(130, 100).ToArgb()));
                 panel.ROTATION = 180;
                 Assert.Equal(Color.Blue.ToArgb(), at(70, 100).ToArgb());
+                using (Bitmap visible = panel.GetVisibleBitmap()) Assert.Equal(Color.Blue.ToArgb(), visible.GetPixel(75, 75).ToArgb());
                 panel.ROTATION = 0;
 
                 VScrollBar bar = panel.Controls.OfType<VScrollBar>().Single();

@@ -68,8 +68,6 @@ namespace ObraLioExample
                 log.AddHexData(Encoding.ASCII.GetBytes("ObraLio example\r\n"), Color.Orange, 17);
             };
 
-            // Square corners (BorderRadius and Rounded_Corner_Radius 0): Mono draws no control
-            // whose Region has rounded corners.
             ColorButton colorButton = new ColorButton { Text = "ColorButton", CurrentColor = Color.SteelBlue, ForeColor = Color.White };
             colorButton.SetBounds(990, 10, 150, 44);
             colorButton.Click += (_, __) => log.AddInfo("ColorButton clicked");

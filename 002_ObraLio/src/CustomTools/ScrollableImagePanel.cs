@@ -153,8 +153,8 @@ namespace CustomTools
             paintOnRect = new Rectangle(-viewRect.Width / 2, -viewRect.Height / 2, viewRect.Width, viewRect.Height);
             Matrix transform = new Matrix();
             transform.Scale(zoom, zoom);
-            transform.Translate(viewRectWidth / 2f, viewRectHeight / 2f, MatrixOrder.Append);
             transform.Rotate(Rotation, MatrixOrder.Append);
+            transform.Translate(viewRectWidth / 2f, viewRectHeight / 2f, MatrixOrder.Append);
             Bitmap b = new Bitmap(canvasSize.Width, canvasSize.Height);
             Graphics g = Graphics.FromImage(b);
 

@@ -103,8 +103,8 @@ namespace ObraLio
                 }
                 else
                 {
-                    toolStripButtonOpen.Visible = false;
-                    toolStripButtonSave.Visible = false;
+                    toolStripButtonOpen.Visible = true;
+                    toolStripButtonSave.Visible = true;
                 }
                 isLive = value;
             }
@@ -252,6 +252,7 @@ namespace ObraLio
                     float axis_Change_value = (diff_Y) * axis_Change_value_prepos;
                     MaxValue -= axis_Change_value;
                     MinValue -= axis_Change_value;
+                    CurrentMousePoint.Y = e.Y;
                 }
                 else
                 {
@@ -273,7 +274,7 @@ namespace ObraLio
                 MinValue -= axis_Change_value;
             }
             // With limit lines shown, Ctrl places the top line and Shift the bottom line at the
-            // pointer. In that case the cursor position is not updated.
+            // pointer. In that case only the drag above updates the cursor position.
             if (MetricsLine && ModifierKeys == Keys.Control)
             {
                 TopLimitLine = pos2value(e.Y);
@@ -807,10 +808,10 @@ namespace ObraLio
 
         /// <summary>
         /// Min and max of the plotted X and Y over visible channels only, using the same axis
-        /// mapping as drawGraphData. With no visible samples it falls back to the current view, so
-        /// fits leave the view unchanged.
+        /// mapping as drawGraphData. With no visible samples it falls back to the current view and
+        /// returns false, so fits leave the view unchanged.
         /// </summary>
-        public void ScanPoltData()
+        public bool ScanPoltData()
         {
             RealDataMinX = float.MaxValue;
             RealDataMaxX = float.MinValue;
@@ -860,6 +861,7 @@ namespace ObraLio
                 RealDataMinY = MinValue;
                 RealDataMaxY = MaxValue;
             }
+            return isFound;
         }
 
         /// <summary>
@@ -945,12 +947,11 @@ namespace ObraLio
             foreach (string line in File.ReadAllLines(fileName).Skip(1))
             {
                 string[] v = line.Split(',');
-                AddSampleData(int.Parse(v[0]), new GraphSampleData
-                {
-                    freq = float.Parse(v[1], CultureInfo.InvariantCulture),
-                    power = float.Parse(v[2], CultureInfo.InvariantCulture),
-                    deltaTime = double.Parse(v[3], CultureInfo.InvariantCulture)
-                });
+                if (v.Length < 4 || !int.TryParse(v[0], out int ch) || ch < 0 || ch >= channelData.Count
+                    || !float.TryParse(v[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float freq)
+                    || !float.TryParse(v[2], NumberStyles.Float, CultureInfo.InvariantCulture, out float power)
+                    || !double.TryParse(v[3], NumberStyles.Float, CultureInfo.InvariantCulture, out double deltaTime)) continue;
+                AddSampleData(ch, new GraphSampleData { freq = freq, power = power, deltaTime = deltaTime });
             }
         }
        
@@ -1110,9 +1111,7 @@ namespace ObraLio
         /// </summary>
         private void fitYRangeGraph()
         {
-            ScanPoltData();
-
-            if (RealDataMinY + RealDataMaxY == 0) return;
+            if (!ScanPoltData()) return;
 
             BottomLimitLine = RealDataMinY;
             TopLimitLine = RealDataMaxY;
@@ -1134,9 +1133,7 @@ namespace ObraLio
         /// </summary>
         private void fitXRangeGraph()
         {
-            ScanPoltData();
-
-            if (RealDataMinX + RealDataMaxX == 0) return;
+            if (!ScanPoltData()) return;
 
             float gap = RealDataMaxX - RealDataMinX;
             gap = gap / 3;
@@ -1157,14 +1154,13 @@ namespace ObraLio
         }
 
         /// <summary>
-        /// Same fitting as fitXRangeGraph and fitYRangeGraph, with each axis done only when its min
-        /// + max is non-zero.
+        /// Same fitting as fitXRangeGraph and fitYRangeGraph, done only when there is visible data.
         /// </summary>
         public void fitXYRangeGraph()
         {
-            ScanPoltData();
+            bool isFound = ScanPoltData();
 
-            if (RealDataMinX + RealDataMaxX != 0)
+            if (isFound)
             { 
                 float gap2 = RealDataMaxX - RealDataMinX;
                 gap2 = gap2 / 3;
@@ -1179,7 +1175,7 @@ namespace ObraLio
                 xUnit = SetUnit(xRange);
             }
 
-            if (RealDataMinY + RealDataMaxY != 0)
+            if (isFound)
             { 
                 BottomLimitLine = RealDataMinY;
                 TopLimitLine = RealDataMaxY;
@@ -1334,6 +1330,7 @@ namespace ObraLio
             {
                 channel.sampleData.Clear();
             }
+            RequestRefresh();
         }
     }
 }
