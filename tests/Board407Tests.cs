@@ -65,7 +65,7 @@ namespace SharpSerialDisplay.Tests
             return done();
         }
 
-        static T Get<T>(object owner, string field)
+        internal static T Get<T>(object owner, string field)
         {
             return (T)owner.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
@@ -75,12 +75,12 @@ namespace SharpSerialDisplay.Tests
             owner.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, args);
         }
 
-        static void Click(Control control)
+        internal static void Click(Control control)
         {
             typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
         }
 
-        static Button Key(Control screen, string text)
+        internal static Button Key(Control screen, string text)
         {
             return screen.Controls.OfType<Button>().First(b => b.Text == text);
         }
@@ -162,13 +162,38 @@ namespace SharpSerialDisplay.Tests
         }
 
         [Fact]
-        public void FlashWritesAnImageThatVerifiesAndABadCellFailsTheVerify()
+        public void FlashTabConnectsIdentifiesAndWritesAnImageThatVerifies()
+        {
+            string image = Path.GetTempFileName();
+            File.WriteAllBytes(image, Enumerable.Range(0, 1001).Select(i => (byte)(i * 13)).ToArray());
+            uint crc = BratetecLink.Crc32Itu(File.ReadAllBytes(image).Concat(new byte[] { 0xFF, 0xFF, 0xFF }).ToArray());
+            using (var board = new Board())
+            using (var form = new Mainform())
+            {
+                form.Show();
+                Bratetec407Flash.MainForm tool = form.flashTool;
+                Get<TabControl>(form, "tabs").SelectedTab = (TabPage)tool.Parent;
+                RichTextBox log = Get<RichTextBox>(tool, "txtLog");
+                ToolStripStatusLabel status = Get<ToolStripStatusLabel>(tool, "lblStatus");
+                ComboBox port = Get<ComboBox>(tool, "cmbPort");
+                port.SelectedIndex = -1;
+                port.Text = board.Port;
+                Click(Get<Button>(tool, "btnConnect"));
+                Assert.True(PumpUntil(() => status.Text == "Done", 10000));
+                Assert.Contains("APPFLASH SIZE 2048", log.Text);
+                Get<TextBox>(tool, "txtAppPath").Text = image;
+                Click(Get<Button>(tool, "btnFlashApp"));
+                Assert.True(PumpUntil(() => status.Text == "Done", 30000));
+                Assert.Contains("VALID", log.Text.Substring(log.Text.LastIndexOf("APP WRITE OK T0 size 1004 CRC 0x" + crc.ToString("X8"))));
+                form.Close();
+            }
+            File.Delete(image);
+        }
+
+        [Fact]
+        public void FlashOfABoardWithABadCellFailsTheVerify()
         {
             byte[] image = Enumerable.Range(0, 1001).Select(i => (byte)(i * 13)).ToArray();
-            uint crc = BratetecLink.Crc32Itu(image.Concat(new byte[] { 0xFF, 0xFF, 0xFF }).ToArray());
-            using (var board = new Board())
-            using (BratetecLink link = Link(board))
-                Assert.Contains("APP WRITE OK T0 size 1004 CRC 0x" + crc.ToString("X8"), link.WriteAppBinary(image, null, CancellationToken.None));
             using (var board = new Board("--bad-cell 100"))
             using (BratetecLink link = Link(board))
             {

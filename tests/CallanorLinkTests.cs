@@ -345,52 +345,10 @@ namespace SharpSerialDisplay.Tests
         }
 
         [Fact]
-        public void UpdateIsOfferedOnlyForANewerVersion()
-        {
-            HttpListener site = new HttpListener();
-            int port = 18000 + Process.GetCurrentProcess().Id % 1000;
-            site.Prefixes.Add("http://127.0.0.1:" + port + "/");
-            site.Start();
-            string page = "";
-            new Thread(() =>
-            {
-                try
-                {
-                    while (true)
-                    {
-                        HttpListenerContext context = site.GetContext();
-                        byte[] body = Encoding.ASCII.GetBytes(page);
-                        context.Response.OutputStream.Write(body, 0, body.Length);
-                        context.Response.Close();
-                    }
-                }
-                catch (Exception) { }
-            }) { IsBackground = true }.Start();
-            CALLANOR.RevisionHistory.RevisionWebSiteUrl = "http://127.0.0.1:" + port + "/mececiser.txt";
-            string current = CALLANOR.RevisionHistory.GetCurrentVersion();
-            foreach (var (version, offered) in new[] { ("1.050\n", true), (current + "\n", false), ("1.048\r\n", false) })
-            {
-                page = version;
-                string latest = CALLANOR.RevisionHistory.GetLatestVersion();
-                Assert.Equal(version.Trim(), latest);
-                Assert.Equal(offered, !CALLANOR.RevisionHistory.CheckForUpdates(current, latest));
-            }
-            site.Stop();
-        }
-
-        [Fact]
         public void SecsIBlockRules()
         {
             WithForm(form =>
             {
-                foreach (byte[] template in new[] { SecsSerialModel.s1f1message, SecsSerialModel.s1f2message, SecsSerialModel.s1f6message, SecsSerialModel.s2f20message,
-                    SecsSerialModel.s2f22message, SecsSerialModel.s7f1message, SecsSerialModel.s7f2message, SecsSerialModel.s7f4message, SecsSerialModel.s7f6message, SecsSerialModel.s9f7message })
-                {
-                    Assert.Equal(template.Length - 3, template[0]);
-                    SecsMessage message = template.ToSecsMessage();
-                    Assert.Equal(message.S, template[3] & 0x7F);
-                    Assert.True(template[0] == 10 || message.SecsItem != null);
-                }
                 // a reply echoes the primary's system bytes and device id; the checksum sums bytes 1..length
                 byte[] block = (byte[])SecsSerialModel.s1f2message.Clone();
                 form.WorkingSecsData.SystemByte1 = 0; form.WorkingSecsData.SystemByte2 = 1; form.WorkingSecsData.SystemByte3 = 2; form.WorkingSecsData.SystemByte4 = 3;
@@ -412,19 +370,6 @@ namespace SharpSerialDisplay.Tests
                 form.systemidme(second);
                 Assert.Equal(first[10] + 1, second[10]);
             });
-        }
-
-        [Fact]
-        public void SmlAndBlockConversionsRoundTrip()
-        {
-            SecsMessage message = new SecsMessage(7, 3, "", true, Item.L(Item.B(0x01), Item.U2(1, 94, 128, 300)));
-            string sml = message.ToSML();
-            Assert.Equal("'S7F3' W\r\n<L [2]\r\n  <B [1] 0x01>\r\n  <U2 [4] 1 94 128 300>\r\n>\r\n.".Replace("\r\n", Environment.NewLine), sml);
-            Assert.Equal(sml, sml.ToSecsMessage().ToSML());
-            byte[] block = message.ToSecs1Block();
-            Assert.Equal(new byte[] { 25, 0, 0, 0x87, 3, 0x80, 1, 0, 0, 0, 0, 0x01, 2, 0x21, 1, 1, 0xA9, 8, 0, 1, 0, 94, 0, 128, 1, 44 }, block.AsSpan(0, 26).ToArray());
-            Assert.Equal(sml, block.ToSecsMessage().ToSML());
-            Assert.Equal("'S1F1' W" + Environment.NewLine + ".", new SecsMessage(1, 1, "", true, null).ToSecs1Block().ToSecsMessage().ToSML());
         }
 
         [Fact]

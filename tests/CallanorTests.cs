@@ -1,6 +1,11 @@
 using System;
+using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Text;
+using System.Threading;
 using System.Reflection;
 using System.Windows.Forms;
 using CALLANOR;
@@ -157,6 +162,60 @@ namespace SharpSerialDisplay.Tests
                     .GetValue(baud)).DynamicInvoke(baud, EventArgs.Empty);
                 Assert.Contains("<SecsSerialBaudSpeed>38400</SecsSerialBaudSpeed>", File.ReadAllText(form.BratetecPiSettingsFilePath()));
             });
+        }
+    
+        [Fact]
+        public void UpdateIsOfferedOnlyForANewerVersion()
+        {
+            HttpListener site = new HttpListener();
+            int port = 18000 + Process.GetCurrentProcess().Id % 1000;
+            site.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            site.Start();
+            string page = "", saved = CALLANOR.RevisionHistory.RevisionWebSiteUrl;
+            new Thread(() =>
+            {
+                try
+                {
+                    while (true)
+                    {
+                        HttpListenerContext context = site.GetContext();
+                        byte[] body = Encoding.ASCII.GetBytes(page);
+                        context.Response.OutputStream.Write(body, 0, body.Length);
+                        context.Response.Close();
+                    }
+                }
+                catch (Exception) { }
+            }) { IsBackground = true }.Start();
+            CALLANOR.RevisionHistory.RevisionWebSiteUrl = "http://127.0.0.1:" + port + "/mececiser.txt";
+            try
+            {
+                InTheTab(form =>
+                {
+                    // Each dialog is answered No, so the program keeps running.
+                    var captions = new List<string>();
+                    var answer = new System.Windows.Forms.Timer { Interval = 100 };
+                    answer.Tick += (sender, e) =>
+                    {
+                        foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) { captions.Add(box.Text); box.DialogResult = DialogResult.No; }
+                    };
+                    answer.Start();
+                    form.TransformPage(VIEW.SETTINGS);
+                    foreach (string version in new[] { "9.999", CALLANOR.RevisionHistory.GetCurrentVersion() })
+                    {
+                        page = version + "\n";
+                        typeof(System.Windows.Forms.Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                            .Invoke(form.SettingsView.Controls.Find("btnUpdate", true)[0], new object[] { EventArgs.Empty });
+                    }
+                    answer.Stop();
+                    // The offer ("INFO") for the newer version; "This version is up to date." for the same one.
+                    Assert.Equal(new[] { "INFO", "" }, captions);
+                });
+            }
+            finally
+            {
+                CALLANOR.RevisionHistory.RevisionWebSiteUrl = saved;
+                site.Stop();
+            }
         }
     }
 }

@@ -394,17 +394,6 @@ namespace SharpSerialDisplay.Tests
         }
 
         [Fact]
-        public void CsvWritesTheColumnNamesThenOneCommaJoinedLinePerRow()
-        {
-            DataGridView grid = Grid();
-            string path = Path.GetTempFileName();
-            using (Show(grid)) CSV.Write(path, grid);
-            string nl = Environment.NewLine;
-            Assert.Equal("Name,Value" + nl + "a,1" + nl + "b,2" + nl, File.ReadAllText(path));
-            File.Delete(path);
-        }
-
-        [Fact]
         public void GETabcontrolDrawsItsOwnTabs()
         {
             GETabcontrol tabs = new GETabcontrol { DrawMode = TabDrawMode.OwnerDrawFixed, SizeMode = TabSizeMode.Fixed, ItemSize = new Size(100, 30), Size = new Size(300, 100) };

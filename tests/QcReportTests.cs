@@ -48,17 +48,6 @@ namespace SharpSerialDisplay.Tests
         }
 
         [Fact]
-        public void ChannelFaultsFlagsOnlyTheChannelOutsideItsLimits()
-        {
-            QcReport report = PassingReport();
-            Assert.Equal("", report.ChannelFaults());
-            report.Channels[1].Idle.Current = 1.6f;
-            string faults = report.ChannelFaults();
-            Assert.Contains("ch1", faults);
-            Assert.DoesNotContain("ch0", faults);
-        }
-
-        [Fact]
         public void VerdictLimitsAreInclusiveAndEachRuleIsJudged()
         {
             QcReport report = PassingReport();

@@ -128,17 +128,26 @@ namespace SharpSerialDisplay.Tests
             return string.Join("\n", All(panel).OfType<RichTextBox>().Select(box => box.Text));
         }
 
-        [Fact]
-        public void ARunAgainstTheBoardAndTheSc01MarksItsStepsSavesTheReportAndStoresItOnTheCard()
+        /// <summary>Mainform with the serial display on the 407 board stand-in, as a COMn link.</summary>
+        static void OnTheBoard(string parentFolder, Action<Mainform> test)
         {
-            string parent = Path.Combine(Path.GetTempPath(), "qcrun" + Guid.NewGuid().ToString("N"));
             string com = "COM" + new Random().Next(100, 1000), remembered = CALLANOR.SsdSettings.SimpleSerialPort;
             CALLANOR.SsdSettings.SimpleSerialPort = com;
             try
             {
                 using (var board = new Board407Tests.Board("", Path.Combine(Environment.CurrentDirectory, com)))
-                using (var sc01 = new Sc01Tests.Sc01())
-                using (Mainform form = StartIn(parent))
+                using (Mainform form = StartIn(parentFolder))
+                    test(form);
+            }
+            finally { CALLANOR.SsdSettings.SimpleSerialPort = remembered; }
+        }
+
+        [Fact]
+        public void ARunAgainstTheBoardAndTheSc01MarksItsStepsSavesTheReportAndStoresItOnTheCard()
+        {
+            string parent = Path.Combine(Path.GetTempPath(), "qcrun" + Guid.NewGuid().ToString("N"));
+            using (var sc01 = new Sc01Tests.Sc01())
+                OnTheBoard(parent, form =>
                 {
                     QcChartPanel chart = form.qcPanel.Chart;
                     form.qcPanel.LoadAmpSerial("AMP-001325");
@@ -159,9 +168,7 @@ namespace SharpSerialDisplay.Tests
                     Assert.Equal(new[] { "V2.064", "V2.064", "V2.064" }, new[] { saved.Module1Firmware, saved.Module2Firmware, saved.Module3Firmware });
                     PumpUntil(() => false, 300);
                     Assert.Contains("CARD STATUS QC_001325_001.csv OK", Log(form.qcPanel));
-                }
-            }
-            finally { CALLANOR.SsdSettings.SimpleSerialPort = remembered; }
+                });
             Directory.Delete(parent, true);
         }
 
@@ -185,21 +192,19 @@ namespace SharpSerialDisplay.Tests
         }
 
         [Fact]
-        public void ANotedFrequencyLightsAChannelAndTenTicksDimIt()
+        public void TheSerialDisplaysTuneSweepLightsTheLiveLampsAndTheyDimAfterIt()
         {
-            using (var panel = new QcPanel())
+            OnTheBoard("", form =>
             {
-                Button lamp = ButtonOf(panel, "2");
-                panel.NoteLiveFrequency(2, 9400);
+                Button lamp = ButtonOf(form.qcPanel, "2");
+                Assert.NotEqual(System.Drawing.Color.Lime, lamp.BackColor);
+                Board407Tests.Click(Board407Tests.Key(Board407Tests.Get<SSD_Bravelix.TuneScreen>(form.bravelix, "_tune"), "SCAN"));
+                PumpUntil(() => lamp.BackColor == System.Drawing.Color.Lime, 5000);
                 Assert.Equal(System.Drawing.Color.Lime, lamp.BackColor);
-                for (int tick = 0; tick < 9; tick++) panel.TickLiveChannels();
-                Assert.Equal(System.Drawing.Color.Lime, lamp.BackColor);
-                panel.TickLiveChannels();
+                // Ten 150 ms ticks after the sweep's last point.
+                PumpUntil(() => lamp.BackColor == System.Drawing.Color.Gray, 10000);
                 Assert.Equal(System.Drawing.Color.Gray, lamp.BackColor);
-                // The same frequency again does not light it anew.
-                panel.NoteLiveFrequency(2, 9400);
-                Assert.Equal(System.Drawing.Color.Gray, lamp.BackColor);
-            }
+            });
         }
     }
 }

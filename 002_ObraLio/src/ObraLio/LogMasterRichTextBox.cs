@@ -1,4 +1,3 @@
-// LogMasterRichTextBox: a class the first commit uses but did not hold, written from its callers (BLEView, SC01ScreenCtrl).
 using System;
 using System.Drawing;
 using System.Windows.Forms;

@@ -1,4 +1,3 @@
-// HCheckBox: a class the first commit uses but did not hold, written from its callers.
 using System;
 using System.Windows.Forms;
 

@@ -1,4 +1,3 @@
-// HComboBox: a class the first commit uses but did not hold, written from its callers.
 using System;
 using System.Collections.Generic;
 using System.Drawing;

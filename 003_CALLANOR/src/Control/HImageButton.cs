@@ -1,4 +1,3 @@
-// HImageButton: a class the first commit uses but did not hold, written from its callers.
 using System.Drawing;
 using System.Windows.Forms;
 

@@ -1,4 +1,3 @@
-// HLogPanel: a class the first commit uses but did not hold, written from its callers.
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -1,4 +1,3 @@
-// HMessageBox, MESSAGETYPE: types the first commit uses but did not hold, written from their callers.
 using System.Drawing;
 using System.Windows.Forms;
 

@@ -1,4 +1,3 @@
-// HPanel: a class the first commit uses but did not hold, written from its callers.
 namespace CALLANOR.Control
 {
     /// <summary>An HBoardPanel; AutoScrollbar is kept for the designer (always false there).</summary>

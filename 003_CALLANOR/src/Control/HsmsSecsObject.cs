@@ -1,5 +1,3 @@
-// HsmsSecsObject, Secs4Loger, MessageEventArgs: classes the first commit uses but did not hold,
-// written from their callers (MainForm, SettingsView).
 using System;
 using System.Net;
 using Secs4Net;

@@ -1,4 +1,3 @@
-// LOGTYPE, DIRECTION, SecsProcessorStates: types the first commit uses but did not hold, written from their callers.
 namespace CALLANOR.Control
 {
     public enum LOGTYPE { INFO, WARNING, ERROR, CONTENT }

@@ -1,4 +1,3 @@
-// OPCObject: a class the first commit uses but did not hold, written from its callers (MainForm, OPCView).
 using System;
 using System.Collections.Generic;
 using OpcStandIn;

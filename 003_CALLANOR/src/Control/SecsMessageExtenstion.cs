@@ -1,5 +1,4 @@
-// SecsMessageExtenstion: the project's own SECS helper (not part of Secs4Net's API), which the first
-// commit uses but did not hold, written from its callers (MainForm, SecsSerialData).
+// SecsMessageExtenstion: the project's own SECS helper (not part of Secs4Net's API).
 using System;
 using System.Collections.Generic;
 using System.Globalization;

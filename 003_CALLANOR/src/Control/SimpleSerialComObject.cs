@@ -1,4 +1,3 @@
-// SimpleSerialComObject: a class the first commit uses but did not hold, written from its callers.
 using System;
 
 namespace CALLANOR.Control

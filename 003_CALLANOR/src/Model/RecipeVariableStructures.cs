@@ -1,4 +1,3 @@
-// RecipeVariableStructures: a class the first commit uses but did not hold, written from its callers.
 namespace CALLANOR.Model
 {
     /// <summary>

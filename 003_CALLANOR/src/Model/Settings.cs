@@ -1,4 +1,3 @@
-// Settings: a class the first commit uses but did not hold, written from its callers.
 using System;
 using CALLANOR.View;
 

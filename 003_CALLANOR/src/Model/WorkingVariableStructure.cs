@@ -1,4 +1,3 @@
-// WorkingVariableStructure: a class the first commit uses but did not hold, written from its callers.
 namespace CALLANOR.Model
 {
     /// <summary>Live values from the device's Q (query status) reply, in the order the views show them.</summary>

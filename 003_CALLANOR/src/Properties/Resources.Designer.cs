@@ -1,5 +1,4 @@
-// Resources: the strongly-typed access to Resources.resx (blank placeholder images), which the first
-// commit uses but did not hold, written from its callers.
+// Resources: the strongly-typed access to Resources.resx (blank placeholder images).
 using System.Drawing;
 using System.Globalization;
 using System.Resources;

@@ -1,4 +1,3 @@
-// HKeyboard: a class the first commit uses but did not hold, written from its callers (MainForm, HEditor).
 using System.Drawing;
 using System.Windows.Forms;
 using CALLANOR.Control;

@@ -1,4 +1,3 @@
-// Global: a class the first commit uses but did not hold, written from its callers.
 using System;
 using System.Collections;
 using System.Net.NetworkInformation;

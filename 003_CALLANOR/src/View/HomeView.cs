@@ -1,5 +1,4 @@
-// HomeView: a class the first commit uses but did not hold, written from its caller (MainForm), in
-// its plainest working form: the start screen leading to the other views and Exit.
+// HomeView: the start screen leading to the other views and Exit.
 using System;
 using System.Drawing;
 using System.Windows.Forms;

@@ -1,5 +1,4 @@
-// QAView: a class the first commit uses but did not hold, written from its caller (MainForm), in its
-// plainest working form: a table of MainForm.StatusHistory (the device's last status replies) and Home.
+// QAView: a table of MainForm.StatusHistory (the device's last status replies) and Home.
 using System;
 using System.Drawing;
 using System.Windows.Forms;
