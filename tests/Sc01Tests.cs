@@ -451,5 +451,44 @@ namespace SharpSerialDisplay.Tests
             Assert.Single(frames);
             ShowsKnownPicture(frames[0]);
         }
+
+        [Fact]
+        public void MainformSerialTabCapturesALargeScreen()
+        {
+            using (var sc01 = new Sc01())
+            using (var form = new Mainform())
+            {
+                form.Show();
+                SC01ScreenCtrl view = form.sc01ScreenCtrl;
+                Get<TabControl>(form, "tabs").SelectedTab = (TabPage)view.Parent;
+                view.selectedCOMPort = sc01.Tty;
+                Assert.True(view.initializePort());
+                for (int i = 0; i < 14; i++) view.Write("TEXT LINE " + i + " OF THE SC01 SCREEN\n");
+                // A slow log: the last 11 KB and the DC after them wait in the port, so one read holds both.
+                bool slow = false;
+                All(view).OfType<RichTextBox>().First().TextChanged += (s, e) => { if (view.CaptureAddress > 40000 && !slow) { slow = true; Thread.Sleep(1000); } };
+                Item(All(view).OfType<ToolStrip>().First(), "CAPTURE").PerformClick();
+                Assert.True(PumpUntil(() => slow && !view.Capturing && Shows(view.screenBitmap, sc01.Frame())));
+                view.ClosePort();
+            }
+        }
+
+        [Fact]
+        public void MainformSerialTabWheelZoomsTheClickedPaneDownToAFloor()
+        {
+            using (var form = new Mainform())
+            {
+                form.Show();
+                Get<TabControl>(form, "tabs").SelectedTab = (TabPage)form.sc01ScreenCtrl.Parent;
+                ImagePane pane = All(form.sc01ScreenCtrl).OfType<ImagePane>().First();
+                Call(pane, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 100, 100, 0));
+                // The wheel goes to the focused control.
+                void Wheel(int delta) { foreach (Control c in All(form).Where(c => c.Focused)) Call(c, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, 100, 100, delta)); }
+                Wheel(120);
+                Assert.Equal(1.1f, pane.Zoom, 3);
+                for (int i = 0; i < 20; i++) Wheel(-120);
+                Assert.InRange(pane.Zoom, 0.05f, 0.15f);
+            }
+        }
     }
 }

@@ -284,6 +284,8 @@ namespace SharpSerialDisplay
         protected override void OnMouseDown(MouseEventArgs e)
         {
             base.OnMouseDown(e);
+            // The wheel goes to the focused control, so a click gives the pane the focus.
+            Focus();
             MousePrePoint.X = e.X;
             MousePrePoint.Y = e.Y;
         }
@@ -306,11 +308,11 @@ namespace SharpSerialDisplay
             base.OnMouseWheel(e);
             if(e.Delta > 0)
             {
-                // Each wheel event changes Zoom by 0.1, whatever the size of Delta.
+                // Each wheel event changes Zoom by 0.1, whatever the size of Delta, down to 0.1.
                 Zoom += 0.1f;
             }else if(e.Delta < 0)
             {               
-                    Zoom -= 0.1f;                
+                    Zoom = Math.Max(Zoom - 0.1f, 0.1f);                
             }
             Invalidate();
         }

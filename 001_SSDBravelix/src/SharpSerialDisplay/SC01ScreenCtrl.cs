@@ -191,16 +191,16 @@ namespace SharpSerialDisplay
                 {
                     addSize = CaptureTotoalSize - CaptureAddress;
                 }
-                // Once every announced byte is in, any further payload chunk finishes the capture
-                // and decodes the image, the same as a DC marker.
-                if (addSize == 0)
+                Array.Copy(tempBuffer, 0, captureBuffer, CaptureAddress, addSize);
+                CaptureAddress += addSize;
+                logBox?.addEventDataTD($"Received {CaptureAddress} bytes", Color.Lime);
+                // Once every announced byte is in, the capture finishes and the image is decoded,
+                // so a DC marker in the same read or a later one is harmless.
+                if (CaptureAddress == CaptureTotoalSize)
                 {
                     setCaptureStatus(false);
                     generatePngImage();
                 }
-                Array.Copy(tempBuffer, 0, captureBuffer, CaptureAddress, addSize);
-                CaptureAddress += addSize;
-                logBox?.addEventDataTD($"Received {CaptureAddress} bytes", Color.Lime);
             }
             else if (!Capturing && bytesRead >= 1)
             {
