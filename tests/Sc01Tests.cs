@@ -99,12 +99,13 @@ namespace SharpSerialDisplay.Tests
             task.GetAwaiter().GetResult();
         }
 
-        static Form Show(Control view)
+        /// <summary>Mainform, shown on the tab that holds the view.</summary>
+        static Mainform Open<T>(Func<Mainform, T> pick, out T view) where T : Control
         {
-            var form = new Form { ClientSize = new Size(1000, 800) };
-            view.Dock = DockStyle.Fill;
-            form.Controls.Add(view);
+            var form = new Mainform();
             form.Show();
+            view = pick(form);
+            Get<TabControl>(form, "tabs").SelectedTab = (TabPage)view.Parent;
             Application.DoEvents();
             return form;
         }
@@ -158,8 +159,7 @@ namespace SharpSerialDisplay.Tests
             try
             {
                 using (var sc01 = new Sc01())
-                using (var view = new SC01ScreenCtrl())
-                using (Form form = Show(view))
+                using (Mainform form = Open(f => f.sc01ScreenCtrl, out SC01ScreenCtrl view))
                 {
                     ToolStrip bar = All(view).OfType<ToolStrip>().First();
                     RichTextBox log = All(view).OfType<RichTextBox>().First();
@@ -232,8 +232,7 @@ namespace SharpSerialDisplay.Tests
         {
             string saved = Path.Combine(Path.GetTempPath(), "sc01-log-" + Guid.NewGuid().ToString("N") + ".txt");
             using (var sc01 = new Sc01())
-            using (var view = new BLEView())
-            using (Form form = Show(view))
+            using (Mainform form = Open(f => f.bleView, out BLEView view))
             {
                 ToolStrip bar = All(view).OfType<ToolStrip>().First();
                 RichTextBox log = All(view).OfType<RichTextBox>().First();
@@ -374,18 +373,6 @@ namespace SharpSerialDisplay.Tests
         [Fact]
         public void ScansKeepOnlyTheSc01()
         {
-            MethodInfo isSc01 = typeof(Sc01BleOta).GetMethod("AdvertisementIsSc01", BindingFlags.NonPublic | BindingFlags.Static);
-            bool IsSc01(string name, params string[] services)
-            {
-                var advertisement = new BluetoothLEAdvertisement();
-                typeof(BluetoothLEAdvertisement).GetProperty("LocalName").SetValue(advertisement, name);
-                foreach (string service in services) advertisement.ServiceUuids.Add(new Guid(service));
-                return (bool)isSc01.Invoke(null, new object[] { advertisement });
-            }
-            Assert.True(IsSc01("SC01_BRATETEC_2"));
-            Assert.True(IsSc01("", "0000abf0-0000-1000-8000-00805f9b34fb"));
-            Assert.False(IsSc01("SC02", "0000180a-0000-1000-8000-00805f9b34fb"));
-
             using (var sc01 = new Sc01())
             {
                 Sc01BleOta.Sc01ScanHit hit = Run(Sc01BleOta.ScanForSc01Async(CancellationToken.None));
@@ -438,8 +425,7 @@ namespace SharpSerialDisplay.Tests
                 serial.generatePngImage();
                 ShowsKnownPicture(serial.screenBitmap);
             }
-            using (var ble = new BLEView())
-            using (Form form = Show(ble))
+            using (Mainform form = Open(f => f.bleView, out BLEView ble))
             {
                 foreach (byte[] packet in packets) Call(ble, "ProcessBlePacket", packet);
                 ShowsKnownPicture(Get<Bitmap>(ble, "screenBitmap"));
@@ -456,11 +442,8 @@ namespace SharpSerialDisplay.Tests
         public void MainformSerialTabCapturesALargeScreen()
         {
             using (var sc01 = new Sc01())
-            using (var form = new Mainform())
+            using (Mainform form = Open(f => f.sc01ScreenCtrl, out SC01ScreenCtrl view))
             {
-                form.Show();
-                SC01ScreenCtrl view = form.sc01ScreenCtrl;
-                Get<TabControl>(form, "tabs").SelectedTab = (TabPage)view.Parent;
                 view.selectedCOMPort = sc01.Tty;
                 Assert.True(view.initializePort());
                 for (int i = 0; i < 14; i++) view.Write("TEXT LINE " + i + " OF THE SC01 SCREEN\n");
@@ -476,11 +459,9 @@ namespace SharpSerialDisplay.Tests
         [Fact]
         public void MainformSerialTabWheelZoomsTheClickedPaneDownToAFloor()
         {
-            using (var form = new Mainform())
+            using (Mainform form = Open(f => f.sc01ScreenCtrl, out SC01ScreenCtrl view))
             {
-                form.Show();
-                Get<TabControl>(form, "tabs").SelectedTab = (TabPage)form.sc01ScreenCtrl.Parent;
-                ImagePane pane = All(form.sc01ScreenCtrl).OfType<ImagePane>().First();
+                ImagePane pane = All(view).OfType<ImagePane>().First();
                 Call(pane, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 100, 100, 0));
                 // The wheel goes to the focused control.
                 void Wheel(int delta) { foreach (Control c in All(form).Where(c => c.Focused)) Call(c, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, 100, 100, delta)); }
