@@ -142,6 +142,17 @@ namespace SharpSerialDisplay.Tests
             finally { CALLANOR.SsdSettings.SimpleSerialPort = remembered; }
         }
 
+        /// <summary>Starts a run paused: once SCAN has passed, the run holds at step 4 until Resume.</summary>
+        static void RunPausedUntilItHoldsAtStep4(Mainform form)
+        {
+            QcChartPanel chart = form.qcPanel.Chart;
+            ButtonOf(form.qcPanel, "Run QC").PerformClick();
+            ButtonOf(form.qcPanel, "Pause").PerformClick();
+            PumpUntil(() => MarkOf(chart, 3) == QcChartMark.Pass, 20000);
+            PumpUntil(() => false, 1500);
+            Assert.Equal(QcChartMark.Waiting, MarkOf(chart, 4));
+        }
+
         [Fact]
         public void ARunAgainstTheBoardAndTheSc01MarksItsStepsSavesTheReportAndStoresItOnTheCard()
         {
@@ -151,12 +162,7 @@ namespace SharpSerialDisplay.Tests
                 {
                     QcChartPanel chart = form.qcPanel.Chart;
                     form.qcPanel.LoadAmpSerial("AMP-001325");
-                    ButtonOf(form.qcPanel, "Run QC").PerformClick();
-                    // Paused, the run holds at its next step until Resume.
-                    ButtonOf(form.qcPanel, "Pause").PerformClick();
-                    PumpUntil(() => MarkOf(chart, 3) == QcChartMark.Pass, 20000);
-                    PumpUntil(() => false, 1000);
-                    Assert.Equal(QcChartMark.Waiting, MarkOf(chart, 4));
+                    RunPausedUntilItHoldsAtStep4(form);
                     ButtonOf(form.qcPanel, "Resume").PerformClick();
                     PumpUntil(() => ButtonOf(form.qcPanel, "Run QC").Enabled, 120000);
                     foreach (int id in new[] { 0, 2, 3, 4, 5, 6, 24, 26 }) Assert.Equal(QcChartMark.Pass, MarkOf(chart, id));
@@ -179,11 +185,7 @@ namespace SharpSerialDisplay.Tests
             using (Mainform form = StartIn(""))
             {
                 QcChartPanel chart = form.qcPanel.Chart;
-                ButtonOf(form.qcPanel, "Run QC").PerformClick();
-                ButtonOf(form.qcPanel, "Pause").PerformClick();
-                PumpUntil(() => MarkOf(chart, 3) == QcChartMark.Pass, 20000);
-                PumpUntil(() => false, 1500);
-                Assert.Equal(QcChartMark.Waiting, MarkOf(chart, 4));
+                RunPausedUntilItHoldsAtStep4(form);
                 ButtonOf(form.qcPanel, "CANCEL").PerformClick();
                 PumpUntil(() => ButtonOf(form.qcPanel, "Run QC").Enabled, 20000);
                 Assert.Equal(QcChartMark.Pass, MarkOf(chart, 3));

@@ -132,7 +132,7 @@ namespace SSD_Bravelix
                 _sliderValue.Text = _slider.Value.ToString();
                 // Every change, whether dragged or nudged, sends one command carrying the new line
                 // count.
-                SendCommand?.Invoke("M623 I" + _slider.Value.ToString());
+                SendLineCount();
             };
             Controls.Add(_slider);
 
@@ -271,7 +271,7 @@ namespace SSD_Bravelix
             _dumpPanel.Refresh();
         }
 
-        /// <summary>Sends the slider's line count as the slider itself does.</summary>
+        /// <summary>Sends the slider's line count (M623 I).</summary>
         public void SendLineCount() { SendCommand?.Invoke("M623 I" + _slider.Value.ToString()); }
 
         /// <summary>Blanks every dump line.</summary>
