@@ -230,7 +230,7 @@ namespace SharpSerialDisplay.Tests
                         Click(form.SettingsView, "btn" + message);
                     PumpUntil(() => host.Output.Contains("out S7F6"), 5000);
                     PumpUntil(() => Log(form.SettingsView).Contains("'S7F6'"), 2000);
-                    Assert.Contains("in S7F3 W 00000006 <L <B 0x01> <U2 1 94 128 255>>", host.Output);
+                    Assert.Contains("in S7F3 W 00000006 <L <B 0x01> <L <U2 1> <U2 94> <U2 128> <U2 255>>>", host.Output);
                     Assert.Contains(">> Sent the HSMS SECS Message 'S1F1'", Log(form.SettingsView));
                     Assert.Contains("<< 'S1F2'", Log(form.SettingsView));
                     Click(form.SettingsView, "btnConnect");
@@ -304,6 +304,41 @@ namespace SharpSerialDisplay.Tests
                 File.Delete(file);
                 Assert.Equal("7", Find<HEditor>(form.SettingsView, "etTimer1ReLoadValue").Text);
                 Find<HEditor>(form.SettingsView, "etTimer1ReLoadValue").Text = t1.ToString();
+            });
+        }
+
+        [Fact]
+        public void ClearedRecipeAndSecsIFieldsCountAsZero()
+        {
+            WithForm(form =>
+            {
+                int id = form.settings.DeviceID;
+                Find<HEditor>(form.SettingsView, "etProcessTime").Text = "12";
+                Find<HEditor>(form.SettingsView, "etProcessTime").Text = "";
+                Assert.Equal(0, form.RecipeVaribes.ProcessTime);
+                Find<HEditor>(form.SettingsView, "etDeviceID").Text = "";
+                Assert.Equal(0, form.settings.DeviceID);
+                Find<HEditor>(form.SettingsView, "etDeviceID").Text = id.ToString();
+            });
+        }
+
+        [Fact]
+        public void StartsWithNoPortOrAddressChosenAreRefused()
+        {
+            WithForm(form =>
+            {
+                Find<HComboBox>(form.SettingsView, "cmbPort01").SelectedIndex = -1;
+                Click(form.SettingsView, "btnConnectRss01");
+                Assert.False(form.Secs1Sever.IsOpen);
+                Find<Label>(form.SettingsView, "lblIPAddress").Text = "";
+                Click(form.SettingsView, "btnConnect");
+                Assert.Equal("START", Find<Button>(form.SettingsView, "btnConnect").Text);
+                Find<HEditor>(form.OPCView, "etUserName").Text = "op1";
+                Find<HEditor>(form.OPCView, "etUserPassword").Text = "pw12";
+                Find<HComboBox>(form.OPCView, "cmbPort").SelectedIndex = -1;
+                Click(form.OPCView, "btnStart");
+                Assert.Contains("Please choose the port number for OPC.", Log(form.OPCView));
+                Assert.False(form.OPCObject.IsStarted);
             });
         }
 

@@ -116,6 +116,25 @@ namespace SharpSerialDisplay.Tests
             Close(form);
         }
 
+        [Fact]
+        public void OpcUserNameAndPasswordTakeMoreThanFourLetters()
+        {
+            MainForm form = Open();
+            string name = form.settings.OpcUserName, password = form.settings.OpcUserPassword;
+            foreach (string field in new[] { "etUserName", "etUserPassword" })
+            {
+                typeof(HEditor).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(form.OPCView.Controls.Find(field, true)[0], new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
+                foreach (string key in new[] { "o", "p", "e", "r", "a", "t", "o", "r", "OK" })
+                    ((Button)form.panelKeyboard.Controls["key" + key]).PerformClick();
+            }
+            Assert.Equal("operator", form.settings.OpcUserName);
+            Assert.Equal("operator", form.settings.OpcUserPassword);
+            form.OPCView.Controls.Find("etUserName", true)[0].Text = name;
+            form.OPCView.Controls.Find("etUserPassword", true)[0].Text = password;
+            Close(form);
+        }
+
         /// <summary>Runs test on CALLANOR in Mainform's sixth tab and puts the settings file back.</summary>
         static void InTheTab(Action<MainForm> test)
         {
@@ -216,6 +235,14 @@ namespace SharpSerialDisplay.Tests
                 CALLANOR.RevisionHistory.RevisionWebSiteUrl = saved;
                 site.Stop();
             }
+        }
+
+        [Fact]
+        public void UpdateCheckComparesVersionsAsNumbers()
+        {
+            Assert.False(CALLANOR.RevisionHistory.CheckForUpdates("9.999", "10.000"));
+            Assert.True(CALLANOR.RevisionHistory.CheckForUpdates("10.000", "9.999"));
+            Assert.True(CALLANOR.RevisionHistory.CheckForUpdates("1.049", ""));
         }
     }
 }

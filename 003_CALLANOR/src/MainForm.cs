@@ -349,8 +349,8 @@ namespace CALLANOR
                 case "S7F3":
                     RecipeVariableStructures re = new RecipeVariableStructures();
                     re.RecipeIndex = Secs1Sever.ReceiveRawData[15];
-                    re.DesiredPower = Secs1Sever.ReceiveRawData[20]*256+Secs1Sever.ReceiveRawData[21];
-                    re.ProcessTime = Secs1Sever.ReceiveRawData[18]*256 + Secs1Sever.ReceiveRawData[19];
+                    re.DesiredPower = Secs1Sever.ReceiveRawData[24]*256+Secs1Sever.ReceiveRawData[25];
+                    re.ProcessTime = Secs1Sever.ReceiveRawData[20]*256 + Secs1Sever.ReceiveRawData[21];
                     DownloadRecipe(re);           
                     SendS7F4();
                     break;
@@ -601,6 +601,7 @@ namespace CALLANOR
                 process.Start();
                 process.BeginOutputReadLine();
                 process.WaitForExit();
+                process.Dispose();
             }
             SettingsView.lblTime.Text = DateTime.Now.ToString("yyyy:MM:dd hh:mm:ss");
             OPCView.lblTime.Text = SettingsView.lblTime.Text;
@@ -614,8 +615,12 @@ namespace CALLANOR
                 string[] results = outLine.Data.Split('=');
                 if (results.Length == 2)
                 {
-                    SettingsView.lblTemp.Text = "CPU Temp: " + results[1];
-                    OPCView.lblTemp.Text = SettingsView.lblTemp.Text;
+                    // This runs on the process's reader thread, so the labels are set on the UI thread.
+                    BeginInvoke(new MethodInvoker(delegate
+                    {
+                        SettingsView.lblTemp.Text = "CPU Temp: " + results[1];
+                        OPCView.lblTemp.Text = SettingsView.lblTemp.Text;
+                    }));
                 }
             }
         }

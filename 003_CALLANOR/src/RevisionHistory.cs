@@ -45,9 +45,11 @@ namespace CALLANOR
 
         public static Boolean CheckForUpdates(string currentVersion, string lastestVersion)
         { 
-            // Culture-sensitive text comparison, not numeric: true when currentVersion sorts at or
-            // after lastestVersion, including a non-empty current against "".
-            return (string.Compare(currentVersion, lastestVersion) >= 0);
+            // Numeric comparison, major then minor (10.000 is after 9.999): true when currentVersion
+            // is at or after lastestVersion, or when lastestVersion is no version, such as "".
+            Version current, lastest;
+            if (!Version.TryParse(lastestVersion, out lastest) || !Version.TryParse(currentVersion, out current)) return true;
+            return current >= lastest;
         }
     }
 }

@@ -9,7 +9,7 @@ and checks each reply block it then receives (EOT to the ENQ, checksum, ACK or N
 stream and function, the R-bit, the device id's low byte and, for a reply, the primary's system bytes:
   S1F1 -> S1F2   S1F5 -> S1F6 (power, temperature)   S2F19 -> S2F20
   S2F21 <U1 1> -> S2F22 (process on)   S2F21 <U1 0> -> S2F22 (process off)
-  S7F1 -> S7F2   S7F3 <L <B 1> <U2 time power temp max>> -> S7F4   S7F5 -> S7F6   S5F1 (unknown) -> S9F7
+  S7F1 -> S7F2   S7F3 <L <B 1> <L <U2 time> <U2 power> <U2 temp> <U2 max>>> -> S7F4   S7F5 -> S7F6   S5F1 (unknown) -> S9F7
 printing 'S1F1 -> S1F2 ok' or '... FAIL why' and 'done N ok M failed'. Between runs it receives
 what the equipment sends and answers a primary with W with SxF(y+1) <B 0x00>.
 """
@@ -29,7 +29,7 @@ RECIPE = (45, 80, 30, 60)  # time, power, temperature, maximum
 PRIMARIES = [
     ('S1F1', 1, 1, b'', 1, 2), ('S1F5', 1, 5, b1(1), 1, 6), ('S2F19', 2, 19, u2(0), 2, 20),
     ('S2F21 on', 2, 21, u1(1), 2, 22), ('S2F21 off', 2, 21, u1(0), 2, 22),
-    ('S7F1', 7, 1, lst(b1(1), u2(0)), 7, 2), ('S7F3', 7, 3, lst(b1(1), u2(*RECIPE)), 7, 4),
+    ('S7F1', 7, 1, lst(b1(1), u2(0)), 7, 2), ('S7F3', 7, 3, lst(b1(1), lst(*map(u2, RECIPE))), 7, 4),
     ('S7F5', 7, 5, b1(1), 7, 6), ('S5F1', 5, 1, b1(0), 9, 7),
 ]
 

@@ -466,7 +466,7 @@ namespace CALLANOR.View
                 logPanel.AddLog(LOGTYPE.WARNING, DIRECTION.NONE, "Please input password.");
                 return false;
             }
-            if (cmbPort.SelectedItem.ToString().Length == 0)
+            if (cmbPort.SelectedItem == null || cmbPort.SelectedItem.ToString().Length == 0)
             {
                 logPanel.AddLog(LOGTYPE.WARNING, DIRECTION.NONE, "Please choose the port number for OPC.");
                 return false;
@@ -1532,7 +1532,7 @@ namespace CALLANOR.View
             this.etUserPassword.ForeColor = Color.FromArgb(20, 162, 241);
             this.etUserPassword.Gap = 3F;
             this.etUserPassword.Location = new Point(368, 76);
-            this.etUserPassword.MaxLength = 4;
+            this.etUserPassword.MaxLength = 32;
             this.etUserPassword.Name = "etUserPassword";
             this.etUserPassword.NumberOnly = false;
             this.etUserPassword.Padding = new Padding(2, 2, 6, 2);
@@ -1551,7 +1551,7 @@ namespace CALLANOR.View
             this.etUserName.ForeColor = Color.FromArgb(20, 162, 241);
             this.etUserName.Gap = 3F;
             this.etUserName.Location = new Point(120, 76);
-            this.etUserName.MaxLength = 4;
+            this.etUserName.MaxLength = 32;
             this.etUserName.Name = "etUserName";
             this.etUserName.NumberOnly = false;
             this.etUserName.Padding = new Padding(2, 2, 6, 2);

@@ -53,7 +53,7 @@ namespace CALLANOR.View
             {
                 // Open reports its own success or failure text through sMsg, and that text is what
                 // gets logged below.
-                bResult = main.Secs1Sever.Open(cmbPort01.SelectedItem.ToString(), cmbBaudSpeed01.SelectedItem.ToString(), out sMsg);
+                bResult = main.Secs1Sever.Open(Convert.ToString(cmbPort01.SelectedItem), cmbBaudSpeed01.SelectedItem.ToString(), out sMsg);
                 if (bResult)
                 {
                     btnConnectRss01.Text = "DISCONNNECT";
@@ -86,7 +86,7 @@ namespace CALLANOR.View
             bool bResult = true;
             if (!main.SimpleSerialObject.IsOpen)
             {
-                bResult = main.SimpleSerialObject.Open(cmbPort02.SelectedItem.ToString(), cmbBaudSpeed02.SelectedItem.ToString(), out sMsg);
+                bResult = main.SimpleSerialObject.Open(Convert.ToString(cmbPort02.SelectedItem), cmbBaudSpeed02.SelectedItem.ToString(), out sMsg);
                 if (bResult)
                 {
                     btnConnectRss02.Text = "DISCONNNECT";
@@ -361,7 +361,7 @@ namespace CALLANOR.View
 				                    >
                      */
 
-                    secsMsg = new SecsMessage(7, 3, "", true, Item.L(Item.B(0x01), Item.U2(new ushort[] { 1, 94, 128, 255 })));
+                    secsMsg = new SecsMessage(7, 3, "", true, Item.L(Item.B(0x01), Item.L(Item.U2(1), Item.U2(94), Item.U2(128), Item.U2(255))));
                     break;
 
                 case "S7F5":
@@ -489,14 +489,14 @@ namespace CALLANOR.View
         private void etRecipeData_TextChanged(object sender, EventArgs e)
         {
             /* Update recipe data */
-            main.RecipeVaribes.ProcessTime = int.Parse(etProcessTime.Text);
-            // All five recipe fields are reparsed on any change, and int.Parse throws on empty or
-            // non-numeric text. RecipeVaribes is then pushed to the OPC view so both pages show
-            // the same values.
-            main.RecipeVaribes.DesiredPower = int.Parse(etDesiredPower.Text);
-            main.RecipeVaribes.DesiredTemperature = int.Parse(etDesiredTemp.Text);
-            main.RecipeVaribes.MaximumProcessTemperature = int.Parse(etMaxTemp.Text);
-            main.RecipeVaribes.MinimumProcessTemperature = int.Parse(etMinTemp.Text);
+            int.TryParse(etProcessTime.Text, out main.RecipeVaribes.ProcessTime);
+            // All five recipe fields are reparsed on any change, and empty or non-numeric text
+            // gives 0. RecipeVaribes is then pushed to the OPC view so both pages show the same
+            // values.
+            int.TryParse(etDesiredPower.Text, out main.RecipeVaribes.DesiredPower);
+            int.TryParse(etDesiredTemp.Text, out main.RecipeVaribes.DesiredTemperature);
+            int.TryParse(etMaxTemp.Text, out main.RecipeVaribes.MaximumProcessTemperature);
+            int.TryParse(etMinTemp.Text, out main.RecipeVaribes.MinimumProcessTemperature);
             /* Update recipe data on OPC view */
             main.OPCView.UpdateDesiredVariable(main.RecipeVaribes);
         }
@@ -506,17 +506,18 @@ namespace CALLANOR.View
         /// </summary>
         private void etSecs1Data_TextChanged(object sender, EventArgs e)
         {
-            // While IsUpdateRequest is set, nothing is parsed, stored or saved.
+            // While IsUpdateRequest is set, nothing is parsed, stored or saved. Empty or
+            // non-numeric text gives 0.
             if (IsUpdateRequest) return;
-            main.settings.DeviceID = int.Parse(etDeviceID.Text);
-            main.settings.Secs1Timer1_ReLoadValue = int.Parse(etTimer1ReLoadValue.Text);
-            main.settings.Secs1Timer2_ReLoadValue = int.Parse(etTimer2ReLoadValue.Text);
-            main.settings.SecsRetrys_ReloadValue = int.Parse(etSecsRetrysReloadValue.Text);
+            int.TryParse(etDeviceID.Text, out main.settings.DeviceID);
+            int.TryParse(etTimer1ReLoadValue.Text, out main.settings.Secs1Timer1_ReLoadValue);
+            int.TryParse(etTimer2ReLoadValue.Text, out main.settings.Secs1Timer2_ReLoadValue);
+            int.TryParse(etSecsRetrysReloadValue.Text, out main.settings.SecsRetrys_ReloadValue);
 
             /*
                 Update working secs 1 data
              */
-            main.settings.DeviceID = int.Parse(etDeviceID.Text);
+            int.TryParse(etDeviceID.Text, out main.settings.DeviceID);
             // Keeps the working SECS-I device ID equal to the saved setting.
             main.WorkingSecsData.DeviceId = main.settings.DeviceID;
 

@@ -705,9 +705,15 @@ namespace CALLANOR.View
         {
             if (btnConnect.Text == "START")
             {
-                // IPAddress.Parse throws FormatException on an empty or malformed label, so an
-                // adapter with a matched IPv4 address must be selected first.
-                MainForm.main.HsmsSecsObject.Connect(IPAddress.Parse(lblIPAddress.Text), 5000, false);
+                // An adapter with a matched IPv4 address must be selected first; an empty or
+                // malformed label only logs a warning.
+                IPAddress address;
+                if (!IPAddress.TryParse(lblIPAddress.Text, out address))
+                {
+                    logPanel.AddLog(CALLANOR.Control.LOGTYPE.WARNING, CALLANOR.Control.DIRECTION.NONE, "Please choose an adapter with an IPv4 address.");
+                    return;
+                }
+                MainForm.main.HsmsSecsObject.Connect(address, 5000, false);
                 btnConnect.Text = "STOP";
                 cmbNetworkAdapters.Enabled = false;
                 statusPanelHsms.EnabledStatus = true;
