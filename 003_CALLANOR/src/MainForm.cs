@@ -616,11 +616,12 @@ namespace CALLANOR
                 if (results.Length == 2)
                 {
                     // This runs on the process's reader thread, so the labels are set on the UI thread.
-                    BeginInvoke(new MethodInvoker(delegate
+                    MethodInvoker show = delegate
                     {
                         SettingsView.lblTemp.Text = "CPU Temp: " + results[1];
                         OPCView.lblTemp.Text = SettingsView.lblTemp.Text;
-                    }));
+                    };
+                    if (InvokeRequired) BeginInvoke(show); else show();
                 }
             }
         }
