@@ -471,5 +471,60 @@ namespace SharpSerialDisplay.Tests
                 Assert.InRange(pane.Zoom, 0.05f, 0.15f);
             }
         }
+
+        [Fact]
+        public void MainformSerialTabHomeViewFitsTheScreenUnderARaisedSplitter()
+        {
+            using (Mainform form = Open(f => f.sc01ScreenCtrl, out SC01ScreenCtrl view))
+            {
+                // The splitter dragged up leaves the pane lower than the 320-pixel screen.
+                All(view).OfType<SplitContainer>().First().SplitterDistance = 250;
+                Application.DoEvents();
+                ImagePane pane = All(view).OfType<ImagePane>().First();
+                Item(pane.ContextMenuStrip, "HOME VIEW").PerformClick();
+                Assert.InRange(pane.drawRect.Y, 0, pane.Height);
+                Assert.InRange(pane.drawRect.Bottom, 1, pane.Height);
+            }
+        }
+
+        [Fact]
+        public void MainformSerialTabRightDragTurnsTheScreen()
+        {
+            using (Mainform form = Open(f => f.sc01ScreenCtrl, out SC01ScreenCtrl view))
+            {
+                ImagePane pane = All(view).OfType<ImagePane>().First();
+                int Shade(int dx) { using (Bitmap shown = pane.GetVisibleBitmap()) return shown.GetPixel((int)(pane.clientRect.X + pane.clientRect.Width / 2) + dx, pane.Height / 2).ToArgb(); }
+                // 200 pixels right of the middle lies inside the black 480-wide screen, and outside it once turned upright.
+                Assert.Equal(Color.Black.ToArgb(), Shade(200));
+                Call(pane, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, 100, 100, 0));
+                Call(pane, "OnMouseMove", new MouseEventArgs(MouseButtons.Right, 0, 190, 100, 0));
+                Call(pane, "OnMouseUp", new MouseEventArgs(MouseButtons.Right, 1, 190, 100, 0));
+                Assert.Equal(Color.White.ToArgb(), Shade(200));
+            }
+        }
+
+        [Fact]
+        public void MainformSerialTabCopiesTheDisplayOfAScreenDraggedPastThePane()
+        {
+            using (Mainform form = Open(f => f.sc01ScreenCtrl, out SC01ScreenCtrl view))
+            {
+                ImagePane pane = All(view).OfType<ImagePane>().First();
+                Call(pane, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 0, 100, 0));
+                Call(pane, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, pane.Width, 100, 0));
+                Clipboard.Clear();
+                Item(pane.ContextMenuStrip, "COPY DISPLAY IMAGE").PerformClick();
+                Assert.True(Clipboard.ContainsImage());
+            }
+        }
+
+        [Fact]
+        public void DisposingMainformReleasesTheImagePanes()
+        {
+            ImagePane[] panes;
+            using (Mainform form = Open(f => f.sc01ScreenCtrl, out SC01ScreenCtrl view))
+                panes = All(form).OfType<ImagePane>().ToArray();
+            Assert.Equal(2, panes.Length);
+            Assert.All(panes, pane => Assert.True(pane.IsDisposed && !pane.IsHandleCreated));
+        }
     }
 }

@@ -531,7 +531,7 @@ namespace SharpSerialDisplay
 
         private void toolStripButtonSaveLog_Click(object sender, EventArgs e)
         {
-            SaveFileDialog saveFileDialog1 = new SaveFileDialog();
+            using SaveFileDialog saveFileDialog1 = new SaveFileDialog();
 
             saveFileDialog1.Filter = "Log files (*.txt)|*.txt|All files (*.*)|*.*";
 
@@ -547,6 +547,11 @@ namespace SharpSerialDisplay
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            // The scanner started in the constructor stops with the view.
+            if (disposing)
+            {
+                bleScanner.Stop();
             }
             base.Dispose(disposing);
         }

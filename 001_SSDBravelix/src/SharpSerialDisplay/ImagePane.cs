@@ -128,6 +128,7 @@ namespace SharpSerialDisplay
                 _image.Dispose();
                 _image = null;
             }           
+            base.Dispose(disposing);
         }
         
         /// <summary>
@@ -153,7 +154,7 @@ namespace SharpSerialDisplay
         }
         /// <summary>
         /// This resets Zoom and Offset so that drawRect alone places the picture. It shrinks the
-        /// picture to the panel only when its longer side is too big.
+        /// picture to the panel only when it does not fit.
         /// </summary>
         public void AutoFit()
         {
@@ -161,12 +162,14 @@ namespace SharpSerialDisplay
             Offset.Y = 0;
             if (_image == null) return;
             Zoom = 1;
-            // The +0.5 keeps the divisor above zero. checkData is the longer side of the picture.
+            // The +0.5 keeps the divisor above zero. A picture wider than the panel's shape is fitted
+            // by its width, else by its height, and checkData is that side of the picture.
             // Example: a 1000x500 picture in an 800x600 panel gives ratio about 2.0, so drawRect
             // is 800 wide, about 400 high and starts near Y 100.
             float ratio = _image.Width / (_image.Height + 0.5f);
-            float checkData = ratio < 1 ? _image.Height : _image.Width;         
-            if (Width > Height)
+            bool byWidth = ratio > (float)Width / Height;
+            float checkData = byWidth ? _image.Width : _image.Height;         
+            if (byWidth)
             {
                 if (checkData > Width)
                 {
@@ -212,13 +215,15 @@ namespace SharpSerialDisplay
                 
                 Matrix transformMatrix = new System.Drawing.Drawing2D.Matrix();
                 PointF center2 = new PointF(drawRect.Width /2 + drawRect.X, drawRect.Height / 2 + drawRect.Y);
-                // Zoom scales the picture about the centre of drawRect, and Offset then shifts it.
-                // clientRect is kept so that GetDisplayBitmap and GetMagnifiedBitmap use the area
-                // drawn by the last paint.
+                // Zoom scales the picture about the centre of drawRect, Offset then shifts it, and
+                // Rotate turns it about its own centre. clientRect, unturned, is kept so that
+                // GetDisplayBitmap and GetMagnifiedBitmap use the area drawn by the last paint.
                 clientRect = new RectangleF(center2.X - drawRect.Width* Zoom * 0.5f + Offset.X,
                     center2.Y - drawRect.Height * Zoom * 0.5f + Offset.Y,
                     drawRect.Width * Zoom,
                     drawRect.Height * Zoom);
+                transformMatrix.RotateAt(rotate, new PointF(center2.X + Offset.X, center2.Y + Offset.Y));
+                e.Graphics.Transform = transformMatrix;
                 e.Graphics.DrawImage(Image, clientRect.X, clientRect.Y, clientRect.Width, clientRect.Height);
             }
 
@@ -358,9 +363,9 @@ namespace SharpSerialDisplay
             }
             else
             {
-                rect.X = r.X;
+                rect.X = Math.Min(r.X, Width - 1);
                 if (clientRect.Width + r.X > Width)
-                    rect.Width = Width - r.X;
+                    rect.Width = Width - rect.X;
                 else
                     rect.Width = (int)clientRect.Width;
             }
@@ -381,9 +386,9 @@ namespace SharpSerialDisplay
             }
             else
             {
-                rect.Y = r.Y;
+                rect.Y = Math.Min(r.Y, Height - 1);
                 if (clientRect.Height + r.Y > Height)
-                    rect.Height = Height - r.Y;
+                    rect.Height = Height - rect.Y;
                 else
                     rect.Height = (int)clientRect.Height;
             }

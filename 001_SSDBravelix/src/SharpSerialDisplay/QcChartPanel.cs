@@ -151,10 +151,14 @@ namespace SharpSerialDisplay
         /// <summary>Clears the paused state when the run ends.</summary>
         public void SetRunning(bool running)
         {
-            // Passing true leaves the paused state as it is, and nothing is repainted here.
+            // Passing true leaves the paused state as it is and repaints nothing.
             if (!running)
             {
-                chartPaused = false;
+                RunOnUi(delegate
+                {
+                    chartPaused = false;
+                    progressBarPanel.Invalidate();
+                });
             }
         }
 

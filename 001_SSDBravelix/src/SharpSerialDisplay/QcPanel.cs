@@ -1121,6 +1121,10 @@ namespace SharpSerialDisplay
             {
                 this.components.Dispose();
             }
+            if (disposing && (this.qcClockTimer != null))
+            {
+                this.qcClockTimer.Dispose();
+            }
             base.Dispose(disposing);
         }
 
