@@ -4,6 +4,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -370,6 +371,75 @@ namespace SharpSerialDisplay.Tests
                 form.systemidme(second);
                 Assert.Equal(first[10] + 1, second[10]);
             });
+        }
+
+        [Fact]
+        public void SecsIQueuesKeepEveryBlock()
+        {
+            WithForm(form =>
+            {
+                using (SecsSerialComObject link = new SecsSerialComObject())
+                {
+                    // a full-size block (length byte 254, 257 bytes) goes to the transmit buffer whole
+                    byte[] big = new byte[257];
+                    for (int i = 0; i < big.Length; i++) big[i] = (byte)(i == 0 ? 254 : i);
+                    Assert.True(link.send_secs_message(big));
+                    link.TestForSecsMessageReadyToSend();
+                    Assert.Equal(big, link.secs_transmit_buffer.AsSpan(0, big.Length).ToArray());
+                    // seven blocks wait; an eighth is refused instead of making the queue look empty
+                    for (int i = 0; i < 7; i++) Assert.True(link.send_secs_message(SecsSerialModel.s1f1message));
+                    Assert.False(link.send_secs_message(SecsSerialModel.s1f1message));
+                    Assert.NotEqual(link.SecsSendQuePointer1, link.SecsSendQuePointer2);
+                    // a received block in the queue is taken while no message waits
+                    byte[] block = SecsSerialModel.s1f2message;
+                    link.secsRecieveQue[0] = (byte)block.Length;
+                    Array.Copy(block, 0, link.secsRecieveQue, 1, block.Length);
+                    link.secsRecieveQuePointer1 = 1;
+                    link.TestForIncomingMessages();
+                    Assert.Equal("S1F2", link.LastMessageReceived.ToString());
+                }
+            });
+        }
+
+        [Fact]
+        public void ASlowSecsIHandlerRunsOncePerMessage()
+        {
+            using (SecsSerialComObject link = new SecsSerialComObject())
+            {
+                int runs = 0;
+                link.ProcessReceivedMessage = () => { Interlocked.Increment(ref runs); Thread.Sleep(300); };
+                link.SecsMessageWaiting = true;
+                PumpUntil(() => runs > 0, 3000);
+                Thread.Sleep(600);
+                Assert.Equal(1, runs);
+            }
+        }
+
+        [DllImport("libc")] static extern int openpty(out int master, out int slave, StringBuilder name, IntPtr termios, IntPtr size);
+        [DllImport("libc")] static extern int write(int fd, byte[] buffer, int count);
+        [DllImport("libc")] static extern int close(int fd);
+
+        [Fact]
+        public void AByteBurstReachesTheRingBufferInOrder()
+        {
+            StringBuilder name = new StringBuilder(64);
+            Assert.Equal(0, openpty(out int master, out int slave, name, IntPtr.Zero, IntPtr.Zero));
+            byte[] burst = new byte[4000];
+            for (int i = 0; i < burst.Length; i++) burst[i] = (byte)(i % 251);
+            using (SerialComObject link = new SerialComObject())
+            {
+                Assert.True(link.Open(name.ToString(), "115200", out string message), message);
+                for (int round = 0; round < 5; round++)
+                {
+                    Assert.Equal(burst.Length, write(master, burst, burst.Length));
+                    byte[] got = new byte[burst.Length];
+                    int n = 0;
+                    PumpUntil(() => { while (n < got.Length && link.ReceivedCharactersWaiting()) got[n++] = link.GetLastChar(); return n == got.Length; }, 3000);
+                    Assert.Equal(burst, got);
+                }
+            }
+            close(slave);
+            close(master);
         }
 
         [Fact]

@@ -116,6 +116,21 @@ namespace SharpSerialDisplay.Tests
             Close(form);
         }
 
+        [Fact]
+        public void APressOnAnHRadioRaisesMouseDownAndChecksIt()
+        {
+            using (HRadio radio = new HRadio())
+            {
+                int downs = 0, clicks = 0;
+                radio.MouseDown += (_, __) => downs++;
+                radio.MouseClick += (_, __) => clicks++;
+                typeof(HRadio).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(radio, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
+                Assert.Equal(new[] { 1, 0 }, new[] { downs, clicks });
+                Assert.True(radio.Checked);
+            }
+        }
+
         /// <summary>Runs test on CALLANOR in Mainform's sixth tab and puts the settings file back.</summary>
         static void InTheTab(Action<MainForm> test)
         {

@@ -59,19 +59,23 @@ namespace CALLANOR.Control
 
         protected override void OnPaint(PaintEventArgs e)
         {
-            // Paints the area outside the outline in the parent's color; Parent must be set before
-            // painting.
-            e.Graphics.FillRectangle(new SolidBrush(this.Parent.BackColor), 0, 0, this.Width, this.Height);
+            using (SolidBrush parentBrush = new SolidBrush(this.Parent.BackColor), backBrush = new SolidBrush(this.BackColor), textBrush = new SolidBrush(this.ForeColor))
+            using (Pen borderPen = new Pen(BorderColor, BoardWidth))
+            using (StringFormat stringFormat = new StringFormat())
+            {
+                // Paints the area outside the outline in the parent's color; Parent must be set
+                // before painting.
+                e.Graphics.FillRectangle(parentBrush, 0, 0, this.Width, this.Height);
 
-            e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
-            e.Graphics.FillPolygon(new SolidBrush(this.BackColor), points);
-            e.Graphics.DrawLines(new Pen(BorderColor, BoardWidth), points);
+                e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
+                e.Graphics.FillPolygon(backBrush, points);
+                e.Graphics.DrawLines(borderPen, points);
 
-            StringFormat stringFormat = new StringFormat();
-            stringFormat.Alignment = StringAlignment.Center;
-            stringFormat.LineAlignment = StringAlignment.Center;
+                stringFormat.Alignment = StringAlignment.Center;
+                stringFormat.LineAlignment = StringAlignment.Center;
 
-            e.Graphics.DrawString(HeaderText, this.Font, new SolidBrush(this.ForeColor), new RectangleF(0, 0, this.Width, 2 * Gap), stringFormat);
+                e.Graphics.DrawString(HeaderText, this.Font, textBrush, new RectangleF(0, 0, this.Width, 2 * Gap), stringFormat);
+            }
         }
 
         protected override void OnClientSizeChanged(EventArgs e)

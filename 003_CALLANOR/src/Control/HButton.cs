@@ -90,9 +90,9 @@ namespace CALLANOR.Control
             }
 
             if (this.Enabled)
-                e.Graphics.DrawString(this.Text, this.Font, new SolidBrush(this.ForeColor), new Rectangle(Padding.Left, Padding.Top, this.Width - Padding.Right, this.Height - Padding.Bottom), stringFormat);
+                e.Graphics.DrawString(this.Text, this.Font, new SolidBrush(this.ForeColor), new Rectangle(Padding.Left, Padding.Top, this.Width - Padding.Horizontal, this.Height - Padding.Vertical), stringFormat);
             else
-                e.Graphics.DrawString(this.Text, this.Font, new SolidBrush(Color.DarkGray), new Rectangle(Padding.Left, Padding.Top, this.Width - Padding.Right, this.Height - Padding.Bottom), stringFormat);
+                e.Graphics.DrawString(this.Text, this.Font, new SolidBrush(Color.DarkGray), new Rectangle(Padding.Left, Padding.Top, this.Width - Padding.Horizontal, this.Height - Padding.Vertical), stringFormat);
         }
 
         protected override void OnClientSizeChanged(EventArgs e)

@@ -107,7 +107,7 @@ namespace CALLANOR.Control
         /// </summary>
         protected override void OnMouseDown(MouseEventArgs e)
         {
-            base.OnMouseClick(e);
+            base.OnMouseDown(e);
 
             if (!Checked)
             {

@@ -96,6 +96,7 @@ namespace CALLANOR.Control
         public long systemBytes;
 
         public System.Threading.Timer timerProcessSecsMessage = null;
+        readonly object processorLock = new object();
 
         public void reportEvent(string EventMessage)
         {
@@ -117,7 +118,17 @@ namespace CALLANOR.Control
 
         public void timerMessageProcessorCallback(object state)
         {
-            SecsProcessor();
+            // A tick that fires while the previous one still runs is skipped.
+            if (!Monitor.TryEnter(processorLock))
+                return;
+            try
+            {
+                SecsProcessor();
+            }
+            finally
+            {
+                Monitor.Exit(processorLock);
+            }
         }
 
         public void SecsProcessor()
@@ -465,24 +476,27 @@ namespace CALLANOR.Control
     }
 
         /// <summary>
-        /// Only queues the message; the result is always true.
+        /// Only queues the message; the result is false when it was not queued.
         /// </summary>
         public bool send_secs_message(byte[] message)
         {
-            send_secs_message(message, (byte)0);
-            return true;
+            return send_secs_message(message, (byte)0);
         }
 
         /// <summary>
-        /// Slot layout: [0] length as a byte, [1] stype, [2..] message bytes. Eight slots, and the
-        /// write index wraps with &amp; 7.
+        /// Slot layout: [0] the block's length byte (the block is 3 bytes longer), [1] stype,
+        /// [2..] message bytes. Eight slots, and the write index wraps with &amp; 7; one slot stays
+        /// free, so a full queue (7 waiting) refuses the message rather than looking empty.
         /// </summary>
-        public void send_secs_message(byte[] message, byte stype)
+        public bool send_secs_message(byte[] message, byte stype)
         {
             if (message.Length < 1)
-                return;
+                return false;
 
-            SecsSendQue[SecsSendQuePointer1, 0] = (byte)message.Length;
+            if (((SecsSendQuePointer1 + 1) & 7) == SecsSendQuePointer2)
+                return false;
+
+            SecsSendQue[SecsSendQuePointer1, 0] = message[0];
             SecsSendQue[SecsSendQuePointer1, 1] = stype;
 
             int i = 0;
@@ -493,6 +507,7 @@ namespace CALLANOR.Control
             }
             SecsSendQuePointer1++;
             SecsSendQuePointer1 &= 7;
+            return true;
         }
 
         /// <summary>
@@ -503,7 +518,7 @@ namespace CALLANOR.Control
         {
             if (secsRecieveQuePointer1 == secsRecieveQuePointer2) return;
 
-            if (SecsMessageWaiting == false)
+            if (SecsMessageWaiting == true)
             return;
 
             Array.Copy(secsRecieveQue, (secsRecieveQuePointer2 * 1000) + 1, secs1receivebuffer, 0, secsRecieveQue[(secsRecieveQuePointer2 * 1000)]);
@@ -528,13 +543,14 @@ namespace CALLANOR.Control
             int length;
             int ch;
 
-            length = SecsSendQue[SecsSendQuePointer2, 0];
+            length = SecsSendQue[SecsSendQuePointer2, 0] + 3;
             ch = SecsSendQue[SecsSendQuePointer2, 1];
 
             byte[] buffer = new byte[length];
 
-            // A stored length of 0 yields an empty buffer; the slot is consumed either way.
-            if ((length > 0) && (length < 256))
+            // A block is at most 258 bytes, so it always fits the transmit buffer; the slot is
+            // consumed either way.
+            if ((length > 0) && (length <= secs_transmit_buffer.Length))
             {
                 for (int i = 0; i < length; i++)
                 {

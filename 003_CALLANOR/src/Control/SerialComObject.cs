@@ -54,6 +54,7 @@ namespace CALLANOR.Control
         public int LastCharacterRecieved = 0;
         public int LastCharacterRead = 0;
         BackgroundWorker backWorker = new BackgroundWorker();
+        readonly object receiveLock = new object();
 
         public SerialComObject()
         {
@@ -95,6 +96,10 @@ namespace CALLANOR.Control
 
         public void timerRawDataRecieveCallback(object state)
         {
+            // A tick that fires while the previous one still reads is skipped; that one reads on
+            // until the port is empty.
+            if (!Monitor.TryEnter(receiveLock))
+                return;
             try
             {
                 if (serialPort.IsOpen == false)
@@ -121,11 +126,19 @@ namespace CALLANOR.Control
             catch (Exception)
             {
             }
+            finally
+            {
+                Monitor.Exit(receiveLock);
+            }
         }
 
+        /// <summary>
+        /// Stops the receive timer; Open starts it again, since a disposed link is opened again.
+        /// </summary>
         public void Dispose()
         {
             IsDisposed = true;
+            timerRecieveMsg.Change(Timeout.Infinite, Timeout.Infinite);
 
             if (serialPort.IsOpen)
                 serialPort.Close();
@@ -202,6 +215,7 @@ namespace CALLANOR.Control
                 serialPort.Open();
 
                 IsDisposed = false;
+                timerRecieveMsg.Change(0, 1);
                 Ret = true;
 
                 errormsg = "Connected to Port " + port + " with  Baud speed " + baud + " .";
