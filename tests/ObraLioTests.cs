@@ -8,6 +8,7 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
+using Alteridem.WinTouch;
 using CustomTools;
 using ObraLio;
 using Xunit;
@@ -177,6 +178,26 @@ namespace SharpSerialDisplay.Tests
         }
 
         [Fact]
+        public void GraphTouchPanMovesYAsFarAsTheFingerAndXFromZero()
+        {
+            GraphViewControl graph = Graph();
+            using (Show(graph))
+            {
+                graph.MaxValue = 67;   // 0.2 units a pixel over 335 px
+                graph.LeftXValue = 50;
+                Action<bool, int, int> pan = (begin, x, y) => typeof(GraphViewControl).GetMethod("OnTouchPan", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(graph, new object[] { graph, new PanEventArgs { Begin = begin, Location = new Point(x, y) } });
+                pan(true, 400, 100);
+                pan(false, 400, 160);   // 60 px down: 12 units
+                Assert.Equal(79f, graph.MaxValue, 3);
+                pan(false, 300, 160);   // 100 px left: 69 units on
+                Assert.Equal(119, graph.LeftXValue);
+                pan(false, 500, 160);   // 200 px right: would start below 0
+                Assert.Equal(0, graph.LeftXValue);
+            }
+        }
+
+        [Fact]
         public void GraphZoomsEachAxisWithTheToolbarAndTheWheel()
         {
             GraphViewControl graph = Graph();
@@ -216,6 +237,22 @@ namespace SharpSerialDisplay.Tests
                 graph.AddSampleData(1, new GraphSampleData { freq = 250, power = -40 });   // -40..40 adds to 0
                 Press(graph, "toolStripButtonFitXYAxis");
                 Assert.Equal((-40f, 40f), (graph.BottomLimitLine, graph.TopLimitLine));
+            }
+        }
+
+        [Fact]
+        public void GraphFitsASingleValueWithAGridStepEachSide()
+        {
+            GraphViewControl graph = Graph();
+            graph.ClearSampleData();
+            graph.AddSampleData(2, new GraphSampleData { freq = 100, power = -30 });
+            using (Show(graph))
+            {
+                Press(graph, "toolStripButtonMoveCenter");
+                Press(graph, "toolStripButtonFitRanage");
+                Assert.Equal((50L, 100L, -80f, 20f), (graph.LeftXValue, graph.XRange, graph.MinValue, graph.MaxValue));
+                Press(graph, "toolStripButtonFitXYAxis");   // the steps are 10 now
+                Assert.Equal((90L, 20L, -40f, -20f), (graph.LeftXValue, graph.XRange, graph.MinValue, graph.MaxValue));
             }
         }
 
@@ -394,6 +431,26 @@ namespace SharpSerialDisplay.Tests
         }
 
         [Fact]
+        public void CsvKeepsCommasQuotesAndLineBreaksInTheirCells()
+        {
+            DataTable table = new DataTable();
+            table.Columns.Add("Name, first");
+            table.Columns.Add("Note");
+            table.Rows.Add("a, \"b\"", "two\nlines");
+            table.Rows.Add("c", "d");
+            DataGridView grid = new DataGridView { DataSource = table };
+            string path = Path.GetTempFileName();
+            using (Show(grid))
+            {
+                Assert.True(CSV.Write(path, grid));
+                grid.Rows[0].Cells[1].Value = grid.Rows[1].Cells[1].Value = "x";
+                CSV.Read(path, grid);
+                Assert.Equal(new[] { "two\nlines", "d" }, grid.Rows.Cast<DataGridViewRow>().Take(2).Select(r => Convert.ToString(r.Cells[1].Value)));
+            }
+            File.Delete(path);
+        }
+
+        [Fact]
         public void GETabcontrolDrawsItsOwnTabs()
         {
             GETabcontrol tabs = new GETabcontrol { DrawMode = TabDrawMode.OwnerDrawFixed, SizeMode = TabSizeMode.Fixed, ItemSize = new Size(100, 30), Size = new Size(300, 100) };
@@ -408,6 +465,25 @@ namespace SharpSerialDisplay.Tests
                 // the unselected tab's text stands out from its fill
                 Assert.Contains(Enumerable.Range(other.Left + 6, other.Width - 12), x => bmp.GetPixel(x, other.Top + other.Height / 2).GetBrightness() < 0.4);
             }
+        }
+
+        [Fact]
+        public void GETabcontrolDrawsByTheSelectedFlagPastTenTabsInItsOwnColours()
+        {
+            GETabcontrol tabs = new GETabcontrol(), other = new GETabcontrol();
+            for (int i = 0; i < 11; i++) tabs.TabPages.Add("T" + i);
+            other.SELECTEDTabColor = Color.Red;   // leaves the first control's colours alone
+            Func<int, DrawItemState, int> fill = (index, state) =>
+            {
+                using (Bitmap bmp = new Bitmap(100, 30))
+                using (Graphics g = Graphics.FromImage(bmp))
+                {
+                    tabs.KGDrawItem(tabs, new DrawItemEventArgs(g, tabs.Font, new Rectangle(0, 0, 100, 30), index, state));
+                    return bmp.GetPixel(6, 6).ToArgb();
+                }
+            };
+            Assert.Equal(Color.Black.ToArgb(), fill(0, DrawItemState.Selected | DrawItemState.Focus));
+            Assert.Equal(Color.LightGray.ToArgb(), fill(10, DrawItemState.None));
         }
 
         [Fact]

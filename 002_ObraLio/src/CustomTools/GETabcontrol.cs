@@ -16,8 +16,7 @@ namespace CustomTools
         public Color UnSelectedTabColor = Color.LightGray;
         public Color UnSelectedTextColor = Color.Black;
         /// <summary>
-        /// Indexed by tab position, so a control with more than ten tabs throws when an unselected
-        /// tab beyond index nine is drawn.
+        /// Indexed by tab position; tabs beyond its length are drawn unmarked.
         /// </summary>
         public bool[] tabpagesEnabled = new bool[10];
 
@@ -45,8 +44,7 @@ namespace CustomTools
 
         public bool FontDirectionVertical = false;
         /// <summary>
-        /// The colour properties rebuild a static brush, so setting one changes every instance of
-        /// this control, while the colour field stays per instance.
+        /// The colour properties set the colour field and rebuild this control's brush from it.
         /// </summary>
         public Color SELECTEDBorderColor
         {
@@ -123,7 +121,7 @@ namespace CustomTools
         /// Shared by the selected and unselected branches; its width and brush are overwritten
         /// before every tab is drawn.
         /// </summary>
-        public Pen BorderPen = new Pen(SelectedBorderBrush,3);
+        public Pen BorderPen = new Pen(Color.Cyan,3);
         /// <summary>
         /// Used for marked tabs; its width stays at three, whatever the border width properties
         /// say.
@@ -131,15 +129,16 @@ namespace CustomTools
         public Pen EnabledBorderPen = new Pen(EnabledBrush, 3);
 
         /// <summary>
-        /// Static field initializers run before instance ones, so the pens above can safely take
-        /// these brushes.
+        /// Per instance, so a colour property changes only its own control. The shared
+        /// EnabledBrush is static, and static initializers run before instance ones, so the pen
+        /// above can safely take it.
         /// </summary>
-        public static Brush SelectedBorderBrush = new SolidBrush(Color.Cyan);
-        public static Brush UnSelectedBorderBrush = new SolidBrush(Color.DimGray);
-        public static Brush SelectedTextBrush = new SolidBrush(Color.Cyan);
-        public static Brush UnSelectedTextBrush = new SolidBrush(Color.Black);
-        public static Brush SelectedTabBrush = new SolidBrush(Color.Black);
-        public static Brush UnSelectedTabBrush = new SolidBrush(Color.LightGray);
+        public Brush SelectedBorderBrush = new SolidBrush(Color.Cyan);
+        public Brush UnSelectedBorderBrush = new SolidBrush(Color.DimGray);
+        public Brush SelectedTextBrush = new SolidBrush(Color.Cyan);
+        public Brush UnSelectedTextBrush = new SolidBrush(Color.Black);
+        public Brush SelectedTabBrush = new SolidBrush(Color.Black);
+        public Brush UnSelectedTabBrush = new SolidBrush(Color.LightGray);
         public static Brush EnabledBrush = new SolidBrush(Color.Lime);
 
         public GETabcontrol() : base()
@@ -160,9 +159,9 @@ namespace CustomTools
             }
             stringFlags.Alignment = StringAlignment.Center;
             stringFlags.LineAlignment = StringAlignment.Center;
-            // Exact equality, so a state that combines Selected with other flags, such as Focus,
-            // is drawn as unselected.
-            if (e.State == DrawItemState.Selected) // Draw a different background color, and don't paint a focus rectangle.
+            // Tests the Selected flag, so a state that combines it with others, such as Focus, is
+            // still drawn as selected.
+            if ((e.State & DrawItemState.Selected) == DrawItemState.Selected) // Draw a different background color, and don't paint a focus rectangle.
             {
                 BorderPen.Width = (float)SelectedBorderThickness;
                 BorderPen.Brush = SelectedBorderBrush;
@@ -177,7 +176,7 @@ namespace CustomTools
                 e.Graphics.FillRectangle(UnSelectedTabBrush, myTabRect);
                 // Marked tabs get the lime border and text in the selected font, but only while
                 // not selected.
-                if (tabpagesEnabled[e.Index])
+                if (e.Index < tabpagesEnabled.Length && tabpagesEnabled[e.Index])
                 {
                     e.Graphics.DrawRectangle(EnabledBorderPen, myTabRect);
                     e.Graphics.DrawString(tabPage.Text, SelectedFont, EnabledBrush, (RectangleF)e.Bounds, new StringFormat(stringFlags));

@@ -131,6 +131,7 @@ namespace CustomTools
                 Graphics g = e.Graphics;
                 g.InterpolationMode = interMode;
                 g.Transform = transform;
+                transform.Dispose();
                 g.DrawImage(image, paintOnRect, viewRect, GraphicsUnit.Pixel);
             }
         }
@@ -160,6 +161,7 @@ namespace CustomTools
 
             g.InterpolationMode = interMode;
             g.Transform = transform;
+            transform.Dispose();
             g.DrawImage(image, paintOnRect, viewRect, GraphicsUnit.Pixel);
             g.Dispose();
             return b;

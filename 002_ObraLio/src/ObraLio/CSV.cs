@@ -12,8 +12,9 @@ namespace ObraLio
     {
         /// <summary>
         /// Skips the first line as a header and the first field of each line. Line n after the
-        /// header fills grid row n-1 from column 1. Rows and columns must already exist. Any error
-        /// stops reading quietly, and cells already filled are kept.
+        /// header fills grid row n-1 from column 1. Rows and columns must already exist. A quoted
+        /// field, as Write makes it, may hold commas, quotes and line breaks. Any error stops
+        /// reading quietly, and cells already filled are kept.
         /// </summary>
         public static void Read(string path, DataGridView dgv)
         {
@@ -21,11 +22,10 @@ namespace ObraLio
 
             try
             {
-                string[] lines = System.IO.File.ReadAllLines(path);
+                List<string[]> lines = Records(System.IO.File.ReadAllText(path));
                 int index = 0;
-                foreach (string line in lines)
+                foreach (string[] values in lines)
                 {
-                    string[] values = line.Split(',');
                     if (index == 0)
                     {
                         index++;
@@ -48,6 +48,56 @@ namespace ObraLio
         }
 
         /// <summary>
+        /// Splits text into lines of fields at commas and line breaks outside quotes. A field that
+        /// starts with a quote runs to the closing quote, and two quotes inside it stand for one.
+        /// </summary>
+        static List<string[]> Records(string text)
+        {
+            List<string[]> records = new List<string[]>();
+            List<string> fields = new List<string>();
+            StringBuilder field = new StringBuilder();
+            bool quoted = false;
+            for (int i = 0; i < text.Length; i++)
+            {
+                char c = text[i];
+                if (quoted)
+                {
+                    if (c != '"') field.Append(c);
+                    else if (i + 1 < text.Length && text[i + 1] == '"') field.Append(text[++i]);
+                    else quoted = false;
+                }
+                else if (c == '"' && field.Length == 0) quoted = true;
+                else if (c == ',' || c == '\r' || c == '\n')
+                {
+                    fields.Add(field.ToString());
+                    field.Clear();
+                    if (c == ',') continue;
+                    if (c == '\r' && i + 1 < text.Length && text[i + 1] == '\n') i++;
+                    records.Add(fields.ToArray());
+                    fields.Clear();
+                }
+                else field.Append(c);
+            }
+            if (field.Length > 0 || fields.Count > 0)
+            {
+                fields.Add(field.ToString());
+                records.Add(fields.ToArray());
+            }
+            return records;
+        }
+
+        /// <summary>
+        /// Quotes a field that holds a comma, a quote or a line break, doubling its quotes, so it
+        /// reads back as one field.
+        /// </summary>
+        static string Field(object value)
+        {
+            string text = value.ToString();
+            if (text.IndexOfAny(new[] { ',', '"', '\r', '\n' }) < 0) return text;
+            return "\"" + text.Replace("\"", "\"\"") + "\"";
+        }
+
+        /// <summary>
         /// DataSource must be a DataTable. Writes column names, then one line per row. Returns
         /// false on an empty or null path, or on any error.
         /// </summary>
@@ -62,8 +112,8 @@ namespace ObraLio
                 bool isStart = true;
                 foreach (var x in dsCSV.Columns)
                 {
-                    if (isStart) sb.Append(x.ToString());
-                    else sb.Append("," + x.ToString());
+                    if (isStart) sb.Append(Field(x));
+                    else sb.Append("," + Field(x));
                     isStart = false;
                 }
                 sb.AppendLine();
@@ -73,8 +123,8 @@ namespace ObraLio
                     foreach (var o in dr.ItemArray)
                     {
                         // DBNull turns into an empty field.
-                        if (isStart) sb.Append(o.ToString());
-                        else sb.Append("," + o.ToString());
+                        if (isStart) sb.Append(Field(o));
+                        else sb.Append("," + Field(o));
                         isStart = false;
                     }
                     sb.AppendLine();

@@ -105,6 +105,7 @@ namespace ObraLio
                 {
                     this.Color = colorDiag.Color;
                 }
+                colorDiag.Dispose();
                 ClickedHandler?.Invoke(this, e);
             }
             else if (e.Button == MouseButtons.Left)

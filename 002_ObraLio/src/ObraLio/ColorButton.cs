@@ -85,8 +85,10 @@ namespace ObraLio
             Brush brush = new SolidBrush(c);
             GraphicsPath gp = GetRoundPath(Rect, BorderRadius);
             // Clip the control to the rounded path so the cut-off corners show what lies behind
-            // it.
+            // it; the region it replaces is released.
+            Region old = this.Region;
             this.Region = new Region(gp);
+            old?.Dispose();
 
             // A partly transparent colour is blended over this image, drawn first.
             if(BackColor.A< 255)
@@ -104,6 +106,8 @@ namespace ObraLio
                 e.Graphics.DrawPath(p, gp);
             }
 
+            brush.Dispose();
+            gp.Dispose();
             DrawText(e.Graphics, Rect);
         }
 
@@ -180,6 +184,7 @@ namespace ObraLio
             {
                 g.DrawString(this.Text, this.Font, brush, point, sf);
             }
+            sf.Dispose();
 
 
         }

@@ -1107,7 +1107,7 @@ namespace ObraLio
 
         /// <summary>
         /// Sets the limit lines to the data extremes and pads the Y range by a third of the span on
-        /// each side. Data 10..40 gives 0..50.
+        /// each side. Data 10..40 gives 0..50; a single value is padded by one gridline step.
         /// </summary>
         private void fitYRangeGraph()
         {
@@ -1118,6 +1118,7 @@ namespace ObraLio
 
             float gap = TopLimitLine - BottomLimitLine;
             gap = gap / 3;
+            if (gap == 0) gap = yUnit;
 
             MaxValue = TopLimitLine + gap;
             MinValue = BottomLimitLine - gap;
@@ -1129,7 +1130,7 @@ namespace ObraLio
         /// <summary>
         /// Pads by a third of the span on each side. When that would start below 0, the start is
         /// clamped and only one pad is added to the range. 100..400 gives 0..500, and 30..330 gives
-        /// 0..400.
+        /// 0..400. A single value is padded by one gridline step.
         /// </summary>
         private void fitXRangeGraph()
         {
@@ -1137,6 +1138,7 @@ namespace ObraLio
 
             float gap = RealDataMaxX - RealDataMinX;
             gap = gap / 3;
+            if (gap == 0) gap = xUnit;
 
 
 
@@ -1164,6 +1166,7 @@ namespace ObraLio
             { 
                 float gap2 = RealDataMaxX - RealDataMinX;
                 gap2 = gap2 / 3;
+                if (gap2 == 0) gap2 = xUnit;
 
                 LeftXValue = (int)(RealDataMinX - gap2);
                 if (LeftXValue < 0)
@@ -1182,6 +1185,7 @@ namespace ObraLio
 
                 float gap = TopLimitLine - BottomLimitLine;
                 gap = gap / 3;
+                if (gap == 0) gap = yUnit;
 
                 if ((ValidateRange(TopLimitLine + gap, BottomLimitLine - gap)))
                 {
@@ -1262,16 +1266,12 @@ namespace ObraLio
 
                 if (axis_Change_value != 0)
                 {
-                    if (ValidateRange(MaxValue - axis_Change_value, MinValue - axis_Change_value))
-                    {
-                        MaxValue -= axis_Change_value;
-                        MinValue -= axis_Change_value;
-                    }
+                    ValidateRange(MaxValue - axis_Change_value, MinValue - axis_Change_value);
                 }
                 if (diff_X != 0)
                 {
                     long x_Change_value = pos2xvalue(diff_X);
-                    if (LeftXValue - x_Change_value < 0) LeftXValue = 0;
+                    if (LeftXValue + x_Change_value < 0) LeftXValue = 0;
                     else LeftXValue += x_Change_value;
                 }
             }

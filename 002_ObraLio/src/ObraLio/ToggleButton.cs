@@ -195,8 +195,11 @@ namespace ObraLio
                 path.AddArc(bounds.X + bounds.Width - CornerRadius, bounds.Y + bounds.Height - CornerRadius, CornerRadius, CornerRadius, 0, 90);
                 path.AddArc(bounds.X, bounds.Y + bounds.Height - CornerRadius, CornerRadius, CornerRadius, 90, 90);
 
-                // Clipping to the path cuts off the square corners that base.OnPaint drew.
+                // Clipping to the path cuts off the square corners that base.OnPaint drew; the
+                // region it replaces is released.
+                Region old = this.Region;
                 this.Region = new Region(path);
+                old?.Dispose();
                 using (Pen pen = new Pen(Color.CadetBlue, 1.75f))
                 {
                     // Centred on the path, half of the 1.75 pixel border falls outside the region
@@ -204,6 +207,7 @@ namespace ObraLio
                     pen.Alignment = PenAlignment.Center;
                     pevent.Graphics.DrawPath(pen, path);
                 }
+                path.Dispose();
             }
         }
     }
