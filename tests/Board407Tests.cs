@@ -218,6 +218,32 @@ namespace SharpSerialDisplay.Tests
         }
 
         [Fact]
+        public void FlashLinkKeepsTheRemoteTargetWhenT0RefusesTheHold()
+        {
+            var name = new StringBuilder(64);
+            Assert.Equal(0, openpty(out int master, out int slave, name, IntPtr.Zero, IntPtr.Zero));
+            var board = new Thread(() =>
+            {
+                var got = new StringBuilder();
+                var buffer = new byte[256];
+                for (int n; !got.ToString().Contains("M859 T0") && (n = read(master, buffer, buffer.Length)) > 0;)
+                    got.Append(Encoding.ASCII.GetString(buffer, 0, n));
+                byte[] refusal = Encoding.ASCII.GetBytes("APPFLASH FAIL T0 busy\n\x06");
+                write(master, refusal, refusal.Length);
+            }) { IsBackground = true };
+            board.Start();
+            using (var link = new BratetecLink())
+            {
+                link.Open(name.ToString(), 115200);
+                link.SetCanDevice(2);
+                Assert.Contains("FAIL T0 busy", Assert.Throws<InvalidOperationException>(() => link.WriteAppBinary(new byte[32], null, CancellationToken.None)).Message);
+                Assert.Equal(2, link.CanDevice);
+            }
+            close(slave);
+            close(master);
+        }
+
+        [Fact]
         public void FlashLinkJumpsToBlAndBackToApp()
         {
             using (var board = new Board())
@@ -428,6 +454,7 @@ namespace SharpSerialDisplay.Tests
                 Click(Key(diag, "DIAG LCD"));
                 Assert.True(PumpUntil(() => lines[0].RawLine.EndsWith("RX byte 11")));
                 Assert.True(Get<bool>(diag, "_diagLatched"));
+                Assert.InRange(lines[DiagScreen.LineCount - 1].Bottom, 0, lines[0].Parent.ClientSize.Height);
                 for (int i = 0; i < 16; i++) Click(Key(diag, "-"));
                 Assert.True(PumpUntil(() => lines[3].RawLine.EndsWith("RX M623 I4") && lines[4].RawLine == ""));
                 Click(Key(diag, "<<BACK"));

@@ -370,6 +370,42 @@ namespace SharpSerialDisplay.Tests
             }
         }
 
+        /// <summary>True when the device's ping (0x07) is answered by 0x06.</summary>
+        static bool Pings(Sc01BleDevice device)
+        {
+            bool replied = false;
+            device.DataReceived += data => replied |= data.Length == 1 && data[0] == 6;
+            Run(device.SendCheckedAsync(new byte[] { 7 }));
+            return PumpUntil(() => replied, 5000);
+        }
+
+        [Fact]
+        public void BleDeviceConnectedAgainAfterALostLinkUsesTheNewLink()
+        {
+            var device = new Sc01BleDevice { Address = Address };
+            using (var sc01 = new Sc01())
+                Run(device.ConnectAsync());
+            Assert.True(PumpUntil(() => !device.Connected));
+            using (var sc01 = new Sc01())
+            {
+                Run(device.ConnectAsync());
+                Assert.True(Pings(device));
+                device.Disconnect();
+            }
+        }
+
+        [Fact]
+        public void BleDeviceTakesTheSc01PointsAfterTheStandardServices()
+        {
+            using (var sc01 = new Sc01("--gap"))
+            {
+                var device = new Sc01BleDevice { Address = Address };
+                Run(device.ConnectAsync());
+                Assert.True(Pings(device));
+                device.Disconnect();
+            }
+        }
+
         [Fact]
         public void ScansKeepOnlyTheSc01()
         {

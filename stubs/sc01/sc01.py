@@ -1,7 +1,7 @@
 #!/usr/bin/env python3
 """Stand-in for the SC01 display board (a 480x320 touch screen with a serial port and a BLE radio).
 
-Usage: sc01.py [--tty LINK] [--ble PORT] [--frames DIR] [--damage N]
+Usage: sc01.py [--tty LINK] [--ble PORT] [--frames DIR] [--damage N] [--gap]
 --tty makes a pty pair and links LINK to the end the program opens (/dev/ttyUSB<n> shows in its
 COM list; any path serves a program that is given the name).
 --ble serves the BLE peripheral on 127.0.0.1:PORT (0 picks a free port) in the wire protocol of
@@ -17,6 +17,8 @@ It answers from what it receives, with the state it keeps:
   file (READY, an offset ack per 4096 bytes, the BRATETEC beacon, OK with the CRC-32 computed over
   what arrived); OTASTAYBL, OTABEGIN, OTAPOLL, OTADIAG, OTASLOT update the APP slot.
 --damage N flips byte N of every stored or flashed file as it arrives (a weak link: CRC mismatch).
+--gap lists the GAP service (device name, writable) and the GATT service (service changed,
+indicate) before 0xABF0, as a full GATT table does; only writes to 0xABF1 reach the board.
 """
 import argparse, os, socket, threading, time, tty, zlib
 
@@ -255,7 +257,7 @@ def serve_tty(board, link_path):
     threading.Thread(target=run, daemon=True).start()
 
 
-def serve_ble(board, port):
+def serve_ble(board, port, gap=False):
     server = socket.socket()
     server.setsockopt(socket.SOL_SOCKET, socket.SO_REUSEADDR, 1)
     server.bind(('127.0.0.1', port))
@@ -290,13 +292,14 @@ def serve_ble(board, port):
                 elif word[0] == 'PAIR':
                     reply = 'PAIRED'
                 elif word[0] == 'SERVICES':
-                    reply = 'SERVICES abf0 abf1:12 abf2:16'
+                    reply = 'SERVICES ' + ('1800 2a00:10 1801 2a05:32 ' if gap else '') + 'abf0 abf1:12 abf2:16'
                 elif word[0] == 'MTU':
                     reply = 'MTU 247'
                 elif word[0] == 'CCCD':
                     entry[2].cccd = word[2] != '0'
                 elif word[0] in ('W', 'WR'):
-                    entry[2].feed(bytes.fromhex(word[2]) if len(word) > 2 else b'')
+                    if word[1] == 'abf1':
+                        entry[2].feed(bytes.fromhex(word[2]) if len(word) > 2 else b'')
                     if word[0] == 'W':
                         continue
                 with lock:
@@ -323,12 +326,13 @@ def main():
     ap.add_argument('--ble', type=int)
     ap.add_argument('--frames')
     ap.add_argument('--damage', type=int)
+    ap.add_argument('--gap', action='store_true')
     args = ap.parse_args()
     board = Board(args.frames, args.damage)
     if args.tty:
         serve_tty(board, args.tty)
     if args.ble is not None:
-        print('ble 127.0.0.1:%d' % serve_ble(board, args.ble), flush=True)
+        print('ble 127.0.0.1:%d' % serve_ble(board, args.ble, args.gap), flush=True)
     print('ready', flush=True)
     try:
         while True:

@@ -369,9 +369,15 @@ namespace Bratetec407Flash
             if (!TargetIsLocalModule1())
             {
                 int? saved = CanDevice;
-                SetCanDevice(0);
-                JumpToBl(8000);
-                CanDevice = saved;
+                try
+                {
+                    SetCanDevice(0);
+                    JumpToBl(8000);
+                }
+                finally
+                {
+                    CanDevice = saved;
+                }
             }
 
             return WriteAppBinaryCurrent(padded, crc, chunkCount, progress, cancel, skipJump: false);
@@ -456,13 +462,19 @@ namespace Bratetec407Flash
                 if (TargetIsBroadcast())
                 {
                     int? saved = CanDevice;
-                    CanDevice = 0;
-                    string v0 = Identify(15000);
-                    CanDevice = 2;
-                    string v2;
-                    try { v2 = Identify(15000); }
-                    catch (Exception ex2) { v2 = "T2: " + ex2.Message; }
-                    CanDevice = saved;
+                    string v0, v2;
+                    try
+                    {
+                        CanDevice = 0;
+                        v0 = Identify(15000);
+                        CanDevice = 2;
+                        try { v2 = Identify(15000); }
+                        catch (Exception ex2) { v2 = "T2: " + ex2.Message; }
+                    }
+                    finally
+                    {
+                        CanDevice = saved;
+                    }
                     verify = v0 + "\n" + v2;
                     bool ok0 = SaysValid(v0);
                     bool ok2 = SaysValid(v2);

@@ -400,8 +400,10 @@ namespace SSD_Bravelix
         {
             if (disposing)
             {
-                // On dispose, stop scanning, unhook the device events first, then disconnect.
+                // On dispose, stop scanning, free the last frame, unhook the device events first,
+                // then disconnect.
                 _scanner.Dispose();
+                _lastFrame?.Dispose();
                 if (_selected != null)
                 {
                     _selected.DataReceived -= Selected_DataReceived;

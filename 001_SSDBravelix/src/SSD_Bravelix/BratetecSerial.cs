@@ -23,6 +23,8 @@ namespace SSD_Bravelix
         private readonly SerialPort _port = new SerialPort();
         private readonly StringBuilder _lineBuffer = new StringBuilder();
         private readonly object _lock = new object();
+        // Held for a whole receive pass, so two passes never read or parse at once.
+        private readonly object _receiveLock = new object();
         private Thread _poller;
         private volatile bool _disposed;
 
@@ -160,69 +162,72 @@ namespace SSD_Bravelix
 
         private void Port_DataReceived(object sender, SerialDataReceivedEventArgs eventArgs)
         {
-            byte[] buffer;
-            // Only the port read is held under the lock. Line parsing runs after the lock is
-            // released.
-            lock (_lock)
+            lock (_receiveLock)
             {
-                if (!_port.IsOpen)
+                byte[] buffer;
+                // Only the port read is held under _lock. Line parsing runs after it is released,
+                // still under _receiveLock.
+                lock (_lock)
                 {
-                    return;
+                    if (!_port.IsOpen)
+                    {
+                        return;
+                    }
+                    int count = _port.BytesToRead;
+                    if (count <= 0)
+                    {
+                        return;
+                    }
+                    buffer = new byte[count];
+                    _port.Read(buffer, 0, count);
                 }
-                int count = _port.BytesToRead;
-                if (count <= 0)
-                {
-                    return;
-                }
-                buffer = new byte[count];
-                _port.Read(buffer, 0, count);
-            }
 
-            foreach (byte b in buffer)
-            {
-                if (b == AsciiAck)
+                foreach (byte b in buffer)
                 {
-                    continue;
-                }
-                // Bytes 1..9, other than ACK handled above, discard the partial line, and the byte
-                // itself is dropped.
-                if (b > 0 && b < 10)
-                {
-                    _lineBuffer.Clear();
-                    continue;
-                }
-                // CR is dropped, so CRLF and bare LF end lines alike.
-                if (b == 13)
-                {
-                    continue;
-                }
-                if (b == 10)
-                {
-                    string line = _lineBuffer.ToString();
-                    _lineBuffer.Clear();
-                    // Every LF is acknowledged, even one ending an empty line, and the ACK goes
-                    // out before LineReceived runs.
-                    SendAck();
-                    if (line.Length == 0)
+                    if (b == AsciiAck)
                     {
                         continue;
                     }
-                    // Lines such as "L12x" (L or l, two digits, at least 4 chars) are kept out of
-                    // the log. They are still raised through LineReceived.
-                    bool isBratetecStatusTrace = line.Length >= 4
-                                            && (line[0] == 'L' || line[0] == 'l')
-                                            && char.IsDigit(line[1])
-                                            && char.IsDigit(line[2]);
-                    if (!isBratetecStatusTrace)
+                    // Bytes 1..9, other than ACK handled above, discard the partial line, and the byte
+                    // itself is dropped.
+                    if (b > 0 && b < 10)
                     {
-                        LogLine?.Invoke("RX " + line);
+                        _lineBuffer.Clear();
+                        continue;
                     }
-                    LineReceived?.Invoke(line);
-                    continue;
+                    // CR is dropped, so CRLF and bare LF end lines alike.
+                    if (b == 13)
+                    {
+                        continue;
+                    }
+                    if (b == 10)
+                    {
+                        string line = _lineBuffer.ToString();
+                        _lineBuffer.Clear();
+                        // Every LF is acknowledged, even one ending an empty line, and the ACK goes
+                        // out before LineReceived runs.
+                        SendAck();
+                        if (line.Length == 0)
+                        {
+                            continue;
+                        }
+                        // Lines such as "L12x" (L or l, two digits, at least 4 chars) are kept out of
+                        // the log. They are still raised through LineReceived.
+                        bool isBratetecStatusTrace = line.Length >= 4
+                                                && (line[0] == 'L' || line[0] == 'l')
+                                                && char.IsDigit(line[1])
+                                                && char.IsDigit(line[2]);
+                        if (!isBratetecStatusTrace)
+                        {
+                            LogLine?.Invoke("RX " + line);
+                        }
+                        LineReceived?.Invoke(line);
+                        continue;
+                    }
+                    // Bytes from 0x80 up become chars U+0080..U+00FF, so the low byte survives for
+                    // display decoding.
+                    _lineBuffer.Append((char)b);
                 }
-                // Bytes from 0x80 up become chars U+0080..U+00FF, so the low byte survives for
-                // display decoding.
-                _lineBuffer.Append((char)b);
             }
         }
 

@@ -149,17 +149,17 @@ namespace SSD_Bravelix
 
             for (int i = 0, dy = 0; i < LineCount; i++)
             {
-                // Each line is 16 px high and stacked directly under the previous one, so line i
-                // sits at Top = 16 * i.
+                // Each line is 15 px high and stacked directly under the previous one, so line i
+                // sits at Top = 15 * i and all 20 fill the 300 px panel.
                 var line = new BratetecLineView
                 {
                     Left = 0, Top = dy,
-                    Width = _dumpPanel.Width, Height = 16,
+                    Width = _dumpPanel.Width, Height = 15,
                     DefaultInk = Color.White
                 };
                 _lines[i] = line;
                 _dumpPanel.Controls.Add(line);
-                dy += 16;
+                dy += 15;
             }
 
             // Gives the latch buttons their unlatched colours from the start, matching

@@ -183,13 +183,13 @@ namespace SSD_Bravelix
             };
             _serial.LogLine += text => _comm.AppendLog(text);
 
-            // splash first; home screen once the splash timer fires
+            // splash first; home screen once the splash timer fires, if no other screen came first
             _currentScreen = _splash;
             _screenHost.Controls.Add(_splash);
             _splashTimer.Interval = 5000;
             _splashTimer.Tick += (_, __) => {
                 _splashTimer.Stop();
-                try { AppLog.Write("splash done, show home"); ShowScreen(_home); }
+                try { AppLog.Write("splash done, show home"); if (_currentScreen == _splash) ShowScreen(_home); }
                 catch (Exception ex) { AppLog.Write("splash home failed " + ex); }
             };
             _splashTimer.Start();
@@ -426,8 +426,10 @@ namespace SSD_Bravelix
             // Re-showing the current screen does nothing unless the host was emptied.
             if (_currentScreen == screen && _screenHost.Controls.Contains(screen)) return;
             // Clear removes screens without disposing them, so the same instances are reused. The
-            // host holds one screen at a time.
+            // host holds one screen at a time. A placeholder is built anew for each visit, so the
+            // one left behind is disposed.
             _screenHost.Controls.Clear();
+            if (_currentScreen is PlaceholderScreen && _currentScreen != screen) _currentScreen.Dispose();
             screen.Dock = DockStyle.None;
             screen.Location = Point.Empty;
             // Every screen is forced to 480x320 at the origin to match the host.

@@ -107,7 +107,9 @@ namespace SSD_Bravelix
         public async Task ConnectAsync()
         {
             // Repeat calls while both points are found and the link is connected do nothing.
+            // Otherwise the old link and its points are dropped, so the new link's are found.
             if (LinkIsUp()) return;
+            Disconnect();
             AppLog.Write("ble-connect begin address=" + Address);
             _device = await BluetoothLEDevice.FromBluetoothAddressAsync(Address);
             if (_device == null) throw new InvalidOperationException("device disappeared");
@@ -274,8 +276,9 @@ namespace SSD_Bravelix
         }
 
         /// <summary>
-        /// The first characteristic matching by UUID or by property wins, and later matches are
-        /// ignored. Because fields are only filled when null, a second call just fills what the
+        /// The first characteristic matching by UUID or by property wins, except that a 0xABF1 or
+        /// 0xABF2 UUID match replaces a property-only match; later matches are ignored. Because
+        /// fields are only filled when null or property-matched, a second call just fills what the
         /// first left empty.
         /// </summary>
         private async Task OpenGattAsync()
@@ -287,15 +290,18 @@ namespace SSD_Bravelix
                 foreach (GattCharacteristic characteristic in characteristics.Characteristics)
                 {
                     GattCharacteristicProperties p = characteristic.CharacteristicProperties;
-                    bool write = BleUuidIs(characteristic.Uuid, 0xABF1)
+                    bool abf1 = BleUuidIs(characteristic.Uuid, 0xABF1);
+                    bool abf2 = BleUuidIs(characteristic.Uuid, 0xABF2);
+                    bool write = abf1
                               || p.HasFlag(GattCharacteristicProperties.Write)
                               || p.HasFlag(GattCharacteristicProperties.WriteWithoutResponse);
-                    bool notify = BleUuidIs(characteristic.Uuid, 0xABF2)
+                    bool notify = abf2
                                || p.HasFlag(GattCharacteristicProperties.Notify)
                                || p.HasFlag(GattCharacteristicProperties.Indicate);
-                    if (write && _writeCharacteristic == null) _writeCharacteristic = characteristic;
-                    if (notify && _notifyCharacteristic == null)
+                    if (write && (_writeCharacteristic == null || abf1 && !BleUuidIs(_writeCharacteristic.Uuid, 0xABF1))) _writeCharacteristic = characteristic;
+                    if (notify && (_notifyCharacteristic == null || abf2 && !BleUuidIs(_notifyCharacteristic.Uuid, 0xABF2)))
                     {
+                        if (_notifyCharacteristic != null) _notifyCharacteristic.ValueChanged -= Characteristic_ValueChanged;
                         _notifyCharacteristic = characteristic;
                         characteristic.ValueChanged += Characteristic_ValueChanged;
                         // A failed subscription is only logged, so CanNotify can be true while no

@@ -34,12 +34,12 @@ namespace SSD_Bravelix
                 throw new InvalidOperationException("SC01 image is smaller than 64K");
             uint crc = Bratetec407Flash.BratetecLink.Crc32Itu(image);
             string crcText = crc.ToString("X8");
-            Trace = progress;
             progress("QC step 4 BLE scan for SC01");
             ulong address = await FindSc01Address(cancel);
             progress("QC step 4 BLE address " + address.ToString("X12"));
             Sc01BleDevice device = await ConnectReady(address, cancel);
             Link link = new Link(device);
+            Trace = progress;
             try
             {
                 // Step 2 leaves the board staying in loader. Use a link-proven exit:
@@ -973,8 +973,9 @@ namespace SSD_Bravelix
                             }
                         }
                     }
-                    // OK is awaited only when neither OK nor BRATETEC closed the last window.
-                    if (okLine == null && !bratetecSeen)
+                    // OK is awaited whenever it did not close the last window, so its CRC is always
+                    // checked.
+                    if (okLine == null)
                         okLine = await link.WaitToken("SDSTORE OK", 60000, cancel);
                     if (okLine != null && okLine.IndexOf(crcText, StringComparison.OrdinalIgnoreCase) < 0)
                         throw new InvalidOperationException(cardName + " CRC " + okLine);
