@@ -24,6 +24,10 @@ namespace CALLANOR.Control
         readonly RichTextBox rtb;
         readonly List<Row> rows = new List<Row>();
         int rowCount = 0;
+        // The thread that made the panel; a box whose page was never shown has no handle, so
+        // InvokeRequired alone cannot tell another thread's call.
+        readonly System.Threading.Thread uiThread = System.Threading.Thread.CurrentThread;
+        readonly System.Threading.SynchronizationContext ui = System.Threading.SynchronizationContext.Current;
 
         class Row
         {
@@ -46,9 +50,9 @@ namespace CALLANOR.Control
 
         public void AddLog(LOGTYPE type, DIRECTION dir, string log)
         {
-            if (InvokeRequired)
+            if (System.Threading.Thread.CurrentThread != uiThread)
             {
-                BeginInvoke(new Action(() => AddLog(type, dir, log)));
+                ui.Post(_ => AddLog(type, dir, log), null);
                 return;
             }
             Row row = new Row { Type = type, Dir = dir, Text = log, Time = DateTime.Now, Number = ++rowCount };
