@@ -126,10 +126,10 @@ namespace SharpSerialDisplay.Tests
                 "status Pwr=150 Time=30 Duty=50 Left=28 Mode=1", "range 9300 9800", "point 0 9400 5", "point 3 9402 3", "finished" }, seen);
         }
 
-        [DllImport("libc")] static extern int openpty(out int master, out int slave, StringBuilder name, IntPtr termios, IntPtr size);
+        [DllImport("libc")] internal static extern int openpty(out int master, out int slave, StringBuilder name, IntPtr termios, IntPtr size);
         [DllImport("libc")] static extern int read(int fd, byte[] buffer, int count);
-        [DllImport("libc")] static extern int write(int fd, byte[] buffer, int count);
-        [DllImport("libc")] static extern int close(int fd);
+        [DllImport("libc")] internal static extern int write(int fd, byte[] buffer, int count);
+        [DllImport("libc")] internal static extern int close(int fd);
 
         [Fact]
         public void BratetecSerialAcksEachLfAndFramesTheLines()

@@ -4,7 +4,6 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
-using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -305,14 +304,7 @@ namespace SharpSerialDisplay.Tests
                 File.Delete(file);
                 Assert.Equal("7", Find<HEditor>(form.SettingsView, "etTimer1ReLoadValue").Text);
                 Find<HEditor>(form.SettingsView, "etTimer1ReLoadValue").Text = t1.ToString();
-            });
-        }
-
-        [Fact]
-        public void ClearedRecipeAndSecsIFieldsCountAsZero()
-        {
-            WithForm(form =>
-            {
+                // emptied fields count as 0
                 int id = form.settings.DeviceID;
                 Find<HEditor>(form.SettingsView, "etProcessTime").Text = "12";
                 Find<HEditor>(form.SettingsView, "etProcessTime").Text = "";
@@ -450,15 +442,11 @@ namespace SharpSerialDisplay.Tests
             }
         }
 
-        [DllImport("libc")] static extern int openpty(out int master, out int slave, StringBuilder name, IntPtr termios, IntPtr size);
-        [DllImport("libc")] static extern int write(int fd, byte[] buffer, int count);
-        [DllImport("libc")] static extern int close(int fd);
-
         [Fact]
         public void AByteBurstReachesTheRingBufferInOrder()
         {
             StringBuilder name = new StringBuilder(64);
-            Assert.Equal(0, openpty(out int master, out int slave, name, IntPtr.Zero, IntPtr.Zero));
+            Assert.Equal(0, Board407Tests.openpty(out int master, out int slave, name, IntPtr.Zero, IntPtr.Zero));
             byte[] burst = new byte[4000];
             for (int i = 0; i < burst.Length; i++) burst[i] = (byte)(i % 251);
             using (SerialComObject link = new SerialComObject())
@@ -466,15 +454,15 @@ namespace SharpSerialDisplay.Tests
                 Assert.True(link.Open(name.ToString(), "115200", out string message), message);
                 for (int round = 0; round < 5; round++)
                 {
-                    Assert.Equal(burst.Length, write(master, burst, burst.Length));
+                    Assert.Equal(burst.Length, Board407Tests.write(master, burst, burst.Length));
                     byte[] got = new byte[burst.Length];
                     int n = 0;
                     PumpUntil(() => { while (n < got.Length && link.ReceivedCharactersWaiting()) got[n++] = link.GetLastChar(); return n == got.Length; }, 3000);
                     Assert.Equal(burst, got);
                 }
             }
-            close(slave);
-            close(master);
+            Board407Tests.close(slave);
+            Board407Tests.close(master);
         }
 
         [Fact]
