@@ -322,7 +322,7 @@ namespace CALLANOR
             if (settings.SecsSerialInLog && IsPassedFilterSecsMessage(Secs1Sever.LastMessageReceived.ToString()))
             {
                 System.Text.StringBuilder strBuilder = new System.Text.StringBuilder();
-                strBuilder.AppendLine(Secs4Net.SecsMessageExtenstion.ToSML(Secs1Sever.LastMessageReceived.ToSML()));
+                strBuilder.AppendLine(Secs4Net.SecsMessageExtenstion.ToSML(Secs1Sever.LastMessageReceived.ToSecsMessage()));
                 if (settings.EnabledHexLog) strBuilder.AppendLine(Secs1Sever.LastMessageReceived.RawDataInHexToString());
                 SettingsView.AddLog(LOGTYPE.CONTENT, DIRECTION.COMEIN, strBuilder.ToString());
             }
@@ -392,7 +392,7 @@ namespace CALLANOR
             {
                 System.Text.StringBuilder strBuilder = new System.Text.StringBuilder();
                 strBuilder.AppendLine(data.ToString());
-                strBuilder.AppendLine(Secs4Net.SecsMessageExtenstion.ToSML(data.ToSML()));
+                strBuilder.AppendLine(Secs4Net.SecsMessageExtenstion.ToSML(data.ToSecsMessage()));
                 if (settings.EnabledHexLog) strBuilder.AppendLine(data.RawDataInHexToString());
                 SettingsView.AddLog(LOGTYPE.CONTENT, DIRECTION.GOOUT, strBuilder.ToString());
             }

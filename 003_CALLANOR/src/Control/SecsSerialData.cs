@@ -80,7 +80,7 @@ namespace CALLANOR.Control
             return resultData;
         }
 
-        public SecsMessage ToSML()
+        public SecsMessage ToSecsMessage()
         {
             return this.Data.ToSecsMessage();
         }
