@@ -40,7 +40,7 @@ namespace CALLANOR.Control
         public System.Threading.Timer timerProcessMsg = null;
 
         public delegate void LogDelegate(LOGTYPE type, DIRECTION dir, string log);
-        public delegate void SecsMessageReceivedDelegate(byte[] data, int dataSize);
+        public delegate void DataReceivedDelegate(byte[] data, int dataSize);
         public delegate void SimpleDelegate();
 
         /// <summary>

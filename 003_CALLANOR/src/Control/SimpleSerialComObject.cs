@@ -11,7 +11,7 @@ namespace CALLANOR.Control
     /// </summary>
     public class SimpleSerialComObject : SerialComObject
     {
-        public SecsMessageReceivedDelegate ProcessReceivedMessage;
+        public DataReceivedDelegate ProcessReceivedMessage;
         public LogDelegate AppendLog;
         readonly System.Windows.Forms.Timer timerLines = new System.Windows.Forms.Timer { Interval = 20, Enabled = true };
         int lineLength = 0;
