@@ -676,10 +676,10 @@ namespace CALLANOR
         public static void checksummer(byte[] secssendbuffer)
         {
             int totalvalue = 0;
-            int length = Convert.ToInt32(secssendbuffer[0]);
+            int length = secssendbuffer[0];
             for (int counter = 1; counter < length + 1; counter++)
             {
-                totalvalue = totalvalue + Convert.ToInt32(secssendbuffer[counter]);
+                totalvalue = totalvalue + secssendbuffer[counter];
             }
             byte lsb = (byte)(totalvalue & 0xff);
             secssendbuffer[length + 2] = lsb;

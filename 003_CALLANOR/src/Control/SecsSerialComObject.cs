@@ -185,7 +185,7 @@ namespace CALLANOR.Control
                 return;
             }
 
-            char cc = (char)GetLastChar();
+            byte cc = GetLastChar();
 
             if (cc == ENQ)
             {
@@ -217,7 +217,7 @@ namespace CALLANOR.Control
             // Remaining count is the length plus two checksum bytes. Length 10 makes 12 more
             // bytes, stored at indices 1..12. The largest length, 255, reaches index 257 and still
             // fits the 300-byte buffer.
-            secs1bytesleft = Convert.ToInt32(cc);
+            secs1bytesleft = cc;
             secs1bytesleft += 2;            // add 2 for checksum bytes
             secs1receivepointer = 1;
             // T1 is loaded once here and not per character, so it bounds the whole rest of the
@@ -406,14 +406,14 @@ namespace CALLANOR.Control
     {
         bool retvalue;
 
-        int length = Convert.ToInt32(secs1receivebuffer[0]);
+        int length = secs1receivebuffer[0];
         secsmessagelength = length;
 
         int sum = 0;
 
         for (int i = 1; i < (length + 1); i++)
         {
-            int j = Convert.ToInt32(secs1receivebuffer[i]);
+            int j = secs1receivebuffer[i];
             sum += j;
         }
 
@@ -480,7 +480,7 @@ namespace CALLANOR.Control
         /// </summary>
         public bool send_secs_message(byte[] message)
         {
-            return send_secs_message(message, (byte)0);
+            return send_secs_message(message, 0);
         }
 
         /// <summary>

@@ -58,7 +58,7 @@ namespace CALLANOR.Control
         /// </summary>
         public SecsSerialData Parse(byte[] RawData, SecsSerialData resultData)
         {
-            int length = Convert.ToInt32(RawData[0]);
+            int length = RawData[0];
 
             Array.Copy(RawData, resultData.Data, length + 3);
             DataLength = length;
