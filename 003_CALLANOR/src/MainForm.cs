@@ -105,7 +105,6 @@ namespace CALLANOR
             panelKeyboard.BringToFront();
 
             // initialize the control field
-            Secs4Net.SecsMessage sm = Secs4Net.SecsMessageExtenstion.ToSecsMessage(SecsSerialModel.s7f1message);
             HsmsSecsObject = new HsmsSecsObject(SecsTracker);
 
             HsmsSecsObject.AppendLog = AppendLogSimpleData;
@@ -326,7 +325,6 @@ namespace CALLANOR
                 if (settings.EnabledHexLog) strBuilder.AppendLine(Secs1Sever.LastMessageReceived.RawDataInHexToString());
                 SettingsView.AddLog(LOGTYPE.CONTENT, DIRECTION.COMEIN, strBuilder.ToString());
             }
-            byte[] bytes = null;
             switch (Secs1Sever.LastMessageReceived.ToString())
             {
                 case "S1F1":

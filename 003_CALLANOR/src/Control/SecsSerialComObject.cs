@@ -404,8 +404,6 @@ namespace CALLANOR.Control
     /// </summary>
     bool  checksumreceivecheck()
     {
-        bool retvalue;
-
         int length = secs1receivebuffer[0];
         secsmessagelength = length;
 
@@ -413,8 +411,7 @@ namespace CALLANOR.Control
 
         for (int i = 1; i < (length + 1); i++)
         {
-            int j = secs1receivebuffer[i];
-            sum += j;
+            sum += secs1receivebuffer[i];
         }
 
         int k;
@@ -423,7 +420,6 @@ namespace CALLANOR.Control
         CHECKSUMreceiveD = k;
         CHECKSUMCALCULATED = sum;
 
-        retvalue = (sum == k);
         // Set whether or not the checksum matched.
         ReceivedSecsMessageUpdateReadyFlag = true;
         return (sum == k);
@@ -541,10 +537,8 @@ namespace CALLANOR.Control
                 return;
 
             int length;
-            int ch;
 
             length = SecsSendQue[SecsSendQuePointer2, 0] + 3;
-            ch = SecsSendQue[SecsSendQuePointer2, 1];
 
             byte[] buffer = new byte[length];
 

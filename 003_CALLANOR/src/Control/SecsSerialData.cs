@@ -31,8 +31,7 @@ namespace CALLANOR.Control
 
         public string ToString()
         {
-            string temp = string.Format("S{0}F{1}", Stream, Function);
-            return temp;
+            return string.Format("S{0}F{1}", Stream, Function);
         }
 
         public string RawDataInHexToString()
