@@ -117,7 +117,7 @@ namespace CALLANOR.Control
                     LastCharacterRecieved &= 4095;
 
                     // CR and LF each count, so a CRLF pair adds 2.
-                    if (ch == 13)
+                    if (ch == EOL)
                         SimpleMessageWaiting++;
                     if (ch == 0x0A)
                         SimpleMessageWaiting++;
