@@ -18,8 +18,6 @@ namespace ObraLio
         /// </summary>
         public static void Read(string path, DataGridView dgv)
         {
-            List<string> list = new List<string>();
-
             try
             {
                 List<string[]> lines = Records(System.IO.File.ReadAllText(path));

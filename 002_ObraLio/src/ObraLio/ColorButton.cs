@@ -196,7 +196,6 @@ namespace ObraLio
         private GraphicsPath GetRoundPath(RectangleF Rect, float radius)
         {
             GraphicsPath gp = new GraphicsPath();
-            float r2 = radius / 2f;
 
             if (radius == 0) {
                 gp.AddRectangle(Rect);

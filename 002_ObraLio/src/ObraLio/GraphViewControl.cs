@@ -354,7 +354,6 @@ namespace ObraLio
             if (ZoomInOut)
             {
                 float newRange = (range - step) / 10;
-                float newpos = value2pos(newRange) - vTopAxisGap;
                 // Only positive when the current range is positive, so an inverted or zero range
                 // is left as it is.
                 if (newRange > 0)
@@ -367,7 +366,6 @@ namespace ObraLio
             else
             {
                 float newRange = (range + step) / 10;
-                float newpos = value2pos(newRange) - vTopAxisGap;
 
                 if (newRange > 0)
                 {
@@ -495,7 +493,7 @@ namespace ObraLio
             
             float xPixel;
             float yPixel;
-            int cx = hAxisGap, cy = vTopAxisGap;
+            int cy = vTopAxisGap;
             string first = "";
             string second = "";
 
@@ -520,7 +518,6 @@ namespace ObraLio
             // inside the plot is not skipped. MinValue -37 with step 20 starts at -40. Lines on or
             // outside the plot border are not drawn.
             float minvalue = (int)(MinValue / axis_Unit) * axis_Unit - (axis_Unit);
-            float min_value = minvalue;
 
             for (float val = minvalue; val < MaxValue; val += axis_Unit)
             {
@@ -742,7 +739,6 @@ namespace ObraLio
                     // overflow.
                     if (xvalue >= LeftXValue - XUnit && xvalue < RightXValue + XUnit)
                     {
-                        PointF ptp = PointF.Empty;
                         screenPoint.X = xvalue2pos(xvalue) + hAxisGap;
                         screenPoint.Y = value2pos(yvalue);
                         drawPoint(g, 0, screenPoint, channel.Color);
