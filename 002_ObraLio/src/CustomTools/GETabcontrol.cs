@@ -163,15 +163,15 @@ namespace CustomTools
             // still drawn as selected.
             if ((e.State & DrawItemState.Selected) == DrawItemState.Selected) // Draw a different background color, and don't paint a focus rectangle.
             {
-                BorderPen.Width = (float)SelectedBorderThickness;
+                BorderPen.Width = SelectedBorderThickness;
                 BorderPen.Brush = SelectedBorderBrush;
                 e.Graphics.FillRectangle(SelectedTabBrush, myTabRect);
                 e.Graphics.DrawRectangle(BorderPen, myTabRect);
-                e.Graphics.DrawString(tabPage.Text, SelectedFont, SelectedTextBrush, (RectangleF)e.Bounds, new StringFormat(stringFlags));
+                e.Graphics.DrawString(tabPage.Text, SelectedFont, SelectedTextBrush, e.Bounds, new StringFormat(stringFlags));
             }
             else
             {
-                BorderPen.Width = (float)UnSelectedBorderThickness;
+                BorderPen.Width = UnSelectedBorderThickness;
                 BorderPen.Brush = UnSelectedBorderBrush;
                 e.Graphics.FillRectangle(UnSelectedTabBrush, myTabRect);
                 // Marked tabs get the lime border and text in the selected font, but only while
@@ -179,11 +179,11 @@ namespace CustomTools
                 if (e.Index < tabpagesEnabled.Length && tabpagesEnabled[e.Index])
                 {
                     e.Graphics.DrawRectangle(EnabledBorderPen, myTabRect);
-                    e.Graphics.DrawString(tabPage.Text, SelectedFont, EnabledBrush, (RectangleF)e.Bounds, new StringFormat(stringFlags));
+                    e.Graphics.DrawString(tabPage.Text, SelectedFont, EnabledBrush, e.Bounds, new StringFormat(stringFlags));
                 } else
                 {
                     e.Graphics.DrawRectangle(BorderPen, myTabRect);
-                    e.Graphics.DrawString(tabPage.Text, UnSelectedFont, UnSelectedTextBrush, (RectangleF)e.Bounds, new StringFormat(stringFlags));
+                    e.Graphics.DrawString(tabPage.Text, UnSelectedFont, UnSelectedTextBrush, e.Bounds, new StringFormat(stringFlags));
                 }
             }
             stringFlags.Dispose();
