@@ -282,7 +282,7 @@ namespace CustomTools
             this.Invalidate();
         }
 
-        private void vScrollBar1_Scroll(object sender, ScrollEventArgs e)
+        private void scrollBar_Scroll(object sender, ScrollEventArgs e)
         {
             this.Invalidate();
         }

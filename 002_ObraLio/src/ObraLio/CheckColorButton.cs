@@ -90,7 +90,7 @@ namespace ObraLio
         /// <summary>
         /// This is wired to MouseDown, so it acts on press. Nothing happens while Live is false.
         /// </summary>
-        private void button_MouseClick(object sender, MouseEventArgs e)
+        private void button_MouseDown(object sender, MouseEventArgs e)
         {
             if (!Live) return;
 
@@ -143,7 +143,7 @@ namespace ObraLio
             this.button.TabIndex = 1;
             this.button.Text = "Channel 01";
             this.button.UseVisualStyleBackColor = false;
-            this.button.MouseDown += new System.Windows.Forms.MouseEventHandler(this.button_MouseClick);
+            this.button.MouseDown += new System.Windows.Forms.MouseEventHandler(this.button_MouseDown);
             // 
             // CheckColorButton
             // 

@@ -300,7 +300,7 @@ namespace ObraLio
             this.toolStripButtonReset.Size = new System.Drawing.Size(28, 29);
             this.toolStripButtonReset.Text = "toolStripButtonReset";
             this.toolStripButtonReset.ToolTipText = "Clear graph data";
-            this.toolStripButtonReset.Click += new System.EventHandler(this.toolStripButtonRest_Click);
+            this.toolStripButtonReset.Click += new System.EventHandler(this.toolStripButtonReset_Click);
             // 
             // toolStripButtonFitXYAxis
             // 

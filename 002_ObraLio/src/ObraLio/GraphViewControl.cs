@@ -1025,7 +1025,7 @@ namespace ObraLio
         #endregion
 
 
-        private void toolStripButtonRest_Click(object sender, EventArgs e)
+        private void toolStripButtonReset_Click(object sender, EventArgs e)
         {
             ClearSampleData();
         }
