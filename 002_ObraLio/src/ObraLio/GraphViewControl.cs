@@ -327,7 +327,7 @@ namespace ObraLio
         /// When the span is finite, this also stores max and min into MaxValue and MinValue before
         /// returning true. A false result leaves both unchanged.
         /// </summary>
-        bool ValidateRange(float max, float min)
+        bool TrySetYRange(float max, float min)
         {
             float gap = max - min;
             if (float.IsInfinity(gap) || float.IsNaN(gap)) return false;
@@ -339,11 +339,11 @@ namespace ObraLio
             }
         }
         /// <summary>
-        /// ZoomInOut true narrows the Y range by 10 %, false widens it by 10 %. The change is split
+        /// ZoomIn true narrows the Y range by 10 %, false widens it by 10 %. The change is split
         /// by the cursor's fraction down the plot, so the value under YPos stays put. For 0..100
         /// with the cursor halfway, zooming in gives 5..95.
         /// </summary>
-        private void ZoomYAxis(bool ZoomInOut, float YPos)
+        private void ZoomYAxis(bool ZoomIn, float YPos)
         {
             float ratio = (YPos - vTopAxisGap) / CoordHeight;
             float range = MaxValue - MinValue;
@@ -351,7 +351,7 @@ namespace ObraLio
             float max = MaxValue;
             float min = MinValue;
 
-            if (ZoomInOut)
+            if (ZoomIn)
             {
                 float newRange = (range - step) / 10;
                 // Only positive when the current range is positive, so an inverted or zero range
@@ -376,9 +376,9 @@ namespace ObraLio
                 }
             }
 
-            if (ValidateRange(max, min))
+            if (TrySetYRange(max, min))
             {
-                yUnit = SetUnit(max - min);
+                yUnit = UnitForRange(max - min);
 
                 RequestRefresh();
             }
@@ -387,36 +387,36 @@ namespace ObraLio
         /// Picks a gridline spacing from the span. The result is used for the Y axis here and for
         /// xUnit in the fit methods; 750 gives 100 and 50 gives 10.
         /// </summary>
-        int SetUnit(float range)
+        int UnitForRange(float range)
         {
-            int yUnit = 10;
+            int unit = 10;
             if (range > 10000)
             {
-                yUnit = 2000;  //range over 10,000
+                unit = 2000;  //range over 10,000
             }
             else if (range > 5000)
             {
-                yUnit = 1000;  //range over 5000
+                unit = 1000;  //range over 5000
             }
             else if (range > 3000)
             {
-                yUnit = 500;  //range over 3000
+                unit = 500;  //range over 3000
             }
             else if (range > 1000)
             {
-                yUnit = 200;  //range over 1000
+                unit = 200;  //range over 1000
             }
             else if (range > 500)
             {
-                yUnit = 100;  //range over 500
+                unit = 100;  //range over 500
             }
             else if (range > 100)
             {
-                yUnit = 20;  //range over 100
+                unit = 20;  //range over 100
             }
             else
-                yUnit = 10;      //range up to 100                    
-            return yUnit;
+                unit = 10;      //range up to 100                    
+            return unit;
         }
 
         /// <summary>
@@ -425,13 +425,13 @@ namespace ObraLio
         /// LeftXValue moves by 25 times the cursor fraction, so the value under XPos stays in
         /// place.
         /// </summary>
-        private void ZoomXAxis(bool ZoomInOut, float XPos)
+        private void ZoomXAxis(bool ZoomOut, float XPos)
         {
             float ratio = (XPos - hAxisGap) / CoordWidth;
             long range = XRange / 20;
             if (range < minUnit) range = minUnit;
 
-            if (ZoomInOut)
+            if (ZoomOut)
             {
                 XRange += range;
                 LeftXValue -= (long)(range * ratio);
@@ -987,13 +987,13 @@ namespace ObraLio
 
         private void toolStripButtonMoveDown_Click(object sender, EventArgs e)
         {
-            if(ValidateRange(MaxValue + YAxisStep, MinValue + YAxisStep))
+            if(TrySetYRange(MaxValue + YAxisStep, MinValue + YAxisStep))
                 RequestRefresh();
         }
 
         private void toolStripButtonMoveUp_Click(object sender, EventArgs e)
         {
-            if (ValidateRange(MaxValue - YAxisStep, MinValue - YAxisStep))
+            if (TrySetYRange(MaxValue - YAxisStep, MinValue - YAxisStep))
                 RequestRefresh();
         }
 
@@ -1118,7 +1118,7 @@ namespace ObraLio
 
             MaxValue = TopLimitLine + gap;
             MinValue = BottomLimitLine - gap;
-            yUnit = SetUnit(MaxValue - MinValue);
+            yUnit = UnitForRange(MaxValue - MinValue);
 
             RequestRefresh();
         }
@@ -1144,9 +1144,9 @@ namespace ObraLio
                 LeftXValue = 0;
             }
             else gap *= 2;
-            // xUnit uses the Y thresholds of SetUnit, so an X span over 500 gets 100-unit ticks.
+            // xUnit uses the Y thresholds of UnitForRange, so an X span over 500 gets 100-unit ticks.
             xRange = (int)(RealDataMaxX - RealDataMinX + gap);
-            xUnit = SetUnit(xRange);
+            xUnit = UnitForRange(xRange);
 
             RequestRefresh();
         }
@@ -1171,7 +1171,7 @@ namespace ObraLio
                 }
                 else gap2 *= 2;
                 xRange = (int)(RealDataMaxX - RealDataMinX + gap2);
-                xUnit = SetUnit(xRange);
+                xUnit = UnitForRange(xRange);
             }
 
             if (isFound)
@@ -1183,13 +1183,13 @@ namespace ObraLio
                 gap = gap / 3;
                 if (gap == 0) gap = yUnit;
 
-                if ((ValidateRange(TopLimitLine + gap, BottomLimitLine - gap)))
+                if ((TrySetYRange(TopLimitLine + gap, BottomLimitLine - gap)))
                 {
                     MaxValue = TopLimitLine + gap;
                     MinValue = BottomLimitLine - gap;
                     RequestRefresh();
                 }
-                yUnit = SetUnit(MaxValue - MinValue);
+                yUnit = UnitForRange(MaxValue - MinValue);
             }
             RequestRefresh();
         }
@@ -1262,7 +1262,7 @@ namespace ObraLio
 
                 if (axis_Change_value != 0)
                 {
-                    ValidateRange(MaxValue - axis_Change_value, MinValue - axis_Change_value);
+                    TrySetYRange(MaxValue - axis_Change_value, MinValue - axis_Change_value);
                 }
                 if (diff_X != 0)
                 {
