@@ -250,8 +250,8 @@ namespace CALLANOR.View
                     // Display the properties for each IPv4 address.
                     foreach (UnicastIPAddressInformation ip in properties.UnicastAddresses)
                     {
-                        string test = ip.IPv4Mask.ToString();
-                        if (test == "0.0.0.0")
+                        string mask = ip.IPv4Mask.ToString();
+                        if (mask == "0.0.0.0")
                         {
                             continue;
                         }

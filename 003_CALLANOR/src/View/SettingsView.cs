@@ -270,9 +270,9 @@ namespace CALLANOR.View
             chkRss02OutLog.OnChangeCheckStatus += new Control.HCheckBox.SimpleEvent(OnChangeCheckBoxEvent);
 
             ArrayList names = Utils.Global.GetNICNames();
-            foreach (object one in names)
+            foreach (object name in names)
             {
-                cmbNetworkAdapters.Add(one.ToString());
+                cmbNetworkAdapters.Add(name.ToString());
             }
             // Set before the handler is attached on the next line, so this first selection neither
             // refreshes the labels nor saves the config.
@@ -300,10 +300,10 @@ namespace CALLANOR.View
 
             // These are stored as parsed integers by the baud handlers.
             string[] speed = new string[] { "9600", "19200", "38400", "57600", "115200" };
-            foreach (string ss in speed)
+            foreach (string baud in speed)
             {
-                cmbBaudSpeed01.Add(ss);
-                cmbBaudSpeed02.Add(ss);
+                cmbBaudSpeed01.Add(baud);
+                cmbBaudSpeed02.Add(baud);
             }
             cmbBaudSpeed01.SelectedIndex = 0;
             cmbBaudSpeed02.SelectedIndex = 0;
