@@ -292,8 +292,8 @@ namespace CALLANOR.View
             string[] ports = SerialPort.GetPortNames();
             foreach (string port in ports)
             {
-                cmbPort01.Add(port.ToString());
-                cmbPort02.Add(port.ToString());
+                cmbPort01.Add(port);
+                cmbPort02.Add(port);
             }
             cmbPort01.SelectedIndex = 0;
             cmbPort02.SelectedIndex = 0;
