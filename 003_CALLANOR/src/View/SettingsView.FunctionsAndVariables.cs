@@ -602,19 +602,19 @@ namespace CALLANOR.View
                 case "SendPing":
                     // The ping is the single byte 0x07 with no carriage return. Every other
                     // command ends with 0x0d.
-                    cmd = new byte[] { 0x07 };
+                    cmd = new byte[] { SerialComObject.Ping };
                     break;
                 case "StartLogging":
-                    cmd = new byte[] { (byte)'L', (byte)'1', 0x0d };
+                    cmd = new byte[] { (byte)'L', (byte)'1', SerialComObject.EOL };
                     break;
                 case "StopLogging":
-                    cmd = new byte[] { (byte)'l', (byte)'1', 0x0d };
+                    cmd = new byte[] { (byte)'l', (byte)'1', SerialComObject.EOL };
                     break;
                 case "Query":
-                    cmd = new byte[] { (byte)'Q', (byte)'1', 0x0d };
+                    cmd = new byte[] { (byte)'Q', (byte)'1', SerialComObject.EOL };
                     break;
                 case "UpdateRecipe":
-                    cmd = new byte[] { (byte)'U', (byte)'1', 0x0d };
+                    cmd = new byte[] { (byte)'U', (byte)'1', SerialComObject.EOL };
                     break;
                 case "DownloadRecipe":
                     // The text fields go in as typed, in the order time, power, temperature, min,
@@ -625,13 +625,13 @@ namespace CALLANOR.View
                     cmd = Encoding.ASCII.GetBytes(sResult);
                     break;
                 case "StartProcess":
-                    cmd = new byte[] { (byte)'O', (byte)'1', 0x0d };
+                    cmd = new byte[] { (byte)'O', (byte)'1', SerialComObject.EOL };
                     break;
                 case "StopProcess":
-                    cmd = new byte[] { (byte)'o', (byte)'1', 0x0d };
+                    cmd = new byte[] { (byte)'o', (byte)'1', SerialComObject.EOL };
                     break;
                 case "CancelProcess":
-                    cmd = new byte[] { (byte)'X', (byte)'1', 0x0d };
+                    cmd = new byte[] { (byte)'X', (byte)'1', SerialComObject.EOL };
                     break;
                 default:
                     break;
