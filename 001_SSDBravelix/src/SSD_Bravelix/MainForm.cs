@@ -38,18 +38,18 @@ namespace SSD_Bravelix
         private readonly PictureBox _sc01CapturePane = new PictureBox();
         private readonly Label _captureHint = new Label();
 
-        private async void bleCaptureSc01Menu(object _, EventArgs __)
+        private async void BleCaptureMenu_Click(object _, EventArgs __)
         {
             await _bleSetup.CaptureAsync();
         }
 
-        private async void bleSdTest666_670(object _, EventArgs __)
+        private async void BleSdCardFilesMenu_Click(object _, EventArgs __)
         {
             ShowScreen(_bleSetup);
             await _bleSetup.RunSdCardSequenceAsync();
         }
 
-        private async void blePing(object _, EventArgs __)
+        private async void BlePingMenu_Click(object _, EventArgs __)
         {
             await _bleSetup.PingAsync();
         }
@@ -265,20 +265,20 @@ namespace SSD_Bravelix
             ToolStripMenuItem homeItem = new ToolStripMenuItem("Home");
             homeItem.Click += (_, __) => ShowScreen(_home);
             _menu.Items.Add(homeItem);
-            ToolStripMenuItem bleCaptureSc01 = new ToolStripMenuItem("Capture over BLE");
-            bleCaptureSc01.Click += bleCaptureSc01Menu;
-            _menu.Items.Add(bleCaptureSc01);
-            ToolStripMenuItem wifiTools = new ToolStripMenuItem("BLE");
-            ToolStripMenuItem blePing = new ToolStripMenuItem("Ping");
-            blePing.Click += this.blePing;
+            ToolStripMenuItem bleCaptureItem = new ToolStripMenuItem("Capture over BLE");
+            bleCaptureItem.Click += BleCaptureMenu_Click;
+            _menu.Items.Add(bleCaptureItem);
+            ToolStripMenuItem bleMenu = new ToolStripMenuItem("BLE");
+            ToolStripMenuItem blePingItem = new ToolStripMenuItem("Ping");
+            blePingItem.Click += BlePingMenu_Click;
             ToolStripMenuItem bleSetupItem = new ToolStripMenuItem("BLE setup...");
             bleSetupItem.Click += (_, __) => ShowScreen(_bleSetup);
-            ToolStripMenuItem bleSd666 = new ToolStripMenuItem("SD card files 666-670");
-            bleSd666.Click += bleSdTest666_670;
-            wifiTools.DropDownItems.Add(bleSd666);
-            wifiTools.DropDownItems.Add(blePing);
-            wifiTools.DropDownItems.Add(bleSetupItem);
-            _menu.Items.Add(wifiTools);
+            ToolStripMenuItem bleSdFilesItem = new ToolStripMenuItem("SD card files 666-670");
+            bleSdFilesItem.Click += BleSdCardFilesMenu_Click;
+            bleMenu.DropDownItems.Add(bleSdFilesItem);
+            bleMenu.DropDownItems.Add(blePingItem);
+            bleMenu.DropDownItems.Add(bleSetupItem);
+            _menu.Items.Add(bleMenu);
         }
 
         private void BuildSplitPanels()
