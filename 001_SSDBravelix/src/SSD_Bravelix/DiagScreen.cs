@@ -190,11 +190,11 @@ namespace SSD_Bravelix
 
         private void PaintDiagButtons()
         {
-            Color bt = _diagLatched ? ActiveBg : Sc01Theme.ButtonDisableBg;
+            Color bg = _diagLatched ? ActiveBg : Sc01Theme.ButtonDisableBg;
             Color fg = _diagLatched ? ActiveFg : Sc01Theme.ButtonDisableFg;
-            _diagLcd.BackColor = bt; _diagLcd.ForeColor = fg;
-            _backLcd.BackColor = bt; _backLcd.ForeColor = fg;
-            _forwardLcd.BackColor = bt; _forwardLcd.ForeColor = fg;
+            _diagLcd.BackColor = bg; _diagLcd.ForeColor = fg;
+            _backLcd.BackColor = bg; _backLcd.ForeColor = fg;
+            _forwardLcd.BackColor = bg; _forwardLcd.ForeColor = fg;
         }
 
         private void NudgeSlider(int delta)

@@ -805,12 +805,12 @@ namespace SSD_Bravelix
             BluetoothLEAdvertisementWatcher watcher = new BluetoothLEAdvertisementWatcher();
             // Active scanning requests scan responses, where a device may carry its local name.
             watcher.ScanningMode = Windows.Devices.Bluetooth.Advertisement.BluetoothLEScanningMode.Active;
-            ulong namedAddress = 0;
-            string namedName = "";
+            ulong chosenAddress = 0;
+            string chosenName = "";
             watcher.Received += (sender, args) =>
             {
                 string name = args.Advertisement.LocalName ?? "";
-                bool isMed = name.StartsWith("SC01_BRATETEC", StringComparison.OrdinalIgnoreCase);
+                bool isNamed = name.StartsWith("SC01_BRATETEC", StringComparison.OrdinalIgnoreCase);
                 bool isService = AdvertisementIsSc01(args.Advertisement);
                 // Nameless advertisements without the ABF0 service are dropped before the lock is
                 // taken.
@@ -824,17 +824,17 @@ namespace SSD_Bravelix
                     // only in the not-found message.
                     if (seenNames.Count < 8 && !seenNames.Contains(seenName))
                         seenNames.Add(seenName);
-                    if (!isMed && !isService)
+                    if (!isNamed && !isService)
                         return;
                     // Once an SC01_BRATETEC name has been chosen it is never replaced.
-                    if (namedName.StartsWith("SC01_BRATETEC", StringComparison.OrdinalIgnoreCase))
+                    if (chosenName.StartsWith("SC01_BRATETEC", StringComparison.OrdinalIgnoreCase))
                         return;
                     // A service-only match is taken only when nothing has been chosen yet. A later
                     // SC01_BRATETEC name replaces it.
-                    if (namedAddress != 0 && !isMed)
+                    if (chosenAddress != 0 && !isNamed)
                         return;
-                    namedAddress = args.BluetoothAddress;
-                    namedName = name.Length > 0 ? name : "ABF0";
+                    chosenAddress = args.BluetoothAddress;
+                    chosenName = name.Length > 0 ? name : "ABF0";
                 }
             };
             watcher.Start();
@@ -843,7 +843,7 @@ namespace SSD_Bravelix
                 int waitedMs = 0;
                 // This checks every 200 ms for up to 20 s and stops at the first choice. A
                 // service-only hit therefore ends the scan at the next check.
-                while (namedAddress == 0 && waitedMs < 20000)
+                while (chosenAddress == 0 && waitedMs < 20000)
                 {
                     cancel.ThrowIfCancellationRequested();
                     await Task.Delay(200, cancel);
@@ -859,7 +859,7 @@ namespace SSD_Bravelix
                 catch (Exception) { }
             }
             // Address 0 means nothing matched, and callers turn that into the not-found error.
-            Sc01ScanHit hit = new Sc01ScanHit { Address = namedAddress, Name = namedName };
+            Sc01ScanHit hit = new Sc01ScanHit { Address = chosenAddress, Name = chosenName };
             lock (seenGate)
             {
                 hit.Seen = seenNames.Count == 0 ? "none" : string.Join(", ", seenNames.ToArray());
@@ -1087,8 +1087,8 @@ namespace SSD_Bravelix
                     for (int index = 0; index < total; index++)
                     {
                         string line = _lines.Dequeue();
-                        int dropMe;
-                        if (TryParseOffset(line, out dropMe) && dropMe < minimum)
+                        int lineOffset;
+                        if (TryParseOffset(line, out lineOffset) && lineOffset < minimum)
                             continue;
                         _lines.Enqueue(line);
                     }
@@ -1353,19 +1353,19 @@ namespace SSD_Bravelix
                 return true;
             }
 
-            private static bool IsSdStoreOffset(string needle)
+            private static bool IsSdStoreOffset(string text)
             {
                 // Acks are "SDSTORE " followed by the received byte count only; lines
                 // with text there must not match.
-                if (!needle.StartsWith("SDSTORE ", StringComparison.Ordinal))
+                if (!text.StartsWith("SDSTORE ", StringComparison.Ordinal))
                     return false;
                 // "SDSTORE " with nothing after it is not an offset. "SDSTORE 8192" is one, and
                 // "SDSTORE READY" is not.
-                if (needle.Length == "SDSTORE ".Length)
+                if (text.Length == "SDSTORE ".Length)
                     return false;
-                for (int i = "SDSTORE ".Length; i < needle.Length; i++)
+                for (int i = "SDSTORE ".Length; i < text.Length; i++)
                 {
-                    if (needle[i] < '0' || needle[i] > '9')
+                    if (text[i] < '0' || text[i] > '9')
                         return false;
                 }
                 return true;

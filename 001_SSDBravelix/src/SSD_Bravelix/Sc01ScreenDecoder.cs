@@ -29,7 +29,7 @@ namespace SSD_Bravelix
         private int _captureTotal;
         private int _captureAddress;
         private bool _capturing;
-        private readonly byte[] _rgb565 = new byte[ScreenBytes];
+        private readonly byte[] _framePixels = new byte[ScreenBytes];
         private readonly StringBuilder _asciiLine = new StringBuilder();
 
         public bool Capturing => _capturing;
@@ -161,7 +161,7 @@ namespace SSD_Bravelix
             // The frame is cleared first, so pixels no run reaches stay zero.
             int address = 0;
             int fb = 0;
-            Array.Clear(_rgb565, 0, _rgb565.Length);
+            Array.Clear(_framePixels, 0, _framePixels.Length);
 
             // Each run takes 4 bytes, and a trailing fragment under 4 bytes is ignored. For
             // example, bytes 1F 00 10 00 give color word 0x001F repeated over 16 pixels, which is
@@ -177,9 +177,9 @@ namespace SSD_Bravelix
                 // A count that would run past the frame is cut off at the last pixel.
                 for (int i = 0; i < count && fb + 1 < ScreenBytes; i++)
                 {
-                    _rgb565[fb] = blue;
-                    _rgb565[fb + 1] = green;
-                    _rgb565[fb + 2] = red;
+                    _framePixels[fb] = blue;
+                    _framePixels[fb + 1] = green;
+                    _framePixels[fb + 2] = red;
                     fb += 4;
                 }
             }
@@ -193,7 +193,7 @@ namespace SSD_Bravelix
                 bmp.PixelFormat);
             // A single copy is enough because each row is 480 × 4 = 1920 bytes, a multiple of 4, so
             // GDI+ adds no row padding.
-            Marshal.Copy(_rgb565, 0, data.Scan0, ScreenBytes);
+            Marshal.Copy(_framePixels, 0, data.Scan0, ScreenBytes);
             bmp.UnlockBits(data);
 
             FrameReady?.Invoke(bmp);

@@ -56,7 +56,7 @@ namespace SSD_Bravelix
 
         public static Button MakeButton(string text, int width, int height, Color background, Color foreground)
         {
-            var style = new Button
+            var button = new Button
             {
                 Text = text,
                 Width = width,
@@ -68,16 +68,16 @@ namespace SSD_Bravelix
                 TabStop = false,
             };
             // With flat style and no border, each key draws as a plain colored block.
-            style.FlatAppearance.BorderSize = 0;
-            return style;
+            button.FlatAppearance.BorderSize = 0;
+            return button;
         }
 
         /// <summary>Same as the plain overload, with a custom font.</summary>
         public static Button MakeButton(string text, int width, int height, Color background, Color foreground, Font font)
         {
-            Button style = MakeButton(text, width, height, background, foreground);
-            style.Font = font;
-            return style;
+            Button button = MakeButton(text, width, height, background, foreground);
+            button.Font = font;
+            return button;
         }
 
         /// <summary>Home plate: logo-only face, black fill, no border/highlight.</summary>
