@@ -186,8 +186,7 @@ namespace SSD_Bravelix
 
         private async Task ConnectSelectedAsync()
         {
-            object selected = _deviceCombo.SelectedItem;
-            Sc01BleDevice device = selected as Sc01BleDevice;
+            Sc01BleDevice device = _deviceCombo.SelectedItem as Sc01BleDevice;
             if (device == null)
             {
                 AppendLog("Select a BLE device.");
@@ -303,17 +302,16 @@ namespace SSD_Bravelix
             if (total > 0)
             {
                 // Clamp done into 0..total. Example: done 7 with total 5 shows 5.
-                int maximum = total;
                 int value = done;
                 if (value < 0) value = 0;
-                if (value > maximum) value = maximum;
+                if (value > total) value = total;
                 // ProgressBar throws if Value leaves Minimum..Maximum, so the order matters. Lower
                 // Value first, raise Maximum if needed, set Value, then set the final Maximum.
                 // Example: Value 8, Max 10, then done 3 of 5 gives Value 3, Max 5.
                 if (_progress.Value > value) _progress.Value = value;
                 if (_progress.Maximum < value) _progress.Maximum = value;
                 _progress.Value = value;
-                _progress.Maximum = maximum;
+                _progress.Maximum = total;
                 _xfer.Text = done + " / " + total;
             }
 

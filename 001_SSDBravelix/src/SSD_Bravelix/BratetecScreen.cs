@@ -140,14 +140,12 @@ namespace SSD_Bravelix
             homeButton.BringToFront();
 
             // PROG and DIAG are shown gray.
-            int disX = cellWide;
-            int disY = cellH;
             int left = Sc01Theme.Px(5);
             int gap = Sc01Theme.Px(5);
-            AddKey(KEYBOARD_PROG, "PROG", left, yRow2, disX, disY, Sc01Theme.ButtonDisableBg, Sc01Theme.ButtonDisableFg);
-            left += disX + gap;
-            AddKey(KEYBOARD_DIAG, "DIAG", left, yRow2, disX, disY, Sc01Theme.ButtonDisableBg, Sc01Theme.ButtonDisableFg);
-            left += disX + gap;
+            AddKey(KEYBOARD_PROG, "PROG", left, yRow2, cellWide, cellH, Sc01Theme.ButtonDisableBg, Sc01Theme.ButtonDisableFg);
+            left += cellWide + gap;
+            AddKey(KEYBOARD_DIAG, "DIAG", left, yRow2, cellWide, cellH, Sc01Theme.ButtonDisableBg, Sc01Theme.ButtonDisableFg);
+            left += cellWide + gap;
             AddKey(KEYBOARD_1, "1", left, yRow2, cellW, cellH);
             left += cellW + gap;
             AddKey(KEYBOARD_2, "2", left, yRow2, cellW, cellH);
@@ -157,12 +155,12 @@ namespace SSD_Bravelix
             AddKey(KEYBOARD_BACKSPACE, "BS", left, yRow2, cellW, cellH);
 
             left = Sc01Theme.Px(5);
-            AddKey(KEYBOARD_STOP, "STOP", left, yRow3, disX, disY);
-            left += disX + gap;
-            AddKey(KEYBOARD_BACK, "<<", left, yRow3, disX, disY);
+            AddKey(KEYBOARD_STOP, "STOP", left, yRow3, cellWide, cellH);
+            left += cellWide + gap;
+            AddKey(KEYBOARD_BACK, "<<", left, yRow3, cellWide, cellH);
             // A 25 px gap follows the two wide keys, so the 4 key starts at x = 215. On row 2, the
             // 1 key starts at 195.
-            left += disX + gap * 5;
+            left += cellWide + gap * 5;
             AddKey(KEYBOARD_4, "4", left, yRow3, cellW, cellH);
             left += cellW + gap;
             AddKey(KEYBOARD_5, "5", left, yRow3, cellW, cellH);
@@ -173,10 +171,10 @@ namespace SSD_Bravelix
 
             left = Sc01Theme.Px(5);
             int yRow4 = yRow3 + cellH + gap;
-            AddKey(KEYBOARD_START, "START", left, yRow4, disX, disY);
-            left += disX + gap;
-            AddKey(KEYBOARD_ENTER, "ENTER", left, yRow4, disX, disY);
-            left += disX + gap * 5;
+            AddKey(KEYBOARD_START, "START", left, yRow4, cellWide, cellH);
+            left += cellWide + gap;
+            AddKey(KEYBOARD_ENTER, "ENTER", left, yRow4, cellWide, cellH);
+            left += cellWide + gap * 5;
             AddKey(KEYBOARD_7, "7", left, yRow4, cellW, cellH);
             left += cellW + gap;
             AddKey(KEYBOARD_8, "8", left, yRow4, cellW, cellH);
@@ -228,30 +226,29 @@ namespace SSD_Bravelix
             Button btn = Sc01Theme.MakeButton(text, width, height, background, foreground);
             btn.Left = left;
             btn.Top = top;
-            int key = code;
             btn.Click += (_, _) =>
             {
                 // No button is built here with the HOME or COMM code, so these branches run only
                 // if such a key is added.
-                if (key == KEYBOARD_HOME)
+                if (code == KEYBOARD_HOME)
                 {
                     HomeClicked?.Invoke();
                     return;
                 }
-                if (key == KEYBOARD_COMM)
+                if (code == KEYBOARD_COMM)
                 {
                     CommClicked?.Invoke();
                     return;
                 }
-                if (key == KEYBOARD_FN)
+                if (code == KEYBOARD_FN)
                 {
                     SwapClicked?.Invoke();
                     return;
                 }
                 // Only codes 0..20 send a command. The bounds check stops any code past the table.
-                if (key >= 0 && key < KeyCommands.Length)
+                if (code >= 0 && code < KeyCommands.Length)
                 {
-                    SendCommand?.Invoke(KeyCommands[key]);
+                    SendCommand?.Invoke(KeyCommands[code]);
                 }
             };
             // Codes beyond _keys still get a working button, but it cannot be changed through

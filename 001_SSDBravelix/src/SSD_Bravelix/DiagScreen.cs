@@ -71,7 +71,7 @@ namespace SSD_Bravelix
             var clear = Sc01Theme.MakeButton("CLR", 130, 50, Sc01Theme.ButtonNormalBg, Color.White, Sc01Theme.ButtonFont16);
             clear.Left = 5; clear.Top = 60;
             // Blanks the local lines at once instead of waiting for the device to resend them.
-            clear.Click += (_, _) => { SendByte?.Invoke((byte)12); ClearLines(); };
+            clear.Click += (_, _) => { SendByte?.Invoke(12); ClearLines(); };
             Controls.Add(clear);
 
             // ---- LCD back ----------------------------------------------------
@@ -83,7 +83,7 @@ namespace SSD_Bravelix
                 // colour shows this.
                 if (!_diagLatched)
                     return;
-                SendByte?.Invoke((byte)16);   // BACK
+                SendByte?.Invoke(16);   // BACK
             };
             Controls.Add(_backLcd);
 
@@ -94,7 +94,7 @@ namespace SSD_Bravelix
             {
                 if (!_diagLatched)
                     return;
-                SendByte?.Invoke((byte)15);   // FORWARD
+                SendByte?.Invoke(15);   // FORWARD
             };
             Controls.Add(_forwardLcd);
 

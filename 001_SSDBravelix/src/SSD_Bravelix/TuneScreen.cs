@@ -350,9 +350,8 @@ namespace SSD_Bravelix
             float axisScaleY = Math.Max(1, _maxY - _minY);
             int plotWidth = Math.Max(1, _canvas.Width - PlotPadLeft);
             int plotHeight = Math.Max(1, _canvas.Height - PlotPadBottom);
-            int bottomAxis = plotHeight;
             int x = PlotPadLeft + (int)((frequency - _minX) / axisScaleX * plotWidth);
-            int y = bottomAxis - (int)((power - _minY) / axisScaleY * plotHeight);
+            int y = plotHeight - (int)((power - _minY) / axisScaleY * plotHeight);
             return new Point(x, y);
         }
 
