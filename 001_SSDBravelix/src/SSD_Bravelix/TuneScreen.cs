@@ -40,8 +40,8 @@ namespace SSD_Bravelix
         // Components
         // ------------------------------------------------------------------
         private readonly PictureBox _canvas = new PictureBox();
-        private readonly Label[] _peakLabels = new Label[6];
-        private readonly Button[] _channelButtons = new Button[6];
+        private readonly Label[] _peakLabels = new Label[RfChannelCount];
+        private readonly Button[] _channelButtons = new Button[RfChannelCount];
         private readonly bool[] _channelVisible = new bool[StorageChannels];
 
         // Per-channel data (BRATETEC RF channels 0-23)
