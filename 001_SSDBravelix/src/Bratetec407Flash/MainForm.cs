@@ -433,7 +433,7 @@ namespace Bratetec407Flash
             AppSettings.LastAppPath = path;
             _lastAppPath = path;
             barProgress.Value = 0;
-            barProgress.Maximum = Sc01SdBytesPerLine;
+            barProgress.Maximum = 100;
             lblStatus.Text = "Starting flash...";
             RunWork( "Flash APP T" + _link.CanDevice, ( cancel ) =>
             {
@@ -524,7 +524,7 @@ namespace Bratetec407Flash
             _progressCaption = "SC01 SD ";
             _sdLogMark = 0;
             barProgress.Value = 0;
-            barProgress.Maximum = Sc01SdBytesPerLine;
+            barProgress.Maximum = 100;
             lblStatus.Text = "SC01 SD starting";
             // The SD log in the temp folder is emptied at the start of each send. Failures are
             // ignored and do not block the transfer.
@@ -933,12 +933,12 @@ namespace Bratetec407Flash
             cmbPort = new ComboBox { DropDownStyle = ComboBoxStyle.DropDown, Dock = DockStyle.Fill };
             cmbBaud = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 90 };
             btnRefresh = new Button { Text = "Refresh", Width = 90, Height = 32 };
-            btnConnect = new Button { Text = "Connect", Width = Sc01SdBytesPerLine, Height = 32 };
-            btnIdentify = new Button { Text = "Identify", Width = Sc01SdBytesPerLine, Height = 32, Enabled = false };
+            btnConnect = new Button { Text = "Connect", Width = 100, Height = 32 };
+            btnIdentify = new Button { Text = "Identify", Width = 100, Height = 32, Enabled = false };
             var lblModule = new Label { Text = "Module T", AutoSize = true };
             cmbModule = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Dock = DockStyle.Fill };
-            btnJumpBl = new Button { Text = "Jump BL", Width = Sc01SdBytesPerLine, Height = 32, Enabled = false };
-            btnJumpApp = new Button { Text = "Jump APP", Width = Sc01SdBytesPerLine, Height = 32, Enabled = false };
+            btnJumpBl = new Button { Text = "Jump BL", Width = 100, Height = 32, Enabled = false };
+            btnJumpApp = new Button { Text = "Jump APP", Width = 100, Height = 32, Enabled = false };
             txtAppPath = new TextBox { Dock = DockStyle.Fill };
             btnBrowseApp = new Button { Text = "Browse", Width = 80, Height = 32 };
             btnFlashApp = new Button { Text = "Flash APP", Width = 110, Height = 32, Enabled = false };
@@ -954,7 +954,7 @@ namespace Bratetec407Flash
                 Height = 18,
                 Style = ProgressBarStyle.Continuous,
                 Minimum = 0,
-                Maximum = Sc01SdBytesPerLine,
+                Maximum = 100,
                 Alignment = ToolStripItemAlignment.Left
             };
             lblStatus = new ToolStripStatusLabel { Text = "Idle", Spring = true, TextAlign = ContentAlignment.MiddleLeft };

@@ -106,7 +106,7 @@ namespace SSD_Bravelix
 
             // ---- line-count slider -------------------------------------------
             _sliderValue.Left = 150; _sliderValue.Top = 10;
-            _sliderValue.Width = 40; _sliderValue.Height = LineCount;
+            _sliderValue.Width = 40; _sliderValue.Height = 20;
             _sliderValue.ForeColor = Color.White;
             _sliderValue.Font = Sc01Theme.UiFont;
             _sliderValue.Text = LineCount.ToString();
