@@ -359,9 +359,9 @@ namespace Bratetec407Flash
             // goes out with T255.
             if (TargetIsBroadcast())
             {
-                string jump0 = JumpToBl(8000);
-                string w = WriteAppBinaryCurrent(padded, crc, chunkCount, progress, cancel, skipJump: true);
-                return "T255 one UART pass + CAN broadcast (T0 local and all listeners)\n" + jump0 + "\n" + w;
+                string jumpNote = JumpToBl(8000);
+                string writeNote = WriteAppBinaryCurrent(padded, crc, chunkCount, progress, cancel, skipJump: true);
+                return "T255 one UART pass + CAN broadcast (T0 local and all listeners)\n" + jumpNote + "\n" + writeNote;
             }
 
             // For a remote target, T0 is held in the bootloader first, then the chosen T is
@@ -550,10 +550,10 @@ namespace Bratetec407Flash
                     StopSerialDisplay();
                     try
                     {
-                        string r = Identify(2500);
-                        if (r.IndexOf("APPFLASH SIZE", StringComparison.OrdinalIgnoreCase) >= 0
-                            || r.IndexOf("BL_Bratetec407", StringComparison.OrdinalIgnoreCase) >= 0
-                            || r.IndexOf("AP_Bratetec407", StringComparison.OrdinalIgnoreCase) >= 0)
+                        string reply = Identify(2500);
+                        if (reply.IndexOf("APPFLASH SIZE", StringComparison.OrdinalIgnoreCase) >= 0
+                            || reply.IndexOf("BL_Bratetec407", StringComparison.OrdinalIgnoreCase) >= 0
+                            || reply.IndexOf("AP_Bratetec407", StringComparison.OrdinalIgnoreCase) >= 0)
                             list.Add(t);
                     }
                     catch { }
@@ -635,11 +635,11 @@ namespace Bratetec407Flash
             int pad = (4 - (image.Length & 3)) & 3;
             if (pad == 0)
                 return image;
-            var p = new byte[image.Length + pad];
-            Buffer.BlockCopy(image, 0, p, 0, image.Length);
-            for (int i = image.Length; i < p.Length; i++)
-                p[i] = 0xFF;
-            return p;
+            var padded = new byte[image.Length + pad];
+            Buffer.BlockCopy(image, 0, padded, 0, image.Length);
+            for (int i = image.Length; i < padded.Length; i++)
+                padded[i] = 0xFF;
+            return padded;
         }
 
         private void SendAckOnly(string command, int timeoutMs)

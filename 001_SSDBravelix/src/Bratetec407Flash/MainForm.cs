@@ -544,9 +544,9 @@ namespace Bratetec407Flash
             if( string.IsNullOrEmpty( name ) )
                 return "ERROR: SC01 file name is empty";
 
-            string newer = _link.SendLine( "SDNEW " + name, ">SDNEW OK", 15000 );
-            AppendLog( "SDNEW " + OneSdLine( newer ) );
-            NoteSdFile( "SDNEW " + OneSdLine( newer ) );
+            string sdNewReply = _link.SendLine( "SDNEW " + name, ">SDNEW OK", 15000 );
+            AppendLog( "SDNEW " + OneSdLine( sdNewReply ) );
+            NoteSdFile( "SDNEW " + OneSdLine( sdNewReply ) );
 
             byte[] data = File.ReadAllBytes( path );
             NoteSdFile( "SD file " + data.Length + " bytes" );
@@ -562,13 +562,13 @@ namespace Bratetec407Flash
                 // Cancellation is checked only between lines. A line already sent finishes its
                 // wait.
                 cancel.ThrowIfCancellationRequested();
-                int use = data.Length - offset;
-                if( use > Sc01SdBytesPerLine )
-                    use = Sc01SdBytesPerLine;
+                int take = data.Length - offset;
+                if( take > Sc01SdBytesPerLine )
+                    take = Sc01SdBytesPerLine;
 
-                string hex = BitConverter.ToString( data, offset, use ).Replace( "-", "" );
+                string hex = BitConverter.ToString( data, offset, take ).Replace( "-", "" );
                 _link.SendLine( "SDHEX " + hex, ">SDHEX OK", 15000 );
-                offset += use;
+                offset += take;
                 lineNumber++;
                 ReportProgress( offset, data.Length );
                 // Progress is logged about every 100,000 bytes and always at the end. _sdLogMark
@@ -582,9 +582,9 @@ namespace Bratetec407Flash
                 }
             }
 
-            string build = "SD DONE " + offset + "/" + data.Length + " lines " + lineNumber;
-            NoteSdFile( build );
-            return build;
+            string doneLine = "SD DONE " + offset + "/" + data.Length + " lines " + lineNumber;
+            NoteSdFile( doneLine );
+            return doneLine;
         }
 
         /// <summary>
