@@ -471,10 +471,9 @@ namespace Bratetec407Flash
         {
             if( !ApplySelectedModule() )
                 return;
-            int? chip = _link.CanDevice;
             // CanDevice is nullable. A null value also fails this test, so only an explicit T0
             // proceeds.
-            if( chip != 0 )
+            if( _link.CanDevice != 0 )
             {
                 MessageBox.Show( this, "SC01 SD relay runs on master T0 only.", RevisionHistory.Title );
                 return;
