@@ -11,7 +11,7 @@ namespace SSD_Bravelix
     /// slider with its +/- nudge buttons and numeric readout in the middle, and the
     /// BRATETEC dump panel on the right.
     ///
-    /// Raises events instead of poking BratetecState directly — the shell wires them.
+    /// Raises events instead of sending anything itself — the shell wires them.
     /// </summary>
     internal sealed class DiagScreen : UserControl
     {

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 namespace SSD_Bravelix
 {
-    /// <summary>Placeholder for unimplemented sessions; Home button only.</summary>
+    /// <summary>Placeholder for the SC01 sub-apps that have no screen here; Home button only.</summary>
     internal sealed class PlaceholderScreen : UserControl
     {
         public event Action HomeClicked;

@@ -9,7 +9,7 @@ using Windows.Devices.Bluetooth.Advertisement;
 namespace SSD_Bravelix
 {
     /// <summary>
-    /// Updates SC01 application flash from the C# surface.
+    /// Updates SC01 application flash and lists and stores SD card files over BLE.
     /// </summary>
     internal static class Sc01BleOta
     {
