@@ -433,7 +433,7 @@ namespace Bratetec407Flash
             AppSettings.LastAppPath = path;
             _lastAppPath = path;
             barProgress.Value = 0;
-            barProgress.Maximum = Sc01SdBytesPerLine;
+            barProgress.Maximum = 100;
             lblStatus.Text = "Starting flash...";
             RunWork( "Flash APP T" + _link.CanDevice, ( cancel ) =>
             {
@@ -471,10 +471,9 @@ namespace Bratetec407Flash
         {
             if( !ApplySelectedModule() )
                 return;
-            int? chip = _link.CanDevice;
             // CanDevice is nullable. A null value also fails this test, so only an explicit T0
             // proceeds.
-            if( chip != 0 )
+            if( _link.CanDevice != 0 )
             {
                 MessageBox.Show( this, "SC01 SD relay runs on master T0 only.", RevisionHistory.Title );
                 return;
@@ -524,7 +523,7 @@ namespace Bratetec407Flash
             _progressCaption = "SC01 SD ";
             _sdLogMark = 0;
             barProgress.Value = 0;
-            barProgress.Maximum = Sc01SdBytesPerLine;
+            barProgress.Maximum = 100;
             lblStatus.Text = "SC01 SD starting";
             // The SD log in the temp folder is emptied at the start of each send. Failures are
             // ignored and do not block the transfer.
@@ -544,9 +543,9 @@ namespace Bratetec407Flash
             if( string.IsNullOrEmpty( name ) )
                 return "ERROR: SC01 file name is empty";
 
-            string newer = _link.SendLine( "SDNEW " + name, ">SDNEW OK", 15000 );
-            AppendLog( "SDNEW " + OneSdLine( newer ) );
-            NoteSdFile( "SDNEW " + OneSdLine( newer ) );
+            string sdNewReply = _link.SendLine( "SDNEW " + name, ">SDNEW OK", 15000 );
+            AppendLog( "SDNEW " + OneSdLine( sdNewReply ) );
+            NoteSdFile( "SDNEW " + OneSdLine( sdNewReply ) );
 
             byte[] data = File.ReadAllBytes( path );
             NoteSdFile( "SD file " + data.Length + " bytes" );
@@ -562,13 +561,13 @@ namespace Bratetec407Flash
                 // Cancellation is checked only between lines. A line already sent finishes its
                 // wait.
                 cancel.ThrowIfCancellationRequested();
-                int use = data.Length - offset;
-                if( use > Sc01SdBytesPerLine )
-                    use = Sc01SdBytesPerLine;
+                int take = data.Length - offset;
+                if( take > Sc01SdBytesPerLine )
+                    take = Sc01SdBytesPerLine;
 
-                string hex = BitConverter.ToString( data, offset, use ).Replace( "-", "" );
+                string hex = BitConverter.ToString( data, offset, take ).Replace( "-", "" );
                 _link.SendLine( "SDHEX " + hex, ">SDHEX OK", 15000 );
-                offset += use;
+                offset += take;
                 lineNumber++;
                 ReportProgress( offset, data.Length );
                 // Progress is logged about every 100,000 bytes and always at the end. _sdLogMark
@@ -582,9 +581,9 @@ namespace Bratetec407Flash
                 }
             }
 
-            string build = "SD DONE " + offset + "/" + data.Length + " lines " + lineNumber;
-            NoteSdFile( build );
-            return build;
+            string doneLine = "SD DONE " + offset + "/" + data.Length + " lines " + lineNumber;
+            NoteSdFile( doneLine );
+            return doneLine;
         }
 
         /// <summary>
@@ -933,12 +932,12 @@ namespace Bratetec407Flash
             cmbPort = new ComboBox { DropDownStyle = ComboBoxStyle.DropDown, Dock = DockStyle.Fill };
             cmbBaud = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 90 };
             btnRefresh = new Button { Text = "Refresh", Width = 90, Height = 32 };
-            btnConnect = new Button { Text = "Connect", Width = Sc01SdBytesPerLine, Height = 32 };
-            btnIdentify = new Button { Text = "Identify", Width = Sc01SdBytesPerLine, Height = 32, Enabled = false };
+            btnConnect = new Button { Text = "Connect", Width = 100, Height = 32 };
+            btnIdentify = new Button { Text = "Identify", Width = 100, Height = 32, Enabled = false };
             var lblModule = new Label { Text = "Module T", AutoSize = true };
             cmbModule = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Dock = DockStyle.Fill };
-            btnJumpBl = new Button { Text = "Jump BL", Width = Sc01SdBytesPerLine, Height = 32, Enabled = false };
-            btnJumpApp = new Button { Text = "Jump APP", Width = Sc01SdBytesPerLine, Height = 32, Enabled = false };
+            btnJumpBl = new Button { Text = "Jump BL", Width = 100, Height = 32, Enabled = false };
+            btnJumpApp = new Button { Text = "Jump APP", Width = 100, Height = 32, Enabled = false };
             txtAppPath = new TextBox { Dock = DockStyle.Fill };
             btnBrowseApp = new Button { Text = "Browse", Width = 80, Height = 32 };
             btnFlashApp = new Button { Text = "Flash APP", Width = 110, Height = 32, Enabled = false };
@@ -954,7 +953,7 @@ namespace Bratetec407Flash
                 Height = 18,
                 Style = ProgressBarStyle.Continuous,
                 Minimum = 0,
-                Maximum = Sc01SdBytesPerLine,
+                Maximum = 100,
                 Alignment = ToolStripItemAlignment.Left
             };
             lblStatus = new ToolStripStatusLabel { Text = "Idle", Spring = true, TextAlign = ContentAlignment.MiddleLeft };

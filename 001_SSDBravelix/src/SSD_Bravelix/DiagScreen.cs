@@ -11,7 +11,7 @@ namespace SSD_Bravelix
     /// slider with its +/- nudge buttons and numeric readout in the middle, and the
     /// BRATETEC dump panel on the right.
     ///
-    /// Raises events instead of poking BratetecState directly — the shell wires them.
+    /// Raises events instead of sending anything itself — the shell wires them.
     /// </summary>
     internal sealed class DiagScreen : UserControl
     {
@@ -71,7 +71,7 @@ namespace SSD_Bravelix
             var clear = Sc01Theme.MakeButton("CLR", 130, 50, Sc01Theme.ButtonNormalBg, Color.White, Sc01Theme.ButtonFont16);
             clear.Left = 5; clear.Top = 60;
             // Blanks the local lines at once instead of waiting for the device to resend them.
-            clear.Click += (_, _) => { SendByte?.Invoke((byte)12); ClearLines(); };
+            clear.Click += (_, _) => { SendByte?.Invoke(12); ClearLines(); };
             Controls.Add(clear);
 
             // ---- LCD back ----------------------------------------------------
@@ -83,7 +83,7 @@ namespace SSD_Bravelix
                 // colour shows this.
                 if (!_diagLatched)
                     return;
-                SendByte?.Invoke((byte)16);   // BACK
+                SendByte?.Invoke(16);   // BACK
             };
             Controls.Add(_backLcd);
 
@@ -94,7 +94,7 @@ namespace SSD_Bravelix
             {
                 if (!_diagLatched)
                     return;
-                SendByte?.Invoke((byte)15);   // FORWARD
+                SendByte?.Invoke(15);   // FORWARD
             };
             Controls.Add(_forwardLcd);
 
@@ -106,7 +106,7 @@ namespace SSD_Bravelix
 
             // ---- line-count slider -------------------------------------------
             _sliderValue.Left = 150; _sliderValue.Top = 10;
-            _sliderValue.Width = 40; _sliderValue.Height = LineCount;
+            _sliderValue.Width = 40; _sliderValue.Height = 20;
             _sliderValue.ForeColor = Color.White;
             _sliderValue.Font = Sc01Theme.UiFont;
             _sliderValue.Text = LineCount.ToString();
@@ -190,11 +190,11 @@ namespace SSD_Bravelix
 
         private void PaintDiagButtons()
         {
-            Color bt = _diagLatched ? ActiveBg : Sc01Theme.ButtonDisableBg;
+            Color bg = _diagLatched ? ActiveBg : Sc01Theme.ButtonDisableBg;
             Color fg = _diagLatched ? ActiveFg : Sc01Theme.ButtonDisableFg;
-            _diagLcd.BackColor = bt; _diagLcd.ForeColor = fg;
-            _backLcd.BackColor = bt; _backLcd.ForeColor = fg;
-            _forwardLcd.BackColor = bt; _forwardLcd.ForeColor = fg;
+            _diagLcd.BackColor = bg; _diagLcd.ForeColor = fg;
+            _backLcd.BackColor = bg; _backLcd.ForeColor = fg;
+            _forwardLcd.BackColor = bg; _forwardLcd.ForeColor = fg;
         }
 
         private void NudgeSlider(int delta)
