@@ -458,7 +458,7 @@ namespace SharpSerialDisplay.Tests
             {
                 serial.captureBuffer = runs;
                 serial.CaptureTotoalSize = runs.Length;
-                serial.generatePngImage();
+                serial.decodeCompressedScreen();
                 ShowsKnownPicture(serial.screenBitmap);
             }
             using (Mainform form = Open(f => f.bleView, out BLEView ble))

@@ -80,7 +80,7 @@ namespace SharpSerialDisplay
         {
         }
 
-        public void generatePngImage()
+        public void decodeCompressedScreen()
         {
             // Nothing to decode until a DN line has set the size.
             if(CaptureTotoalSize==0) return;
@@ -170,7 +170,7 @@ namespace SharpSerialDisplay
                     break;
                 case "DC":
                     setCaptureStatus(false);
-                    generatePngImage();
+                    decodeCompressedScreen();
                     return;
                 case "DE":
                     logBox.addEventDataTD("Capturing screen error!", Color.Red);
@@ -199,7 +199,7 @@ namespace SharpSerialDisplay
                 if (CaptureAddress == CaptureTotoalSize)
                 {
                     setCaptureStatus(false);
-                    generatePngImage();
+                    decodeCompressedScreen();
                 }
             }
             else if (!Capturing && bytesRead >= 1)
