@@ -166,8 +166,7 @@ namespace SharpSerialDisplay
                 {
                     // Take at most what the image still needs. Example: size 1000, 900 received, a
                     // 250-byte packet copies 100 and the remaining 150 bytes are read as text.
-                    int remainBin = CaptureTotalSize - CaptureAddress;
-                    int copyCount = remainBin;
+                    int copyCount = CaptureTotalSize - CaptureAddress;
                     if (copyCount > packet.Length - index)
                     {
                         copyCount = packet.Length - index;

@@ -141,7 +141,6 @@ namespace SharpSerialDisplay
             Offset.Y = 0;
             if (_image == null) return;
             Zoom = 1;
-            PointF center = new PointF(Width / 2, Height / 2);
             // This is integer division, so odd differences round toward zero. Example: a 200x100
             // picture in a 400x300 panel gets Offset (100,100). With Zoom 1 and drawRect at 0,0,
             // OnPaint then draws it at exactly that point.

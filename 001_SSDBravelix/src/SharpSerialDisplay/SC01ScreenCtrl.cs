@@ -399,10 +399,7 @@ namespace SharpSerialDisplay
                     pixel_text = pixels.Substring(i + 2, 2);
                     byte lowbyte = Convert.ToByte(pixel_text, 16);
                     ushort pixel = (ushort)((highbyte << 8) + lowbyte);
-                    (byte r, byte g, byte bv) = RGB565ToRGB888(pixel);
-                    byte red = r;
-                    byte green = g;
-                    byte blue = bv;
+                    (byte red, byte green, byte blue) = RGB565ToRGB888(pixel);
 
                     int posy = count / SCREEN_WIDTH;
                     int posx = count % SCREEN_WIDTH;
