@@ -80,16 +80,16 @@ namespace SharpSerialDisplay
             {
                 ToolStripItem new_item = toolStripDropDownButtonBLE.DropDownItems.Add(device.name);
                 new_item.Tag = device;
-                new_item.Click += new EventHandler(itemComportSelected_ToolStripMenuEvent);
+                new_item.Click += new EventHandler(itemBleDeviceSelected_ToolStripMenuEvent);
             }
 
             // The selection handler compares against this exact text to mean no device, so both
             // strings must stay the same.
             toolStripDropDownButtonBLE.DropDownItems.Add("NOT SELECTED");
-            toolStripDropDownButtonBLE.DropDownItems[toolStripDropDownButtonBLE.DropDownItems.Count - 1].Click += new EventHandler(itemComportSelected_ToolStripMenuEvent);
+            toolStripDropDownButtonBLE.DropDownItems[toolStripDropDownButtonBLE.DropDownItems.Count - 1].Click += new EventHandler(itemBleDeviceSelected_ToolStripMenuEvent);
         }
 
-        public void itemComportSelected_ToolStripMenuEvent(object sender, EventArgs e)
+        public void itemBleDeviceSelected_ToolStripMenuEvent(object sender, EventArgs e)
         {
             ToolStripMenuItem selectedMenuItem = (ToolStripMenuItem)sender;
 

@@ -162,15 +162,15 @@ namespace SharpSerialDisplay
             if (_image == null) return;
             Zoom = 1;
             // The +0.5 keeps the divisor above zero. A picture wider than the panel's shape is fitted
-            // by its width, else by its height, and checkData is that side of the picture.
+            // by its width, else by its height, and fitSide is that side of the picture.
             // Example: a 1000x500 picture in an 800x600 panel gives ratio about 2.0, so drawRect
             // is 800 wide, about 400 high and starts near Y 100.
             float ratio = _image.Width / (_image.Height + 0.5f);
             bool byWidth = ratio > (float)Width / Height;
-            float checkData = byWidth ? _image.Width : _image.Height;         
+            float fitSide = byWidth ? _image.Width : _image.Height;         
             if (byWidth)
             {
-                if (checkData > Width)
+                if (fitSide > Width)
                 {
                     drawRect.X = 0;
                     drawRect.Width = Width;
@@ -187,7 +187,7 @@ namespace SharpSerialDisplay
             }
             else
             {              
-                if(checkData > Height)
+                if(fitSide > Height)
                 {
                     drawRect.Y = 0;
                     drawRect.Height = Height;
@@ -213,15 +213,15 @@ namespace SharpSerialDisplay
             {
                 
                 Matrix transformMatrix = new System.Drawing.Drawing2D.Matrix();
-                PointF center2 = new PointF(drawRect.Width /2 + drawRect.X, drawRect.Height / 2 + drawRect.Y);
+                PointF center = new PointF(drawRect.Width /2 + drawRect.X, drawRect.Height / 2 + drawRect.Y);
                 // Zoom scales the picture about the centre of drawRect, Offset then shifts it, and
                 // Rotate turns it about its own centre. clientRect, unturned, is kept so that
                 // GetDisplayBitmap and GetMagnifiedBitmap use the area drawn by the last paint.
-                clientRect = new RectangleF(center2.X - drawRect.Width* Zoom * 0.5f + Offset.X,
-                    center2.Y - drawRect.Height * Zoom * 0.5f + Offset.Y,
+                clientRect = new RectangleF(center.X - drawRect.Width* Zoom * 0.5f + Offset.X,
+                    center.Y - drawRect.Height * Zoom * 0.5f + Offset.Y,
                     drawRect.Width * Zoom,
                     drawRect.Height * Zoom);
-                transformMatrix.RotateAt(rotate, new PointF(center2.X + Offset.X, center2.Y + Offset.Y));
+                transformMatrix.RotateAt(rotate, new PointF(center.X + Offset.X, center.Y + Offset.Y));
                 e.Graphics.Transform = transformMatrix;
                 e.Graphics.DrawImage(Image, clientRect.X, clientRect.Y, clientRect.Width, clientRect.Height);
             }

@@ -40,14 +40,14 @@ namespace SharpSerialDisplay
 
         private static void RunSdCardProof()
         {
-            const string v64 = @"C:\Users\devuser\Documents\UploadFiles\zalsatra\BRATETEC_407\AP_Bratetec407_V2.064.Bin";
-            const string tool = @"C:\Users\devuser\Documents\UploadFiles\zalsatra\BRATETEC_SC01\AP_SC01_G3.054.Bin";
+            const string bratetec407Image = @"C:\Users\devuser\Documents\UploadFiles\zalsatra\BRATETEC_407\AP_Bratetec407_V2.064.Bin";
+            const string sc01Image = @"C:\Users\devuser\Documents\UploadFiles\zalsatra\BRATETEC_SC01\AP_SC01_G3.054.Bin";
             // Gives the proof run a Windows Forms context with no message loop, so the polling
             // loop below must pump it.
             System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             SessionLog.Write("PROOF start");
             ProofLine("PROOF start");
-            var task = SSD_Bravelix.Sc01BleOta.ProveFirmwareCardStoresAsync(v64, tool, 10, ProofLine, System.Threading.CancellationToken.None);
+            var task = SSD_Bravelix.Sc01BleOta.ProveFirmwareCardStoresAsync(bratetec407Image, sc01Image, 10, ProofLine, System.Threading.CancellationToken.None);
             // Polls instead of blocking, because continuations posted to the installed context run
             // only while DoEvents pumps messages. Calling GetResult before completion would
             // deadlock this thread.

@@ -18,7 +18,7 @@ namespace SharpSerialDisplay
         /// The minimum length for a data line in parseScreenData. Shorter lines other than DA and
         /// DZ are ignored.
         /// </summary>
-        public const int MAX_CHARS_TO_READ_ON_ONE_SLICE = 10;
+        public const int MIN_SCREEN_DATA_LINE_LENGTH = 10;
         public const int MAX_BUFFER_SIZE = 4096;
         public const int SCREEN_WIDTH = 480;
         public const int SCREEN_HEIGHT = 320;
@@ -59,7 +59,7 @@ namespace SharpSerialDisplay
             foreach (var baud in bauds)
             {
                 toolStripDropDownButtonBaud.DropDownItems.Add(baud.ToString());
-                toolStripDropDownButtonBaud.DropDownItems[toolStripDropDownButtonBaud.DropDownItems.Count - 1].Click += SC01ScreenCtrl_Click;
+                toolStripDropDownButtonBaud.DropDownItems[toolStripDropDownButtonBaud.DropDownItems.Count - 1].Click += itemBaudSelected_ToolStripMenuEvent;
             }
             // Saved settings replace the 1000000 default.
             selectedBaudRate = Properties.Settings.Default.SC01BAUD;
@@ -143,13 +143,13 @@ namespace SharpSerialDisplay
                     setCaptureStatus(true);
                     return;
                 case "DN":
-                    string cnt = Encoding.ASCII.GetString(tempBuffer);
+                    string chunkText = Encoding.ASCII.GetString(tempBuffer);
                     // The size text runs from index 3 to the first newline, so "DN 12345\n" yields
                     // 12345. A chunk with no newline, or one too short, is rejected.
-                    int r = cnt.IndexOf('\n');
+                    int lineEnd = chunkText.IndexOf('\n');
                     int size;
                     // each run is 2 bytes of color and 2 bytes of count, covering at least one pixel
-                    if (r < 3 || !int.TryParse(cnt.Substring(3, r - 3), out size) || size < 0 || size > SCREEN_WIDTH * SCREEN_HEIGHT * 4)
+                    if (lineEnd < 3 || !int.TryParse(chunkText.Substring(3, lineEnd - 3), out size) || size < 0 || size > SCREEN_WIDTH * SCREEN_HEIGHT * 4)
                     {
                         logBox.addEventDataTD("Invalid screen buffer size", Color.Red);
                         return;
@@ -164,9 +164,9 @@ namespace SharpSerialDisplay
                     // compressed bytes shows 20.00 %.
                     logBox.addEventDataTD("Compressing reate: " + ((double)CaptureTotoalSize / 307200.5 * 100.0).ToString("F2") + " %");
                     // The bytes after the DN line are the first capture data.
-                    bytesRead -= r + 1;
+                    bytesRead -= lineEnd + 1;
                     if (bytesRead == 0) return;
-                    Array.Copy(tempBuffer, r + 1, tempBuffer, 0, bytesRead);
+                    Array.Copy(tempBuffer, lineEnd + 1, tempBuffer, 0, bytesRead);
                     break;
                 case "DC":
                     setCaptureStatus(false);
@@ -211,7 +211,7 @@ namespace SharpSerialDisplay
 
         }
 
-        private void SC01ScreenCtrl_Click(object sender, EventArgs e)
+        private void itemBaudSelected_ToolStripMenuEvent(object sender, EventArgs e)
         {
             ToolStripMenuItem item = (ToolStripMenuItem)sender;
             // A baud pick reopens the port at once but is only saved by Apply.
@@ -362,7 +362,7 @@ namespace SharpSerialDisplay
         }
         /// <summary>
         /// Handles a text line starting with D. DA starts capture and DZ stops it. Other lines need
-        /// at least MAX_CHARS_TO_READ_ON_ONE_SLICE characters and the form "D&lt;offset&gt;
+        /// at least MIN_SCREEN_DATA_LINE_LENGTH characters and the form "D&lt;offset&gt;
         /// &lt;hex&gt;".
         /// </summary>
         private void parseScreenData()
@@ -376,7 +376,7 @@ namespace SharpSerialDisplay
             {
                 setCaptureStatus(false);
             }
-            else if (recevied_pos >= MAX_CHARS_TO_READ_ON_ONE_SLICE)
+            else if (recevied_pos >= MIN_SCREEN_DATA_LINE_LENGTH)
             {
                 string text = Encoding.ASCII.GetString(receivedBytes, 0, recevied_pos);
                 logBox?.addEventDataTD(text);
