@@ -340,7 +340,7 @@ namespace SharpSerialDisplay
         }
         public Bitmap GetDisplayBitmap()
         {
-            Bitmap vb = GetVisibleBitmap() as Bitmap;
+            Bitmap vb = GetVisibleBitmap();
             Rectangle rect = new Rectangle();
             // The +1 and the clamps keep the crop inside the panel and at least 1 pixel wide and
             // high, so Clone gets a non-empty rectangle. Example: clientRect X -50.3 and width 300

@@ -162,7 +162,7 @@ namespace SharpSerialDisplay
                     logBox.addEventDataTD("Capturing screen buffer size: " + size + " bytes");
                     // The ratio is taken against the raw frame of about 307200 bytes, so 61440
                     // compressed bytes shows 20.00 %.
-                    logBox.addEventDataTD("Compressing reate: " + ((double)CaptureTotoalSize / 307200.5 * 100.0).ToString("F2") + " %");
+                    logBox.addEventDataTD("Compressing reate: " + (CaptureTotoalSize / 307200.5 * 100.0).ToString("F2") + " %");
                     // The bytes after the DN line are the first capture data.
                     bytesRead -= lineEnd + 1;
                     if (bytesRead == 0) return;
@@ -353,7 +353,7 @@ namespace SharpSerialDisplay
             var mark = receivedBytes[0];
             switch (mark)
             {
-                case (byte)0x44:
+                case 0x44:
                     parseScreenData();
                     break;
                 default:
