@@ -39,7 +39,7 @@ namespace SharpSerialDisplay
         /// <summary>
         /// Holds one decoded frame, 480 x 320 pixels at 4 bytes each: blue, green, red, unused.
         /// </summary>
-        public byte[] screenBuffer = new byte[320 * SCREEN_WIDTH * 4];
+        public byte[] screenBuffer = new byte[SCREEN_HEIGHT * SCREEN_WIDTH * 4];
 
         public byte[] tempBuffer = new byte[8192];
         public byte[] cmdBuffer = new byte[256];
@@ -68,7 +68,7 @@ namespace SharpSerialDisplay
             toolStripDropDownButtonCom.Text = selectedCOMPort;
             // This is the same bitmap the pane shows, so writing its bits and invalidating the
             // pane updates the view.
-            screenBitmap = new Bitmap(480, 320, PixelFormat.Format32bppRgb);
+            screenBitmap = new Bitmap(SCREEN_WIDTH, SCREEN_HEIGHT, PixelFormat.Format32bppRgb);
             imagePane.Image = screenBitmap;
             this.KeyDown += SC01ScreenCtrl_KeyDown;
             // This overrides the 256000 set in the designer. It must be set while the port is
@@ -88,7 +88,7 @@ namespace SharpSerialDisplay
             int screen_pos = 0;
             int count = 0;
             UInt16 color = 0;
-            int max_screen_size = 320 * 480 * 4;
+            int max_screen_size = SCREEN_HEIGHT * SCREEN_WIDTH * 4;
             while (stream_pos + 4 <= CaptureTotoalSize)
             {
                 // Each run is 4 little-endian bytes: color, then pixel count. For example 1F 00 03
@@ -112,7 +112,7 @@ namespace SharpSerialDisplay
                 if (stream_pos >= captureBuffer.Length) break;
             }
             // Get the address of the first line.
-            BitmapData bmpData = screenBitmap.LockBits(new Rectangle(0, 0, 480, 320), ImageLockMode.ReadWrite, screenBitmap.PixelFormat);
+            BitmapData bmpData = screenBitmap.LockBits(new Rectangle(0, 0, SCREEN_WIDTH, SCREEN_HEIGHT), ImageLockMode.ReadWrite, screenBitmap.PixelFormat);
             IntPtr ptr = bmpData.Scan0;
             // Copies the whole frame in one call. This works because a 480-pixel row is 1920 bytes,
             // already a multiple of 4, so the bitmap stride has no padding and rows sit back to
@@ -496,7 +496,7 @@ namespace SharpSerialDisplay
             // Runs every 10 ms but only redraws while a capture is in progress.
             if (Capturing)
             {
-                BitmapData bmpData = screenBitmap.LockBits(new Rectangle(0, 0, 480, 320), ImageLockMode.ReadWrite, PixelFormat.Format32bppRgb);
+                BitmapData bmpData = screenBitmap.LockBits(new Rectangle(0, 0, SCREEN_WIDTH, SCREEN_HEIGHT), ImageLockMode.ReadWrite, PixelFormat.Format32bppRgb);
                 IntPtr ptr = bmpData.Scan0;
                 Marshal.Copy(screenBuffer, 0, ptr, CaptureAddress);
                 screenBitmap.UnlockBits(bmpData);
@@ -506,7 +506,7 @@ namespace SharpSerialDisplay
 
         public void ClearImage()
         {
-            BitmapData bmpData = screenBitmap.LockBits(new Rectangle(0, 0, 480, 320), ImageLockMode.ReadWrite, PixelFormat.Format32bppRgb);
+            BitmapData bmpData = screenBitmap.LockBits(new Rectangle(0, 0, SCREEN_WIDTH, SCREEN_HEIGHT), ImageLockMode.ReadWrite, PixelFormat.Format32bppRgb);
             IntPtr ptr = bmpData.Scan0;
             // All-zero pixels are black.
             for (int i = 0; i < screenBuffer.Length; i++) screenBuffer[i] = 0;
