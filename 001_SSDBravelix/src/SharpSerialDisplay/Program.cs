@@ -19,9 +19,9 @@ namespace SharpSerialDisplay
             // Sends UI-thread exceptions to ThreadException instead of the default dialog. This
             // must run before any form or control is created.
             Application.SetUnhandledExceptionMode(UnhandledExceptionMode.CatchException);
-            AppDomain.CurrentDomain.UnhandledException += (sender, args2) => HandleUnhandledException(args2.ExceptionObject as Exception, args2.IsTerminating);
-            Application.ThreadException += (sender, args2) => HandleUnhandledException(args2.Exception, false);
-            AppDomain.CurrentDomain.ProcessExit += (sender, args2) => SessionLog.Write("ProcessExit");
+            AppDomain.CurrentDomain.UnhandledException += (sender, e) => HandleUnhandledException(e.ExceptionObject as Exception, e.IsTerminating);
+            Application.ThreadException += (sender, e) => HandleUnhandledException(e.Exception, false);
+            AppDomain.CurrentDomain.ProcessExit += (sender, e) => SessionLog.Write("ProcessExit");
 
             ExitDiagnostics.Start();
             SessionLog.Write("Main start " + RevisionHistory.GetRevision());
