@@ -19,9 +19,9 @@ namespace SharpSerialDisplay
             // Sends UI-thread exceptions to ThreadException instead of the default dialog. This
             // must run before any form or control is created.
             Application.SetUnhandledExceptionMode(UnhandledExceptionMode.CatchException);
-            AppDomain.CurrentDomain.UnhandledException += (sender, args2) => HandleUnhandledException(args2.ExceptionObject as Exception, args2.IsTerminating);
-            Application.ThreadException += (sender, args2) => HandleUnhandledException(args2.Exception, false);
-            AppDomain.CurrentDomain.ProcessExit += (sender, args2) => SessionLog.Write("ProcessExit");
+            AppDomain.CurrentDomain.UnhandledException += (sender, e) => HandleUnhandledException(e.ExceptionObject as Exception, e.IsTerminating);
+            Application.ThreadException += (sender, e) => HandleUnhandledException(e.Exception, false);
+            AppDomain.CurrentDomain.ProcessExit += (sender, e) => SessionLog.Write("ProcessExit");
 
             ExitDiagnostics.Start();
             SessionLog.Write("Main start " + RevisionHistory.GetRevision());
@@ -40,14 +40,14 @@ namespace SharpSerialDisplay
 
         private static void RunSdCardProof()
         {
-            const string v64 = @"C:\Users\devuser\Documents\UploadFiles\zalsatra\BRATETEC_407\AP_Bratetec407_V2.064.Bin";
-            const string tool = @"C:\Users\devuser\Documents\UploadFiles\zalsatra\BRATETEC_SC01\AP_SC01_G3.054.Bin";
+            const string bratetec407Image = @"C:\Users\devuser\Documents\UploadFiles\zalsatra\BRATETEC_407\AP_Bratetec407_V2.064.Bin";
+            const string sc01Image = @"C:\Users\devuser\Documents\UploadFiles\zalsatra\BRATETEC_SC01\AP_SC01_G3.054.Bin";
             // Gives the proof run a Windows Forms context with no message loop, so the polling
             // loop below must pump it.
             System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             SessionLog.Write("PROOF start");
             ProofLine("PROOF start");
-            var task = SSD_Bravelix.Sc01BleOta.ProveFirmwareCardStoresAsync(v64, tool, 10, ProofLine, System.Threading.CancellationToken.None);
+            var task = SSD_Bravelix.Sc01BleOta.ProveFirmwareCardStoresAsync(bratetec407Image, sc01Image, 10, ProofLine, System.Threading.CancellationToken.None);
             // Polls instead of blocking, because continuations posted to the installed context run
             // only while DoEvents pumps messages. Calling GetResult before completion would
             // deadlock this thread.

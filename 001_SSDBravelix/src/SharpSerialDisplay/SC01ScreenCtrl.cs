@@ -18,7 +18,7 @@ namespace SharpSerialDisplay
         /// The minimum length for a data line in parseScreenData. Shorter lines other than DA and
         /// DZ are ignored.
         /// </summary>
-        public const int MAX_CHARS_TO_READ_ON_ONE_SLICE = 10;
+        public const int MIN_SCREEN_DATA_LINE_LENGTH = 10;
         public const int MAX_BUFFER_SIZE = 4096;
         public const int SCREEN_WIDTH = 480;
         public const int SCREEN_HEIGHT = 320;
@@ -39,7 +39,7 @@ namespace SharpSerialDisplay
         /// <summary>
         /// Holds one decoded frame, 480 x 320 pixels at 4 bytes each: blue, green, red, unused.
         /// </summary>
-        public byte[] screenBuffer = new byte[320 * SCREEN_WIDTH * 4];
+        public byte[] screenBuffer = new byte[SCREEN_HEIGHT * SCREEN_WIDTH * 4];
 
         public byte[] tempBuffer = new byte[8192];
         public byte[] cmdBuffer = new byte[256];
@@ -59,7 +59,7 @@ namespace SharpSerialDisplay
             foreach (var baud in bauds)
             {
                 toolStripDropDownButtonBaud.DropDownItems.Add(baud.ToString());
-                toolStripDropDownButtonBaud.DropDownItems[toolStripDropDownButtonBaud.DropDownItems.Count - 1].Click += SC01ScreenCtrl_Click;
+                toolStripDropDownButtonBaud.DropDownItems[toolStripDropDownButtonBaud.DropDownItems.Count - 1].Click += itemBaudSelected_ToolStripMenuEvent;
             }
             // Saved settings replace the 1000000 default.
             selectedBaudRate = Properties.Settings.Default.SC01BAUD;
@@ -68,7 +68,7 @@ namespace SharpSerialDisplay
             toolStripDropDownButtonCom.Text = selectedCOMPort;
             // This is the same bitmap the pane shows, so writing its bits and invalidating the
             // pane updates the view.
-            screenBitmap = new Bitmap(480, 320, PixelFormat.Format32bppRgb);
+            screenBitmap = new Bitmap(SCREEN_WIDTH, SCREEN_HEIGHT, PixelFormat.Format32bppRgb);
             imagePane.Image = screenBitmap;
             this.KeyDown += SC01ScreenCtrl_KeyDown;
             // This overrides the 256000 set in the designer. It must be set while the port is
@@ -80,7 +80,7 @@ namespace SharpSerialDisplay
         {
         }
 
-        public void generatePngImage()
+        public void decodeCompressedScreen()
         {
             // Nothing to decode until a DN line has set the size.
             if(CaptureTotoalSize==0) return;
@@ -88,7 +88,7 @@ namespace SharpSerialDisplay
             int screen_pos = 0;
             int count = 0;
             UInt16 color = 0;
-            int max_screen_size = 320 * 480 * 4;
+            int max_screen_size = SCREEN_HEIGHT * SCREEN_WIDTH * 4;
             while (stream_pos + 4 <= CaptureTotoalSize)
             {
                 // Each run is 4 little-endian bytes: color, then pixel count. For example 1F 00 03
@@ -112,7 +112,7 @@ namespace SharpSerialDisplay
                 if (stream_pos >= captureBuffer.Length) break;
             }
             // Get the address of the first line.
-            BitmapData bmpData = screenBitmap.LockBits(new Rectangle(0, 0, 480, 320), ImageLockMode.ReadWrite, screenBitmap.PixelFormat);
+            BitmapData bmpData = screenBitmap.LockBits(new Rectangle(0, 0, SCREEN_WIDTH, SCREEN_HEIGHT), ImageLockMode.ReadWrite, screenBitmap.PixelFormat);
             IntPtr ptr = bmpData.Scan0;
             // Copies the whole frame in one call. This works because a 480-pixel row is 1920 bytes,
             // already a multiple of 4, so the bitmap stride has no padding and rows sit back to
@@ -143,13 +143,13 @@ namespace SharpSerialDisplay
                     setCaptureStatus(true);
                     return;
                 case "DN":
-                    string cnt = Encoding.ASCII.GetString(tempBuffer);
+                    string chunkText = Encoding.ASCII.GetString(tempBuffer);
                     // The size text runs from index 3 to the first newline, so "DN 12345\n" yields
                     // 12345. A chunk with no newline, or one too short, is rejected.
-                    int r = cnt.IndexOf('\n');
+                    int lineEnd = chunkText.IndexOf('\n');
                     int size;
                     // each run is 2 bytes of color and 2 bytes of count, covering at least one pixel
-                    if (r < 3 || !int.TryParse(cnt.Substring(3, r - 3), out size) || size < 0 || size > SCREEN_WIDTH * SCREEN_HEIGHT * 4)
+                    if (lineEnd < 3 || !int.TryParse(chunkText.Substring(3, lineEnd - 3), out size) || size < 0 || size > SCREEN_WIDTH * SCREEN_HEIGHT * 4)
                     {
                         logBox.addEventDataTD("Invalid screen buffer size", Color.Red);
                         return;
@@ -162,15 +162,15 @@ namespace SharpSerialDisplay
                     logBox.addEventDataTD("Capturing screen buffer size: " + size + " bytes");
                     // The ratio is taken against the raw frame of about 307200 bytes, so 61440
                     // compressed bytes shows 20.00 %.
-                    logBox.addEventDataTD("Compressing reate: " + ((double)CaptureTotoalSize / 307200.5 * 100.0).ToString("F2") + " %");
+                    logBox.addEventDataTD("Compressing reate: " + (CaptureTotoalSize / 307200.5 * 100.0).ToString("F2") + " %");
                     // The bytes after the DN line are the first capture data.
-                    bytesRead -= r + 1;
+                    bytesRead -= lineEnd + 1;
                     if (bytesRead == 0) return;
-                    Array.Copy(tempBuffer, r + 1, tempBuffer, 0, bytesRead);
+                    Array.Copy(tempBuffer, lineEnd + 1, tempBuffer, 0, bytesRead);
                     break;
                 case "DC":
                     setCaptureStatus(false);
-                    generatePngImage();
+                    decodeCompressedScreen();
                     return;
                 case "DE":
                     logBox.addEventDataTD("Capturing screen error!", Color.Red);
@@ -199,7 +199,7 @@ namespace SharpSerialDisplay
                 if (CaptureAddress == CaptureTotoalSize)
                 {
                     setCaptureStatus(false);
-                    generatePngImage();
+                    decodeCompressedScreen();
                 }
             }
             else if (!Capturing && bytesRead >= 1)
@@ -211,7 +211,7 @@ namespace SharpSerialDisplay
 
         }
 
-        private void SC01ScreenCtrl_Click(object sender, EventArgs e)
+        private void itemBaudSelected_ToolStripMenuEvent(object sender, EventArgs e)
         {
             ToolStripMenuItem item = (ToolStripMenuItem)sender;
             // A baud pick reopens the port at once but is only saved by Apply.
@@ -353,7 +353,7 @@ namespace SharpSerialDisplay
             var mark = receivedBytes[0];
             switch (mark)
             {
-                case (byte)0x44:
+                case 0x44:
                     parseScreenData();
                     break;
                 default:
@@ -362,7 +362,7 @@ namespace SharpSerialDisplay
         }
         /// <summary>
         /// Handles a text line starting with D. DA starts capture and DZ stops it. Other lines need
-        /// at least MAX_CHARS_TO_READ_ON_ONE_SLICE characters and the form "D&lt;offset&gt;
+        /// at least MIN_SCREEN_DATA_LINE_LENGTH characters and the form "D&lt;offset&gt;
         /// &lt;hex&gt;".
         /// </summary>
         private void parseScreenData()
@@ -376,7 +376,7 @@ namespace SharpSerialDisplay
             {
                 setCaptureStatus(false);
             }
-            else if (recevied_pos >= MAX_CHARS_TO_READ_ON_ONE_SLICE)
+            else if (recevied_pos >= MIN_SCREEN_DATA_LINE_LENGTH)
             {
                 string text = Encoding.ASCII.GetString(receivedBytes, 0, recevied_pos);
                 logBox?.addEventDataTD(text);
@@ -399,10 +399,7 @@ namespace SharpSerialDisplay
                     pixel_text = pixels.Substring(i + 2, 2);
                     byte lowbyte = Convert.ToByte(pixel_text, 16);
                     ushort pixel = (ushort)((highbyte << 8) + lowbyte);
-                    (byte r, byte g, byte bv) = RGB565ToRGB888(pixel);
-                    byte red = r;
-                    byte green = g;
-                    byte blue = bv;
+                    (byte red, byte green, byte blue) = RGB565ToRGB888(pixel);
 
                     int posy = count / SCREEN_WIDTH;
                     int posx = count % SCREEN_WIDTH;
@@ -499,7 +496,7 @@ namespace SharpSerialDisplay
             // Runs every 10 ms but only redraws while a capture is in progress.
             if (Capturing)
             {
-                BitmapData bmpData = screenBitmap.LockBits(new Rectangle(0, 0, 480, 320), ImageLockMode.ReadWrite, PixelFormat.Format32bppRgb);
+                BitmapData bmpData = screenBitmap.LockBits(new Rectangle(0, 0, SCREEN_WIDTH, SCREEN_HEIGHT), ImageLockMode.ReadWrite, PixelFormat.Format32bppRgb);
                 IntPtr ptr = bmpData.Scan0;
                 Marshal.Copy(screenBuffer, 0, ptr, CaptureAddress);
                 screenBitmap.UnlockBits(bmpData);
@@ -509,7 +506,7 @@ namespace SharpSerialDisplay
 
         public void ClearImage()
         {
-            BitmapData bmpData = screenBitmap.LockBits(new Rectangle(0, 0, 480, 320), ImageLockMode.ReadWrite, PixelFormat.Format32bppRgb);
+            BitmapData bmpData = screenBitmap.LockBits(new Rectangle(0, 0, SCREEN_WIDTH, SCREEN_HEIGHT), ImageLockMode.ReadWrite, PixelFormat.Format32bppRgb);
             IntPtr ptr = bmpData.Scan0;
             // All-zero pixels are black.
             for (int i = 0; i < screenBuffer.Length; i++) screenBuffer[i] = 0;
